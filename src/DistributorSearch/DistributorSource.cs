@@ -1,0 +1,10 @@
+namespace MyParts.DistributorSearch
+{
+    public enum DistributorSource
+    {
+        /// <summary>
+        /// The only member, so its implicit value is zero.
+        /// </summary>
+        LOMEX,
+    }
+}

@@ -1,0 +1,38 @@
+using MCore.Gui;
+using MCore.Gui.DataBound.Search;
+using MCore.Gui.DataBound.Search.SearchTreeView;
+using MCore.GuiElements.Common;
+using MCore.GuiElements.Form;
+using MCore.Gui.WindowsManagement;
+using MCore.Model;
+using MCore.Model.FormElements;
+using MCore.Util;
+using System.Windows;
+using System.Windows.Controls;
+using static MCore.Gui.DataBound.Search.SearchDataPresenter;
+using System.Collections.Generic;
+using MyParts.Gui;
+using MyParts.Model.StorageLocation;
+
+namespace MyParts.ExportImport
+{
+    public partial class PartImportValidateCategoryForm : UserControl
+    {
+        public PartImportValidateCategoryForm(ImportPartCategoryRoot importPartCategoryRoot, FormGroup dataContext)
+        {
+            this.InitializeComponent();
+            // The form group is bound on the root grid rather than the control, so the control's
+            // own DataContext still comes from its parent.
+            _layoutRoot.DataContext = dataContext;
+
+            // The single root is wrapped in a list because the tree view needs a collection; it is
+            // assigned only once the view has loaded.
+            PartCategoryTreeView.Loaded += (s, o) =>
+            {
+                var searchResultList = new List<ImportPartCategoryRoot>() { importPartCategoryRoot };
+                PartCategoryTreeView.ItemsSource = searchResultList;
+            };
+
+        }
+    }
+}

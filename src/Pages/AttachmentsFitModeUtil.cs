@@ -1,0 +1,18 @@
+using MCore.Utils;
+using MyParts.Connector;
+using MyParts.Util;
+
+namespace MyParts.Pages
+{
+	public static class AttachmentsFitModeUtil
+	{
+		/// <summary>
+		/// Display texts for the two attachment fit modes.
+		/// </summary>
+		public static readonly EnumValueToDisplayParamsDictionary AttachmentsFitModeParams = new EnumValueToDisplayParamsDictionary.Builder()
+		{
+			{ AttachmentsFitMode.FitHeight, EnumDisplayParams.FromResourceText("AttachmentsFitModeFitHeight") },
+			{ AttachmentsFitMode.FitWidth, EnumDisplayParams.FromResourceText("AttachmentsFitModeFitWidth") }
+		}.ToReadOnly();
+	}
+}

@@ -1,0 +1,22 @@
+using MCore.GuiElements.Ribbon;
+using MCore.GuiElements.TreeCombo;
+using MCore.Util;
+using MCore.Utils;
+using MyParts.Connector;
+using MyParts.Util;
+
+namespace MyParts.Pages
+{
+	public static class TabStripLocationUtil
+	{
+		/// <summary>
+		/// Display texts for the tab strip locations, shown in the order Top, Left, Right.
+		/// </summary>
+		public static readonly EnumValueToDisplayParamsDictionary TabStripLocationParams = new EnumValueToDisplayParamsDictionary.Builder()
+		{
+			{ TabStripLocation.Top, EnumDisplayParams.FromResourceText("TabStripLocationTop") },
+			{ TabStripLocation.Left, EnumDisplayParams.FromResourceText("TabStripLocationLeft") },
+			{ TabStripLocation.Right, EnumDisplayParams.FromResourceText("TabStripLocationRight") }
+		}.ToReadOnly();
+	}
+}
