@@ -285,62 +285,62 @@ namespace MyParts.ExportImport
       // description and hierarchy.
       SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 20, "Part number",
           dataValidations, "Part number", "Text\nMax length: 50\n\nPart category:\n" + partCategory.Name + "\n" + partCategory.Description + "\n\nHierarchy:\n" + partCategory.ComboName);
-      if (columnsOption[ExportColumnsOptionIndex.ManufacturerPartNumber])
+      if (columnsOption[ExportPartsSettings.IDX_MFG_PART_NUMBER])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 30, "Manufacturer part number",
           dataValidations, "Manufacturer part number", "Text\nMax length: 100");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Marking])
+      if (columnsOption[ExportPartsSettings.IDX_MARKING])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 15, "Marking",
           dataValidations, "Marking", "Text\nMax length: 100");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Description])
+      if (columnsOption[ExportPartsSettings.IDX_DESCRIPTION])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 80, "Description",
           dataValidations, "Description", "Text\nMax length: 250");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Manufacturer])
+      if (columnsOption[ExportPartsSettings.IDX_MANUFACTURER])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 30, "Manufacturer",
           dataValidations, "Manufacturer", "Text\nMax length: 50");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Package])
+      if (columnsOption[ExportPartsSettings.IDX_PACKAGE])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 15, "Package",
           dataValidations, "Package", "Text\nMax length: 50");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Mounting])
+      if (columnsOption[ExportPartsSettings.IDX_MOUNTING])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 15, "Mounting",
           dataValidations, "Mounting", "Enumeration\n\nValues:\nTHT\nSMD\nStud\nOther");
       }
-      if (columnsOption[ExportColumnsOptionIndex.StorageLocation])
+      if (columnsOption[ExportPartsSettings.IDX_STORAGE_LOCATION])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 30, "Storage location",
           dataValidations, "Storage location", "Text\nMax length: 100 per level\n\nThis is the hierarchical name of the storage location. Levels can be separated with arrow (->).\n\nExample:\nHB01->MOSFET");
       }
-      if (columnsOption[ExportColumnsOptionIndex.StockLevel])
+      if (columnsOption[ExportPartsSettings.IDX_STOCK_LEVEL])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 15, "Stock level",
           dataValidations, "Stock level", "Number");
       }
-      if (columnsOption[ExportColumnsOptionIndex.MinStockLevel])
+      if (columnsOption[ExportPartsSettings.IDX_MIN_STOCK])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 15, "Min. stock",
           dataValidations, "Min. stock", "Number");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Condition])
+      if (columnsOption[ExportPartsSettings.IDX_CONDITION])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 15, "Condition",
           dataValidations, "Condition", "Enumeration\n\nValues:\nNew\nUsed\nNew and Used");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Note])
+      if (columnsOption[ExportPartsSettings.IDX_NOTE])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 60, "Note",
           dataValidations, "Note", "Text\nMax length: 5000");
       }
-      if (columnsOption[ExportColumnsOptionIndex.Attachments])
+      if (columnsOption[ExportPartsSettings.IDX_ATTACHMENTS])
       {
         SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 50, "Attachments",
           dataValidations, "Attachments", "Filename list\nMax length per row: 250");
@@ -348,13 +348,13 @@ namespace MyParts.ExportImport
 
       // ParameterStart enables all category parameter columns together. They follow the fixed
       // columns in parameter list order.
-      if (columnsOption[ExportColumnsOptionIndex.ParameterStart] && partCategory.Parameters != null)
+      if (columnsOption[ExportPartsSettings.IDX_PARAMETERS] && partCategory.Parameters != null)
       {
         foreach (PartCategoryParameter cp in partCategory.Parameters)
         {
           string tabManufacturerText = cp.NameInvariant;
           // A unit suffix takes precedence. Dimensions without a unit are labelled in mm.
-          if (cp.Unit != Unit.NONE)
+          if (cp.Unit != Units.NONE)
           {
             string unitText = UnitsUtil.UnitsDisplayParams.GetDisplayText(cp.Unit);
             tabManufacturerText += " (" + unitText + ")";
@@ -392,7 +392,7 @@ namespace MyParts.ExportImport
             case ParamTypes.DIMENSION:
               excelType = "Lenght x Width x Height\n\nExample:\n12.5 x 25.0 x 50.0";
               break;
-            case ParamTypes.INPUT_TEXT:
+            case ParamTypes.TEXT:
             default:
               excelType = "Text\nMax length: 250";
               break;
@@ -427,51 +427,51 @@ namespace MyParts.ExportImport
           columnIndex = 1;
           Row dataRow = SpreadsheetUtil.AddRow(sheetData, rowIndex);
           SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.PartNumber);
-          if (columnsOption[ExportColumnsOptionIndex.ManufacturerPartNumber])
+          if (columnsOption[ExportPartsSettings.IDX_MFG_PART_NUMBER])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.ManufacturerPartNumber);
           }
-          if (columnsOption[ExportColumnsOptionIndex.Marking])
+          if (columnsOption[ExportPartsSettings.IDX_MARKING])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.Marking);
           }
-          if (columnsOption[ExportColumnsOptionIndex.Description])
+          if (columnsOption[ExportPartsSettings.IDX_DESCRIPTION])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.Description);
           }
-          if (columnsOption[ExportColumnsOptionIndex.Manufacturer])
+          if (columnsOption[ExportPartsSettings.IDX_MANUFACTURER])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.Manufacturer);
           }
-          if (columnsOption[ExportColumnsOptionIndex.Package])
+          if (columnsOption[ExportPartsSettings.IDX_PACKAGE])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.Package);
           }
-          if (columnsOption[ExportColumnsOptionIndex.Mounting])
+          if (columnsOption[ExportPartsSettings.IDX_MOUNTING])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.Mounting);
           }
-          if (columnsOption[ExportColumnsOptionIndex.StorageLocation])
+          if (columnsOption[ExportPartsSettings.IDX_STORAGE_LOCATION])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.StorageLocation);
           }
-          if (columnsOption[ExportColumnsOptionIndex.StockLevel])
+          if (columnsOption[ExportPartsSettings.IDX_STOCK_LEVEL])
           {
             SpreadsheetUtil.AddDataCellInteger(dataRow, columnIndex++, item.StockLevel.GetValueOrDefault());
           }
-          if (columnsOption[ExportColumnsOptionIndex.MinStockLevel])
+          if (columnsOption[ExportPartsSettings.IDX_MIN_STOCK])
           {
             SpreadsheetUtil.AddDataCellInteger(dataRow, columnIndex++, item.MinStockLevel.GetValueOrDefault());
           }
-          if (columnsOption[ExportColumnsOptionIndex.Condition])
+          if (columnsOption[ExportPartsSettings.IDX_CONDITION])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.Condition);
           }
-          if (columnsOption[ExportColumnsOptionIndex.Note])
+          if (columnsOption[ExportPartsSettings.IDX_NOTE])
           {
             SpreadsheetUtil.AddDataCell(dataRow, columnIndex++, item.Note);
           }
-          if (columnsOption[ExportColumnsOptionIndex.Attachments])
+          if (columnsOption[ExportPartsSettings.IDX_ATTACHMENTS])
           {
             // File names are joined with line breaks, so one cell lists all attachments of the
             // part.
@@ -485,7 +485,7 @@ namespace MyParts.ExportImport
             }
           }
 
-          if (columnsOption[ExportColumnsOptionIndex.ParameterStart] && partCategory.Parameters != null)
+          if (columnsOption[ExportPartsSettings.IDX_PARAMETERS] && partCategory.Parameters != null)
           {
             // add parameter data for every category parameter in same order as the header fields
             foreach (PartCategoryParameter categoryParam in partCategory.Parameters)
@@ -620,13 +620,13 @@ namespace MyParts.ExportImport
     public ExportAttachment(Part part, PartAttachment attachment) : this()
     {
       Name = attachment.Name ?? "";
-      Type = attachment.Type == AttachmentType.NONE ? "" : attachment.Type.ToString();
+      Type = attachment.Type == AttachmentType.UNKNOWN ? "" : attachment.Type.ToString();
       // The five-digit part id prefix keeps files with the same name from different parts apart in
       // the shared target directory. For example, part 42 with "ds.pdf" gives "00042_ds.pdf".
       FileName = part.PartID.ToString("D5") + "_" + attachment?.FileName;
       string? partAttachmentSubdir = AssetManager.GetPartAttachmentSubdir(part);
       // attachment is dereferenced here even though it was used with ?. above.
-      SourceFileName = AssetManager.GetAttachmentFullPath(Enums.AttachmentPlace.PartAttachment, partAttachmentSubdir, attachment!.FileName);
+      SourceFileName = AssetManager.GetAttachmentFullPath(Model.Enums.AttachmentPlace.PartAttachment, partAttachmentSubdir, attachment!.FileName);
     }
   }
 

@@ -56,8 +56,8 @@ namespace MyParts.ExportImport
         MinStockLevel = MinStockLevel ?? 0,
         Condition = ConditionsUtil.GetImportValue(Condition),
         Note = Note,
-        Attachments = new(),
-        Parameters = new()
+        Attachments = new List<PartAttachment>(),
+        Parameters = new List<PartParameter>()
       };
 
       var importPartManufacturer = importPartCategoryRoot.ImportManufacturers.FirstOrDefault(m => m.Name.Equals(Manufacturer));

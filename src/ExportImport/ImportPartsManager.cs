@@ -6,7 +6,6 @@ using MCore.Utils;
 using MCore.Workspace;
 using MyParts.Model;
 using MyParts.Pages;
-using MyParts.Pages.Parts;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -234,7 +233,7 @@ namespace MyParts.ExportImport
                                 foreach (string fileName in fileNames)
                                 {
                                     var attachmentType = AttachmentTypeUtil.FileNameToAttachmentType(fileName);
-                                    if (attachmentType != AttachmentType.None)
+                                    if (attachmentType != AttachmentType.UNKNOWN)
                                     {
                                         string target = Path.GetFileName(fileName);
                                         ExportAttachment exportAttachment = new ExportAttachment()
@@ -859,7 +858,7 @@ namespace MyParts.ExportImport
                                             if (attachment.SourceFileName.StartsWithIgnoreCase("http"))
                                             {
                                                 // handle attachments that are downloaded from the internet
-                                                string targetFile = AssetManager.GetAttachmentFullPath(Model.Enums.AttachmentPlace.PartAttachment, subDirectory, attachment.FileName, throwIfPathNotFound: true);
+                                                string targetFile = AssetManager.GetAttachmentFullPath(Model.Enums.AttachmentPlace.PartAttachment, subDirectory, attachment.FileName, createSubdir: true);
                                                 if (DownloadUtil.DownloadFileAsync(DownloadUtil.DownloadMethod.WebClient, attachment.SourceFileName, targetFile).Result)
                                                 {
                                                     // check if the target file is a PDF

@@ -1,23 +1,13 @@
 using MCore;
-using MCore.DataAccess;
 using MCore.Gui.DataBound;
-using MCore.Gui.DataBound.List;
 using MCore.Gui.DataBound.Search;
-using MCore.Gui.DataBound.Search.SearchTreeView;
 using MCore.Gui;
-using MCore.Gui.Localization;
 using MCore.Model;
 using MCore.Model.FormElements;
-using MCore.Model.Interfaces;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using static MCore.GuiElements.Form.FormAutoGroup;
-using MyParts.Model.Part;
-using MyParts.Model.Category;
-using MyParts.Model.StorageLocation;
-using MyParts.Model.Package;
-using MyParts.Model.Manufacturer;
 
 namespace MyParts.ExportImport
 {

@@ -1,18 +1,13 @@
 using MCore.Gui;
 using MCore.Gui.DataBound.Search;
-using MCore.Gui.DataBound.Search.SearchTreeView;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Form;
-using MCore.Gui.WindowsManagement;
 using MCore.Model;
 using MCore.Model.FormElements;
-using MCore.Util;
 using System.Windows;
 using System.Windows.Controls;
 using static MCore.Gui.DataBound.Search.SearchDataPresenter;
 using System.Collections.Generic;
-using MyParts.Gui;
-using MyParts.Model.StorageLocation;
 
 namespace MyParts.ExportImport
 {

@@ -16,6 +16,11 @@ using Hyperlink = DocumentFormat.OpenXml.Drawing.Hyperlink;
 using Outline = DocumentFormat.OpenXml.Drawing.Outline;
 using PatternFill = DocumentFormat.OpenXml.Spreadsheet.PatternFill;
 using Table = DocumentFormat.OpenXml.Spreadsheet.Table;
+using Fonts = DocumentFormat.OpenXml.Spreadsheet.Fonts;
+using LeftBorder = DocumentFormat.OpenXml.Spreadsheet.LeftBorder;
+using RightBorder = DocumentFormat.OpenXml.Spreadsheet.RightBorder;
+using TopBorder = DocumentFormat.OpenXml.Spreadsheet.TopBorder;
+using BottomBorder = DocumentFormat.OpenXml.Spreadsheet.BottomBorder;
 
 namespace MyParts.ExportImport {
     // See:

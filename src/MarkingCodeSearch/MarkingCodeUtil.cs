@@ -230,7 +230,7 @@ namespace MyParts.MarkingCodeSearch
         /// <param name="searchMode">Search mode.</param>
         /// <param name="separator">Separator.</param>
         /// <param name="getThemAll">If want to retrieve all records or only the serached ones</param>
-        public static List<string> SplitAndCheckMarkingCodeMatch(string markingCode, string searchString, SearchMode searchMode, char separator, bool getThemAll)
+        public static List<string> SplitAndCheckMarkingCodeMatch(this string markingCode, string searchString, SearchMode searchMode, char separator, bool getThemAll)
         {
             // A null result means "skip this record" to the callers. Empty code or an empty search
             // string always yields null.
@@ -348,7 +348,7 @@ namespace MyParts.MarkingCodeSearch
         /// <returns>The manufacturer.</returns>
         /// <param name="manufacturer">Manufacturer.</param>
         /// <param name="separator">Separator.</param>
-        public static List<string> MapManufacturer(string manufacturer, string separator)
+        public static List<string> MapManufacturer(string manufacturer, string separator = null)
         {
             var manufacturerList = new List<string>();
 

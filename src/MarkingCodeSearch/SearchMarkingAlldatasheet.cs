@@ -168,7 +168,7 @@ namespace MyParts.MarkingCodeSearch
 
             // Any other mode is treated as START_WITH, since only MATCH and START_WITH are passed
             // on to the marking check.
-            if ((searchMode != SearchMode.MATCH) && (searchMode != SearchMode.START_WITH))
+            if ((searchMode != SearchMode.EXACT_MATCH) && (searchMode != SearchMode.START_WITH))
             {
                 searchMode = SearchMode.START_WITH;
             }

@@ -59,9 +59,9 @@ namespace MyParts.MarkingCodeSearch
       string querySearchString = searchString;
       // A trailing wildcard is added for partial modes. Rows are still filtered locally against
       // the original searchString.
-      if (((searchMode == SearchMode.STARTSWITH) ||
-           (searchMode == SearchMode.ENDSWITH) ||
-           (searchMode == SearchMode.CONTAINS)) &&
+      if (((searchMode == SearchMode.START_WITH) ||
+           (searchMode == SearchMode.END_WITH) ||
+           (searchMode == SearchMode.CONTAIN)) &&
           (!querySearchString.EndsWith(StringUtil.STR_STAR)))
       {
         querySearchString += StringUtil.STR_STAR;

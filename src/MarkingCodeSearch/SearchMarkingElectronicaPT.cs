@@ -8,7 +8,7 @@ using log4net;
 using MCore.Utils;
 using MyParts.WebScraping;
 using static MCore.Utils.StringUtil;
-using static MyParts.MarkingCodeUtil;
+using static MyParts.MarkingCodeSearch.MarkingCodeUtil;
 
 namespace MyParts.MarkingCodeSearch
 {

@@ -8,7 +8,7 @@ using log4net;
 using MCore.Utils;
 using MyParts.WebScraping;
 using static MCore.Utils.StringUtil;
-using static MyParts.MarkingCodeUtil;
+using static MyParts.MarkingCodeSearch.MarkingCodeUtil;
 
 namespace MyParts.MarkingCodeSearch
 {
@@ -250,7 +250,7 @@ namespace MyParts.MarkingCodeSearch
                 foreach (var ss in strMagPin.SplitAndTrim(CH_COMMA))
                 {
                   var pinCount     = GetNumberOfPins(ss);
-                  var packageSheet = MyParts.MarkingCodeUtil.PackageInsertDash(ss);
+                  var packageSheet = MyParts.MarkingCodeSearch.MarkingCodeUtil.PackageInsertDash(ss);
                   
                   caList.Add(pinCount);
                   packList.Add(packageSheet);

@@ -1,6 +1,5 @@
 using HtmlAgilityPack;
 using MCore.Utils;
-using MyParts.Control;
 using MyParts.WebScraping;
 using static MCore.Utils.StringUtil;
 using System;
@@ -181,7 +180,7 @@ namespace MyParts.MarkingCodeSearch {
             List<MarkingCodeDescriptor> mList = new List<MarkingCodeDescriptor>();
 
             // Any mode other than EQUAL_TO and START_WITH is matched as START_WITH.
-            if (searchMode != SearchMode.EQUAL_TO && searchMode != SearchMode.START_WITH) {
+            if (searchMode != SearchMode.EXACT_MATCH && searchMode != SearchMode.START_WITH) {
                 searchMode = SearchMode.START_WITH;
             }
             var foundList = table?.SelectNodes("./tr");

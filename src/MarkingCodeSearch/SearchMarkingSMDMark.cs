@@ -1,8 +1,6 @@
 using HtmlAgilityPack;
 using log4net;
-using MCore.Data.Component;
 using MCore.Utils;
-using MCore.Utils.ImageScaling;
 using MyParts.WebScraping;
 using System;
 using System.Collections.Generic;
@@ -10,8 +8,6 @@ using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using static MyParts.DatasheetDownload.SourceSelector;
-using static MyParts.MarkingCodeSearch.SearchMarkingPart4Fun;
 
 namespace MyParts.MarkingCodeSearch
 {

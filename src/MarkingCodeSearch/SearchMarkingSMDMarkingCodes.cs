@@ -8,7 +8,7 @@ using log4net;
 using MCore.Utils;
 using MyParts.WebScraping;
 using static MCore.Utils.StringUtil;
-using static MyParts.MarkingCodeUtil;
+using static MyParts.MarkingCodeSearch.MarkingCodeUtil;
 
 namespace MyParts.MarkingCodeSearch
 {
@@ -242,7 +242,7 @@ namespace MyParts.MarkingCodeSearch
             if (!string.IsNullOrEmpty(magNum))
             {
               var pinCount = GetNumberOfPins(magNum);
-              var packageSheet = MyParts.MarkingCodeUtil.PackageInsertDash(magNum);
+              var packageSheet = MyParts.MarkingCodeSearch.MarkingCodeUtil.PackageInsertDash(magNum);
               descriptor.MergePackages(new List<string> { packageSheet });
               descriptor.MergePinCounts(new List<int> { pinCount });
             }

@@ -98,7 +98,7 @@ namespace MyParts.MarkingCodeSearch
                     {
                         rowMatch = true;
                     }
-                    else if (searchMode == SearchMode.EXACTLY_MATCH)
+                    else if (searchMode == SearchMode.EXACT_MATCH)
                     {
                         rowMatch = string.Equals(compareString, startString);
                     }
@@ -202,7 +202,7 @@ namespace MyParts.MarkingCodeSearch
             var list = new List<MarkingCodeDescriptor>();
             // sortTable
 
-            if (searchMode != SearchMode.EXACTLY_MATCH && searchMode != SearchMode.START_WITH)
+            if (searchMode != SearchMode.EXACT_MATCH && searchMode != SearchMode.START_WITH)
             {
                 searchMode = SearchMode.START_WITH; // nothing else (at least now)
             }

@@ -1,6 +1,5 @@
 using log4net;
 using MCore.Utils;
-using MyParts.EntityClass;
 using MyParts.WebScraping;
 using Newtonsoft.Json.Linq;
 using System;

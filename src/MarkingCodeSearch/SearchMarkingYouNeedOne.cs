@@ -99,7 +99,7 @@ namespace MyParts.MarkingCodeSearch
                     {
                         rowMatch = true;
                     }
-                    else if (searchMode == SearchMode.EXACTLY_MATCH)
+                    else if (searchMode == SearchMode.EXACT_MATCH)
                     {
                         rowMatch = string.Equals(compareString, startString);
                     }
@@ -210,7 +210,7 @@ namespace MyParts.MarkingCodeSearch
             var list = new List<MarkingCodeDescriptor>();
 
             // Any mode other than the two handled ones is treated as START_WITH.
-            if (searchMode != SearchMode.EXACTLY_MATCH && searchMode != SearchMode.START_WITH)
+            if (searchMode != SearchMode.EXACT_MATCH && searchMode != SearchMode.START_WITH)
             {
                 searchMode = SearchMode.START_WITH; // nothing else (at least now)
             }

@@ -1,5 +1,4 @@
 using MCore.Utils;
-using MyParts.Main.Search;
 using MyParts.Model;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using HtmlAgilityPack;
 using MCore.Utils;
 using MyParts.Model;
-using MyParts.Model.Parts;
 using Newtonsoft.Json.Linq;
 
 namespace MyParts.MetaSearch

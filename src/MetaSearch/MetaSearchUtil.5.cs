@@ -5,13 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using MCore;
 using MCore.Utils;
-using MCore.Db;
-using MyParts.Api;
-using MyParts.Api.Entity;
-using MyParts.Db;
 using MyParts.Model;
-using MCore.Data.Query;
-using MyParts.Spn;
 
 namespace MyParts.MetaSearch
 {

@@ -10,7 +10,7 @@ namespace MyParts.MetaSearch
 	/// <summary>
 	/// Stateless keyword classifier. It uses no shared state, so concurrent calls are independent.
 	/// </summary>
-	public static class MetaSearchUtil
+	public static partial class MetaSearchUtil
 	{
 		/// <summary>
 		/// Rules are tried top to bottom and the first match wins, so moving a block changes

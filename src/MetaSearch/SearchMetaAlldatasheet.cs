@@ -171,7 +171,7 @@ namespace MyParts.MetaSearch {
       var list = new List<MetaPartDescriptor>();
 
       // Any other mode falls back to prefix matching.
-      if (searchMode != SearchMode.MATCH && searchMode != SearchMode.START_WITH)
+      if (searchMode != SearchMode.EXACT_MATCH && searchMode != SearchMode.START_WITH)
         searchMode = SearchMode.START_WITH;
 
       var first = true;

@@ -2,7 +2,6 @@ using HtmlAgilityPack;
 using log4net;
 using MCore.Utils;
 using MyParts.DistributorSearch;
-using MyParts.JsonAPI;
 using MyParts.WebScraping;
 using System;
 using System.Collections.Generic;

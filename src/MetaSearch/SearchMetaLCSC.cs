@@ -1,4 +1,3 @@
-using pelmeria.Myparts;
 using log4net;
 using MCore.Utils;
 using MyParts.WebScraping;
@@ -8,11 +7,8 @@ using System.Threading.Tasks;
 using System.Net;
 using System.Collections.Generic;
 using HtmlAgilityPack;
-using static MyParts.DistributorSearch.Diode;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using static pelmeria.Myparts.Json;
-using MetaPartDescriptor = pelmeria.Myparts.MetaPartDescriptor;
 using MyParts.DistributorSearch;
 using static System.Net.WebRequestMethods;
 using MCore;
@@ -185,7 +181,7 @@ namespace MyParts.MetaSearch
                 {
                     descriptor.Description = extraDescription;
                 }
-                if (descriptor.Category == PartCategory.NoCategory)
+                if (descriptor.Category == MetaSearchCategory.NONE)
                 {
                     descriptor.Category = MetaSearchUtil.GetCategoryFromDescription(extraDescription, descriptor.Name);
                 }

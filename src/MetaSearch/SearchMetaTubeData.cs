@@ -1,4 +1,3 @@
-using pelmeria.Myparts;
 using log4net;
 using MCore.Utils;
 using MyParts.WebScraping;
@@ -11,9 +10,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using HtmlAgilityPack;
-using static MyParts.DistributorSearch.Diode;
-using static pelmeria.Myparts.Json;
-using MetaPartDescriptor = pelmeria.Myparts.MetaPartDescriptor;
 using MyParts.DistributorSearch;
 
 namespace MyParts.MetaSearch

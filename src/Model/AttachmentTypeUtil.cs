@@ -1,6 +1,5 @@
 using System;
 using MCore.Utils;
-using MyParts.ModelUtils;
 
 namespace MyParts.Model
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using log4net;
 using MCore.Utils;
-using MyParts.Master;
 
 namespace MyParts.Model {
 	public partial class DatabaseUpdateAssets {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MyParts.Controller;
 
 namespace MyParts.Model
 {

@@ -1,4 +1,3 @@
-using MyParts.Data;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,4 +1,3 @@
-using MCore.Logs;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;

@@ -5,8 +5,8 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using MCore.Model;
+using DtoAnnotations = MCore.Model.DtoAnnotations;
 using MCore.Utils;
-using MCore.Logging;
 
 namespace MyParts.Model
 {

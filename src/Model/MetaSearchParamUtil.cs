@@ -60,7 +60,7 @@ namespace MyParts.Model
         /// swapping the arguments gives the same result. It is not transitive across groups: two
         /// ids that each share a group with a third id but not with each other do not match.
         /// </summary>
-        public static bool IsMetaParamIdMatchOrSimilar(MetaSearchParam assignedId, MetaSearchParam paramId)
+        public static bool IsMetaParamIdMatchOrSimilar(this MetaSearchParam assignedId, MetaSearchParam paramId)
         {
             // Shortcut for the common case. It also covers attributes that appear in no group, and
             // NONE compared with NONE.

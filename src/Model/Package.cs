@@ -5,7 +5,6 @@ using System.IO;
 using MCore.Model;
 using MCore.Model.DtoAnnotations;
 using MCore.Utils;
-using MyParts.ModelUtils;
 
 
 namespace MyParts.Model

@@ -1,8 +1,8 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Collections.Generic;
-using MCore.Logging;
 using MCore.Model;
+using DtoAnnotations = MCore.Model.DtoAnnotations;
 using System.Linq;
 
 namespace MyParts.Model

@@ -1,5 +1,4 @@
 using MCore.Utils;
-using MyParts.ModelUtils;
 
 namespace MyParts.Model
 {

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using MCore.Model;
-using MCore.Logging;
+using DtoAnnotations = MCore.Model.DtoAnnotations;
 
 namespace MyParts.Model
 {

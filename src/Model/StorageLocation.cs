@@ -6,8 +6,8 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using System.Windows;
 using System.Windows.Controls;
-using MCore.Logging;
 using MCore.Model;
+using DtoAnnotations = MCore.Model.DtoAnnotations;
 
 namespace MyParts.Model
 {

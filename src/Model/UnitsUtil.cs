@@ -1,6 +1,5 @@
 using MCore.GuiElements.Common;
 using MCore.Utils;
-using MCore.Utils.Outcomes;
 
 namespace MyParts.Model
 {

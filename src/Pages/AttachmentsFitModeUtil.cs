@@ -1,6 +1,4 @@
 using MCore.Utils;
-using MyParts.Connector;
-using MyParts.Util;
 
 namespace MyParts.Pages
 {

@@ -1,6 +1,4 @@
 using MCore.Utils;
-using MyParts.Util;
-using MyParts.Connector;
 
 namespace MyParts.Pages
 {

@@ -14,7 +14,6 @@ using MCore.GuiElements;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Util;
 using MCore.Icons;
-using MCore.Layout.Animations;
 using MCore.Model;
 using MCore.Model.FormElements;
 using MCore.Model.Transform;
@@ -692,7 +691,7 @@ namespace MyParts.Pages
                 }
                 var baseUrl = searchHandlers[(DistributorSource)progress.Source].BaseUrl;
                 // The failure cause is added to the tooltip under the base URL.
-                if (progress.Cause != SearchErrorCause.None)
+                if (progress.Cause != WebProgress.FailureCauses.NONE)
                 {
                     baseUrl += StringUtil.STR_LINE_FEED + StringUtil.STR_LINE_FEED + StringUtil.GetResourceText("LabelDistributorSearchSourceFaildTooltip", progress.Cause);
                 }
@@ -987,7 +986,7 @@ namespace MyParts.Pages
             }
             // An UNKNOWN meta category never picks a part category; with no match, the category id
             // is 0.
-            var category = _comboPartCategories?.FirstOrDefault(pc => pc.MetaSearchCategoryID != MetaSearchCategory.UNKNOWN && pc.MetaSearchCategoryID == descriptor.Category);
+            var category = _comboPartCategories?.FirstOrDefault(pc => pc.MetaSearchCategoryID != MetaSearchCategory.NONE && pc.MetaSearchCategoryID == descriptor.Category);
 
             Package package = null;
             var myPartsPackages = PageUtil.GetComboPackages(db); // may be cached anyway

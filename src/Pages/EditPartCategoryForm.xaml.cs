@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.Windows.Controls;
-using MCore.ExtensionsMethods;
 using MCore.Icons;
 using MCore.Model.FormElements;
 using MCore.ValueConverters;

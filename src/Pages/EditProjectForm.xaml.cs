@@ -1,20 +1,12 @@
 using log4net;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Form;
-using MCore.GuiElements.MultiLanguage;
-using MCore.GuiElements.PropertyView;
-using MCore.GuiElements.Ribbon;
 using MCore.GuiElements.Util;
 using MCore.Model.FormElements;
-using MCore.Model.FormElements.DetailViewHelpers;
 using MCore.Model;
-using MCore.Persistance;
 using MCore.ValueConverters;
 using MCore.Workspace;
-using MCore.Workspace.Workloads.Document;
-using MyParts.Connector;
 using MyParts.Model;
-using MyParts.Pages.Projects;
 using System.Windows;
 using System.Windows.Controls;
 

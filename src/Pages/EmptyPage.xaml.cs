@@ -1,10 +1,6 @@
 using log4net;
 using MCore.GuiElements;
 using MCore.GuiElements.Common;
-using MCore.GuiElements.MultiLanguage;
-using MCore.GuiElements.PropertyView;
-using MCore.GuiElements.Ribbon;
-using MCore.GuiElements.TreeCombo;
 using MCore.GuiElements.Util;
 using MCore.ValueConverters;
 using System.Reflection;

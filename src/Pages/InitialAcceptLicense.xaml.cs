@@ -4,19 +4,11 @@ using System.Windows.Controls;
 using MCore.GuiElements.Common;
 using MCore.Model.FormElements;
 using MyParts.Model;
-using MCore.Util;
-using MyParts.Util;
-using MyParts.Connector;
 using log4net;
 using MCore.Workspace;
 using MCore.GuiElements.Util;
-using MCore.GuiElements.PropertyView;
-using MCore.GuiElements.MultiLanguage;
-using MCore.Model.FormElements.DetailViewHelpers;
 using MCore.ValueConverters;
 using MCore.GuiElements;
-using MCore.GuiElements.Workloads;
-using MCore.Controller;
 
 namespace MyParts.Pages
 {

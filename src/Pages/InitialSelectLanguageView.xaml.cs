@@ -2,13 +2,9 @@ using System.Windows.Controls;
 using MCore.GuiElements.Common;
 using MCore.Model.FormElements;
 using MyParts.Model;
-using MCore.Util;
-using MyParts.Util;
-using MyParts.Connector;
 using log4net;
 using MCore.GuiElements.Util;
 using MCore.Utils;
-using MCore.GuiElements.MultiLanguage;
 using MCore.Workspace;
 
 namespace MyParts.Pages

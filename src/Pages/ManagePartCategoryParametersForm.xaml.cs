@@ -81,7 +81,7 @@ namespace MyParts.Pages
             columnDefs.Add(ColumnDef.Create(COLUMN_PARAMETER_ACTION_EDIT, typeof(PartCategoryParameter), null, true, null, false, new DataGridLength(), ColumnDef.SpecialColumnTypes.ActionButton, FontIconType.ActionEdit, false, false));
             columnDefs.Add(ColumnDef.Create(COLUMN_PARAMETER_ACTION_DELETE, typeof(PartCategoryParameter), null, true, null, false, new DataGridLength(), ColumnDef.SpecialColumnTypes.ActionButton, FontIconType.ActionDelete, false, false));
             // The meta search column is added only when the category has a meta search category.
-            if (partCategory.MetaSearchCategoryID != MetaSearchCategories.NONE)
+            if (partCategory.MetaSearchCategoryID != MetaSearchCategory.NONE)
             {
                 ColumnDef meta = ColumnDef.Create(COLUMN_PARAMETER_META_ID, typeof(PartCategoryParameter), nameof(PartCategoryParameter.MetaSearchParamID), true);
                 meta.EnumDisplayParams = MetaSearchParamUtil.GetMetaSearchParamDisplayParamsForCategory(partCategory.MetaSearchCategoryID);
@@ -280,7 +280,7 @@ namespace MyParts.Pages
             formFieldDefault.ComboSelectedValuePath = ".";
 
             FormField formFieldMetaID = formGroup.Properties[nameof(PartCategoryParameter.MetaSearchParamID)] as FormField;
-            if (PartCategory.MetaSearchCategoryID == MetaSearchCategories.NONE)
+            if (PartCategory.MetaSearchCategoryID == MetaSearchCategory.NONE)
             {
                 formFieldMetaID.IsVisible = false;
             }

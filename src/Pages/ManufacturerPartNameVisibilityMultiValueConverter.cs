@@ -2,12 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using MCore.GuiElements;
-using MCore.GuiElements.PropertyView;
-using MCore.GuiElements.TreeCombo;
 using MCore.GuiElements.Util;
 using MCore.Model;
 using MCore.ValueConverters;
-using MCore.Util;
 using MCore.Workspace;
 using MCore.Model.FormElements;
 

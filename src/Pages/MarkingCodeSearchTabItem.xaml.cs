@@ -190,7 +190,7 @@ namespace MyParts.Pages
                     byte[] data = await DownloadUtil.DownloadDataAsync(DownloadUtil.DownloadMethod.GET,
                                                                        linkInfo.Link, progress, progress.Cts,
                                                                        linkInfo.Cookies, linkInfo.Referer);
-                    Util.PdfUtil.ShowPdfDialog(
+                    PdfUtil.ShowPdfDialog(
                       string.Format(StringUtil.GetResourceText("TitleSearchMarkingCodeDatasheetPreview"),
                                     linkInfo.Name),
                       data, linkInfo.FileName);
@@ -371,7 +371,7 @@ namespace MyParts.Pages
         }
 
         string tooltip = searchHandlers[(MarkingCodeSource)progress.Source].BaseUrl;
-        if (progress.Cause != WebProgress.FailCause.UNKNOWN) {
+        if (progress.Cause != WebProgress.FailureCauses.NONE) {
           tooltip += StringUtil.STR_LINE_FEED + StringUtil.STR_LINE_FEED +
                      StringUtil.GetResourceText("LabelMarkingCodeSourceFaildTooltip", progress.Cause);
         }

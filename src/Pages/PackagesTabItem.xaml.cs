@@ -1,12 +1,10 @@
 using log4net;
-using MCore.BaseClasses;
 using MCore.GuiElements;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Util;
 using MCore.Icons;
 using MCore.Model.FormElements;
 using MCore.Model.Transform;
-using MCore.SearchFilter;
 using MCore.Utils;
 using MCore.ValidationRules;
 using MCore.Workspace;

@@ -11,9 +11,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using MCore.GuiElements;
 using MCore.GuiElements.Common;
-using MCore.GuiElements.NotificationToast;
 using MCore.GuiElements.Util;
-using MCore.Icons.FontIcon;
+using static MCore.Icons.FontIcon;
 using MCore.Model;
 using MCore.Model.FormElements;
 using MCore.Model.Transform;
@@ -378,7 +377,7 @@ namespace MyParts.Pages
 		/// two-argument resource text. A null exception logs a warning instead of an error, but the
 		/// error toast is shown either way.
 		/// </summary>
-		public static void ShowNotificationToastError(Exception? exc, string messageId, string? param, string? param2=null)
+		public static void ShowNotificationToastError(Exception? exc, string messageId, string? param = null, string? param2=null)
 		{
 			string message;
 			if (!string.IsNullOrEmpty(param2))
@@ -413,7 +412,7 @@ namespace MyParts.Pages
 		/// <summary>
 		/// An empty or null param selects the resource text with no arguments.
 		/// </summary>
-		public static void ShowNotificationToastSuccess(string messageId, string? param)
+		public static void ShowNotificationToastSuccess(string messageId, string? param = null)
 		{
 			string message;
 			if (string.IsNullOrEmpty(param))

@@ -206,7 +206,7 @@ namespace MyParts.Pages
                 if (_manufacturerFormField.GetValue() == e.EntityID)
                 {
                     // Current manufacturer is changed, reload
-                    if (e.ActionType == GlobalActionType.DELETE)
+                    if (e.ActionType == GlobalActionEventArgs.GlobalActionType.Delete)
                     {
                         // Value and initial value are both set, so falling back to the default
                         // manufacturer after a delete does not count as an unsaved edit.
@@ -236,7 +236,7 @@ namespace MyParts.Pages
                 if (_packageCategoryIdFormField.GetValue() == e.EntityID)
                 {
                     // Current package category is changed, reload
-                    if (e.ActionType == GlobalActionType.DELETE)
+                    if (e.ActionType == GlobalActionEventArgs.GlobalActionType.Delete)
                     {
                         _packageCategoryIdFormField.SetValue(PackageCategory.DEFAULT_PACKAGE_CATEGORY_ID);
                         _packageCategoryIdFormField.SetInitialValue(PackageCategory.DEFAULT_PACKAGE_CATEGORY_ID);
@@ -267,7 +267,7 @@ namespace MyParts.Pages
                 if (_packageIdFormField.GetValue() == e.EntityID)
                 {
                     // Current package is changed, reload
-                    if (e.ActionType == GlobalActionType.DELETE)
+                    if (e.ActionType == GlobalActionEventArgs.GlobalActionType.Delete)
                     {
                         _packageIdFormField.SetValue(Package.DEFAULT_PACKAGE_ID);
                         _packageIdFormField.SetInitialValue(Package.DEFAULT_PACKAGE_ID);
@@ -330,7 +330,7 @@ namespace MyParts.Pages
                 int currentPartCategoryID = _partCategoryIdFormField.GetValue();
                 if (IsCategoryChanged(partCategories, currentPartCategoryID, e.EntityID))
                 {
-                    if (e.ActionType != GlobalActionType.DELETE)
+                    if (e.ActionType != GlobalActionEventArgs.GlobalActionType.Delete)
                     {
                         PartCategory partCategory = _partCategoryIdFormField.GetCurrentComboItem() as PartCategory;
                         if (partCategory != null)
@@ -377,7 +377,7 @@ namespace MyParts.Pages
             if (_storageLocationIdFormField != null)
             {
                 _storageLocationIdFormField.ComboItemsSource = PageUtil.GetComboStorageLocations(db);
-                if (e.ActionType == GlobalActionType.DELETE)
+                if (e.ActionType == GlobalActionEventArgs.GlobalActionType.Delete)
                 {
                     _storageLocationIdFormField.SetValue(StorageLocation.DEFAULT_STORAGE_LOCATION_ID);
                 }
@@ -1339,8 +1339,8 @@ namespace MyParts.Pages
                             Cts = progress.Cts
                         };
 
-                        // KO downloads with wait
-                        if ((totalAttachments > 1) && (linkInfo.MetaSource == MyParts.MetaSearch.MetaSource.KO))
+                        // ALLTRANSISTORS downloads with wait
+                        if ((totalAttachments > 1) && (linkInfo.MetaSource == MyParts.MetaSearch.MetaPartSource.ALLTRANSISTORS))
                         {
                             // We need some wait in synch processing of datasheets
                             await Task.Delay(_random.Next(3000, 5000), progress.Cts.Token); // (can be canceled)
@@ -1352,7 +1352,7 @@ namespace MyParts.Pages
                         }
 
                         linkInfo.DownloadFullPath = AssetManager.GetAttachmentFullPath(AttachmentPlace.PartAttachment, _attachmentSubdir,
-                                                                                       linkInfo.FileName, forDownload: true);
+                                                                                       linkInfo.FileName, createSubdir: true);
                         Task task = DownloadUtil.DownloadFileAsync(DownloadUtil.DownloadMethod.HTTPWEB_REQ_COOKIE, linkInfo.Link, linkInfo.DownloadFullPath,
                                                                                      webProgress, webProgress.Cts, linkInfo.Cookies, linkInfo.Referer);
                         tasks.Add(task);
@@ -1391,7 +1391,7 @@ namespace MyParts.Pages
                         };
 
                         linkInfo.DownloadFullPath = AssetManager.GetAttachmentFullPath(AttachmentPlace.PartAttachment, _attachmentSubdir,
-                                                                                       linkInfo.FileName, forDownload: true);
+                                                                                       linkInfo.FileName, createSubdir: true);
                         Task task = DownloadUtil.DownloadFileAsync(DownloadUtil.DownloadMethod.HTTPWEB_REQ_COOKIE, linkInfo.Link, linkInfo.DownloadFullPath,
                                                                                      webProgress, webProgress.Cts, linkInfo.Cookies, linkInfo.Referer);
                         tasks.Add(task);

@@ -2,7 +2,6 @@ using MCore;
 using MCore.GuiElements;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Util;
-using MCore.GuiElements.WorkspaceElements;
 using MCore.Icons;
 using MCore.Model;
 using MCore.Model.FormElements;
@@ -14,7 +13,6 @@ using MyParts.Converter;
 using MyParts.MetaSearch;
 using MyParts.Model;
 using MyParts.Model.Enums;
-using MyParts.Model.Utils;
 using MyParts.WebScraping;
 using PdfiumViewer;
 using System;
@@ -540,7 +538,7 @@ namespace MyParts.Pages
                             p.Marking.ToLower().Equals(lowerPartName) ||
                             p.Note.ToLower().Equals(lowerPartName)).ToList();
                         break;
-                    case SearchMode.CONTAINS:
+                    case SearchMode.CONTAIN:
                     default:
                         _ownParts = db.Parts.Where(
                             p => p.Name.ToLower().Contains(lowerPartName) ||
@@ -675,7 +673,7 @@ namespace MyParts.Pages
                 }
 
                 var toolTip = searchHandlers[(MetaPartSource)progress.Source].BaseUrl;
-                if (progress.Cause != WebProgress.FailCause.NONE)
+                if (progress.Cause != WebProgress.FailureCauses.NONE)
                 {
                     toolTip += StringUtil.STR_LINE_FEED + StringUtil.STR_LINE_FEED + 
                         StringUtil.GetResourceText("LabelMetaSearchSourceFaildTooltip", progress.Cause);
@@ -1257,7 +1255,7 @@ namespace MyParts.Pages
             if (!isCancelled)
             {
                 PageUtil.OpenEditPartTab(TabId, newPart, true, false, newPart.PartCategory, 
-                    addPartAttachmentList, null, saveAfterOpen:true, deleteAfterOpen:false, null);
+                    addPartAttachmentList, null, addFromMetaSearch:true, addFromDistributorSearch:false, null);
             }
         }
 

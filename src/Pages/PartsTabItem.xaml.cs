@@ -15,7 +15,6 @@ using MCore.Utils;
 using MCore.ValidationRules;
 using MCore.Workspace;
 using MyParts.ExportImport;
-using MyParts.Forms;
 using MyParts.Model;
 using FontIconType = MCore.Icons.FontIcon.FontIconType;
 
@@ -1290,7 +1289,7 @@ namespace MyParts.Pages
                     newPart.Attachments.Add(newItem);
 
                     // The copied file keeps the original file name.
-                    AssetManager.DuplicateAttachment(Enums.AttachmentPlace.PartAttachment, attachmentsSubdir, tempAttachmentSubdir, item.FileName, newItem.FileName);
+                    AssetManager.DuplicateAttachment(Model.Enums.AttachmentPlace.PartAttachment, attachmentsSubdir, tempAttachmentSubdir, item.FileName, newItem.FileName);
                 }
             }
 

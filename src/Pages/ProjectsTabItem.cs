@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using MCore.GuiElements;
-using MCore.GuiElements.CardSets;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Util;
 using MCore.Icons;

@@ -1,5 +1,4 @@
 using MCore;
-using MCore.Common;
 using MCore.GuiElements;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Util;

@@ -3,9 +3,7 @@ using MCore.ValueConverters;
 using System.Windows;
 using System.Globalization;
 using System.Windows.Controls;
-using MCore.GuiElements.Ribbon;
 using MCore.Utils;
-using MCore.GuiElements.TreeCombo;
 
 namespace MyParts.Pages
 {

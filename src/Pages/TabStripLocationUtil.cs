@@ -1,9 +1,4 @@
-using MCore.GuiElements.Ribbon;
-using MCore.GuiElements.TreeCombo;
-using MCore.Util;
 using MCore.Utils;
-using MyParts.Connector;
-using MyParts.Util;
 
 namespace MyParts.Pages
 {

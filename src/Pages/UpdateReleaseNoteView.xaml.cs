@@ -1,13 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using MCore.Utils;
-using MyParts.Connector;
 using MyParts.Model;
-using MCore.Util;
 using MCore.GuiElements;
 using MCore.Workspace;
 using MCore.Model;
-using MCore.Windows.Utils;
 using log4net;
 using MCore.ValueConverters;
 using MyParts.WebScraping;

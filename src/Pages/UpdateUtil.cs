@@ -4,7 +4,6 @@ using MCore.GuiElements;
 using MCore.GuiElements.Util;
 using MCore.Startup;
 using MCore.Utils;
-using MCore.Util;
 using MCore.Workspace;
 
 using System.Windows;

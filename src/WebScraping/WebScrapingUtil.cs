@@ -15,7 +15,7 @@ namespace MyParts.WebScraping {
 
         private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-        public static async Task<HtmlDocument> GetHtmlDocument(DownloadMethod method, string url, IProgress<int> progress, System.Threading.CancellationTokenSource cts, CookieContainer cookies = null, string referer = null) {
+        public static async Task<HtmlDocument> GetHtmlDocument(DownloadMethod method, string url, IProgress<int> progress = null, System.Threading.CancellationTokenSource cts = null, CookieContainer cookies = null, string referer = null) {
         	HtmlDocument htmlDoc = null;
         	string pageContent = await DownloadUtil.GetStringAsync(method, url, progress, cts, cookies, referer);
         	if (pageContent != null) {
