@@ -3,8 +3,10 @@ namespace MyParts.DistributorSearch
     public enum DistributorSource
     {
         /// <summary>
-        /// The only member, so its implicit value is zero.
+        /// No distributor. It comes first, so it is the value (zero) of every source that leaves
+        /// DistributorSourceId unset.
         /// </summary>
+        NONE,
         LOMEX,
     }
 }

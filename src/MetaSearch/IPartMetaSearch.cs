@@ -41,6 +41,10 @@ namespace MyParts.MetaSearch
         LCSC,
         QDATASHEET,
         TUBEDATA,
+        /// <summary>
+        /// The Lomex distributor search, which also has to name a meta source.
+        /// </summary>
+        DISTI_LOMEX,
     }
 
 }

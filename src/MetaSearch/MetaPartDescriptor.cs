@@ -33,7 +33,15 @@ namespace MyParts.MetaSearch
             MIN,
             TYP,
             MAX,
-            RANGE
+            RANGE,
+            /// <summary>
+            /// Value is reached or exceeded (&gt;= Value).
+            /// </summary>
+            GTE,
+            /// <summary>
+            /// Value is not exceeded (&lt;= Value).
+            /// </summary>
+            LTE
         }
 
         /// <summary>

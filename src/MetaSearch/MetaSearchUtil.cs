@@ -2,10 +2,80 @@ using MCore.Utils;
 using MyParts.Model;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace MyParts.MetaSearch {
     public static partial class MetaSearchUtil {
+        /// <summary>
+        /// Package designations as they appear in part descriptions (key, one whole token; the key
+        /// without its dashes is tried too, so "SOT-23" also finds "SOT23") and the package name
+        /// they stand for. The first key found, in this order, gives the package.
+        /// </summary>
+        private static readonly Dictionary<string, string> DescriptionToPackageMappingDictionary = new Dictionary<string, string> {
+            { "SOT-23", "SOT-23" }, { "SOT-23-3", "SOT-23" }, { "TO-236AB", "SOT-23" },
+            { "SOT-23-5", "SOT-23-5" }, { "SOT-25", "SOT-23-5" }, { "SOT-753", "SOT-23-5" },
+            { "SOT-23-6", "SOT-23-6" }, { "SOT-26", "SOT-23-6" }, { "SOT-457", "SOT-23-6" },
+            { "SOT-89", "SOT-89" }, { "SOT-89-3", "SOT-89" },
+            { "SOT-223", "SOT-223" }, { "SOT-223-3", "SOT-223" },
+            { "SOT-143", "SOT-143" },
+            { "SOT-323", "SOT-323" }, { "SC-70", "SOT-323" },
+            { "SOT-353", "SOT-353" }, { "SC-70-5", "SOT-353" },
+            { "SOT-363", "SOT-363" }, { "SC-70-6", "SOT-363" }, { "SC-88", "SOT-363" },
+            { "SOT-523", "SOT-523" },
+            { "SOD-123", "SOD-123" }, { "SOD-123F", "SOD-123F" }, { "SOD-323", "SOD-323" }, { "SOD-523", "SOD-523" },
+            { "SOD-80", "SOD-80" }, { "MINIMELF", "SOD-80" }, { "LL-34", "SOD-80" }, { "DO-213AA", "SOD-80" },
+            { "MELF", "MELF" }, { "DO-213AB", "MELF" },
+            { "DO-35", "DO-35" }, { "DO-204AH", "DO-35" },
+            { "DO-41", "DO-41" }, { "DO-204AL", "DO-41" },
+            { "DO-15", "DO-15" }, { "DO-204AC", "DO-15" },
+            { "DO-201AD", "DO-201AD" },
+            { "SMA", "SMA" }, { "DO-214AC", "SMA" },
+            { "SMB", "SMB" }, { "DO-214AA", "SMB" },
+            { "SMC", "SMC" }, { "DO-214AB", "SMC" },
+            { "TO-92", "TO-92" }, { "TO-92-3", "TO-92" },
+            { "TO-126", "TO-126" },
+            { "TO-220", "TO-220" }, { "TO-220AB", "TO-220" }, { "TO-220-3", "TO-220" },
+            { "TO-220F", "TO-220F" }, { "TO-220FP", "TO-220F" }, { "ITO-220", "TO-220F" },
+            { "TO-247", "TO-247" }, { "TO-247AC", "TO-247" }, { "TO-247-3", "TO-247" },
+            { "TO-3P", "TO-3P" }, { "TO-3", "TO-3" }, { "TO-18", "TO-18" }, { "TO-39", "TO-39" },
+            { "TO-252", "TO-252" }, { "TO-252AA", "TO-252" }, { "TO-252-2", "TO-252" }, { "DPAK", "TO-252" },
+            { "TO-263", "TO-263" }, { "TO-263AB", "TO-263" }, { "TO-263-2", "TO-263" }, { "D2PAK", "TO-263" },
+            { "TO-251", "TO-251" }, { "IPAK", "TO-251" },
+            { "TO-262", "TO-262" }, { "I2PAK", "TO-262" },
+        };
+
+        /// <summary>
+        /// Package families that are followed or preceded by a pin count (key, a case-sensitive
+        /// regex fragment) and the prefix of the package name, which gets "-" + pin count. A key
+        /// is also found inside a longer name, so longer families come before the shorter ones
+        /// they contain ("TSSOP" before "SSOP" before "SOP").
+        /// </summary>
+        private static readonly Dictionary<string, string> DescriptionToPackagePrefixMappingDictionary = new Dictionary<string, string> {
+            { "TSSOP", "TSSOP" }, { "SSOP", "SSOP" }, { "QSOP", "QSOP" }, { "MSOP", "MSOP" }, { "TSOP", "TSOP" },
+            { "SOIC", "SO" }, { "SOP", "SO" },
+            { "PDIP", "DIP" }, { "CDIP", "CDIP" }, { "DIP", "DIP" }, { "DIL", "DIP" },
+            { "PLCC", "PLCC" }, { "LQFP", "LQFP" }, { "TQFP", "TQFP" }, { "QFP", "QFP" },
+            { "QFN", "QFN" }, { "DFN", "DFN" }, { "SOJ", "SOJ" }, { "SIP", "SIP" }, { "BGA", "BGA" },
+        };
+
+        /// <summary>
+        /// Tantalum case codes (key, one whole token or the exact words) and the tantalum package
+        /// name, checked for electrolytic capacitors before the size code.
+        /// </summary>
+        private static readonly Dictionary<string, string> DescriptionToTantalumPackageMappingDictionary = new Dictionary<string, string> {
+            { "CASE-A-3216-18", "TANTALUM-SMD-A-3216" }, { "CASE A", "TANTALUM-SMD-A-3216" }, { "CASE-A", "TANTALUM-SMD-A-3216" },
+            { "3216-18", "TANTALUM-SMD-A-3216" }, { "3216", "TANTALUM-SMD-A-3216" },
+            { "CASE-B-3528-21", "TANTALUM-SMD-B-3528" }, { "CASE B", "TANTALUM-SMD-B-3528" }, { "CASE-B", "TANTALUM-SMD-B-3528" },
+            { "3528-21", "TANTALUM-SMD-B-3528" }, { "3528", "TANTALUM-SMD-B-3528" },
+            { "CASE-C-6032-28", "TANTALUM-SMD-C-6032" }, { "CASE C", "TANTALUM-SMD-C-6032" }, { "CASE-C", "TANTALUM-SMD-C-6032" },
+            { "6032-28", "TANTALUM-SMD-C-6032" }, { "6032", "TANTALUM-SMD-C-6032" },
+            { "CASE-D-7343-31", "TANTALUM-SMD-D-7343" }, { "CASE D", "TANTALUM-SMD-D-7343" }, { "CASE-D", "TANTALUM-SMD-D-7343" },
+            { "7343-31", "TANTALUM-SMD-D-7343" }, { "7343", "TANTALUM-SMD-D-7343" },
+            { "CASE-E-7343-43", "TANTALUM-SMD-E-7343" }, { "CASE E", "TANTALUM-SMD-E-7343" }, { "CASE-E", "TANTALUM-SMD-E-7343" },
+            { "7343-43", "TANTALUM-SMD-E-7343" },
+        };
+
         /// <summary>
         /// Moves one SI step up; "G" has no higher step and, like any unknown prefix, returns null,
         /// which ends the scaling loop.
@@ -699,6 +769,105 @@ namespace MyParts.MetaSearch {
                 AddParamToList(parameters, interfaceParameter, "Serial", null, MetaPartParameter.MetaPartParameterType.MAX, null);
             }
             return description;
+        }
+
+        /// <summary>
+        /// Adds a parameter to the list. The first value found for an id is kept, so a later
+        /// description of the same part only adds ids that are still missing; a parameter with
+        /// neither Value nor Value2 is not added. Value2 is the upper end of a RANGE.
+        /// </summary>
+        public static void AddParamToList(IList<MetaPartParameter> list, MetaSearchParam id, string value, string unit = null, MetaPartParameter.MetaPartParameterType type = MetaPartParameter.MetaPartParameterType.MAX, string value2 = null) {
+            if ((string.IsNullOrEmpty(value) && string.IsNullOrEmpty(value2)) || list.Any(p => p.Id == id)) {
+                return;
+            }
+            list.Add(new MetaPartParameter { Id = id, Value = value, Value2 = value2, Unit = unit ?? string.Empty, Type = type });
+        }
+
+        /// <summary>
+        /// Reads the parameters of the category from a description into the list. The parsers
+        /// look for space-bounded words, so the text is padded with a space at each end and "&amp;"
+        /// becomes a space. Categories without a parser add nothing.
+        /// </summary>
+        public static void GetParametersFromDescription(IList<MetaPartParameter> parameters, MetaSearchCategory category, string description, string partName) {
+            description = " " + description?.Replace("&", " ") + " ";
+            switch (category) {
+                case MetaSearchCategory.ANALOG_AUDIO_AMP: GetParametersAUDIOAMP(parameters, description); break;
+                case MetaSearchCategory.ANALOG_COMPARATOR: GetParametersCOMPARATOR(parameters, description); break;
+                case MetaSearchCategory.ANALOG_OPAMP: GetParametersOPAMP(parameters, description); break;
+                case MetaSearchCategory.ANALOG_TRANSISTOR_ARRAY: GetParametersTRANSISTORARRAY(parameters, description); break;
+                case MetaSearchCategory.ANALOG_LINEAR_REGULATOR: GetParametersLinearRegulator(parameters, description, partName); break;
+                case MetaSearchCategory.ANALOG_VOLTAGE_REFERENCE: GetParametersVoltageReference(parameters, description); break;
+                case MetaSearchCategory.ANALOG_SMPS_CONTROLLER: GetParametersSMPSController(parameters, description); break;
+                case MetaSearchCategory.ANALOG_SWITCHED_REGULATOR: GetParametersSwitchedRegulator(parameters, description, partName); break;
+                case MetaSearchCategory.ANALOG_MOSFET_DRIVER: GetParametersMosfetDriver(parameters, description); break;
+                case MetaSearchCategory.ANALOG_ADC: GetParametersADC(parameters, description); break;
+                case MetaSearchCategory.ANALOG_DAC: GetParametersDAC(parameters, description); break;
+                case MetaSearchCategory.ANALOG_DIGIPOT: GetParametersDigipot(parameters, description); break;
+                case MetaSearchCategory.ANALOG_SENSOR: GetParametersSensor(parameters, description); break;
+                case MetaSearchCategory.DIODE_BRIDGE: GetParameterDiodeBridge(parameters, description); break;
+                case MetaSearchCategory.DIODE_RECTIFIER: GetParameterDiodeRectifier(parameters, description); break;
+                case MetaSearchCategory.DIODE_SWITCH: GetParameterDiodeSwitch(parameters, description); break;
+                case MetaSearchCategory.DIODE_SCHOTTKY: GetParameterDiodeSchottky(parameters, description); break;
+                case MetaSearchCategory.DIODE_TVS: GetParameterDiodeTVS(parameters, description); break;
+                case MetaSearchCategory.DIODE_ZENER: GetParameterDiodeZener(parameters, description); break;
+                case MetaSearchCategory.TRANSISTOR_BJT: GetParametersBJT(parameters, description); break;
+                case MetaSearchCategory.TRANSISTOR_IGBT: GetParametersIGBT(parameters, description); break;
+                case MetaSearchCategory.TRANSISTOR_JFET: GetParametersJFET(parameters, description); break;
+                case MetaSearchCategory.TRANSISTOR_MOSFET: GetParametersMOSFET(parameters, description); break;
+                case MetaSearchCategory.TRANSISTOR_UJT: GetParametersUJT(parameters, description); break;
+                case MetaSearchCategory.TRIGGER_DIAC: GetParametersDIAC(parameters, description); break;
+                case MetaSearchCategory.TRIGGER_SCR: GetParametersSCR(parameters, description); break;
+                case MetaSearchCategory.TRIGGER_TRIAC: GetParametersTRIAC(parameters, description); break;
+                case MetaSearchCategory.OPTO_OPTOCOUPLER: GetParametersOPTO(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_INTERFACE: GetParametersDigitalInterface(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_MEMORY_EPROM: GetParametersDigitalMemoryEPROM(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_MEMORY_PARALLEL_EEPROM: GetParametersDigitalMemoryParallelEEPROM(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_MEMORY_RAM: GetParametersDigitalMemoryRAM(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_MEMORY_SERIAL_EEPROM: GetParametersDigitalMemorySerialEEPROM(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_RTC: GetParametersDigitalRTC(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_4000: GetParametersDigital4000(parameters, description); break;
+                case MetaSearchCategory.DIGITAL_7400: GetParametersDigital7400(parameters, description, partName); break;
+                case MetaSearchCategory.MCU_8051: GetParametersMcu8051(parameters, description); break;
+                case MetaSearchCategory.MCU_AVR: GetParametersMcuAVR(parameters, description); break;
+                case MetaSearchCategory.MCU_MSP: GetParametersMcuMSP(parameters, description); break;
+                case MetaSearchCategory.MCU_PIC: GetParametersMcuPIC(parameters, description, partName); break;
+                case MetaSearchCategory.MCU_PIC24: GetParametersMcuPIC24(parameters, description, partName); break;
+                case MetaSearchCategory.MCU_STM8: GetParametersMcuSTM8(parameters, description); break;
+                case MetaSearchCategory.MCU_STM32: GetParametersMcuSTM32(parameters, description); break;
+                case MetaSearchCategory.PASSIVE_CAPACITOR_CERAMIC: GetParametersCapacitorCeramic(parameters, description); break;
+                case MetaSearchCategory.PASSIVE_CAPACITOR_ELECTROLITIC: GetParametersCapacitorElectrolitic(parameters, description); break;
+                case MetaSearchCategory.PASSIVE_CAPACITOR_FILM: GetParametersCapacitorFilm(parameters, description); break;
+                case MetaSearchCategory.PASSIVE_INDUCTOR: GetParametersInductor(parameters, description); break;
+                case MetaSearchCategory.PASSIVE_RESISTOR: GetParametersFixResistor(parameters, description); break;
+                case MetaSearchCategory.PASSIVE_QUARTZ_AND_FILTER: GetParametersQuartz(parameters, description); break;
+                case MetaSearchCategory.PASSIVE_TRANSFORMER: GetParametersTransformers(parameters, description); break;
+            }
+        }
+
+        /// <summary>
+        /// Maps a manufacturer name or abbreviation to its full name the way
+        /// MarkingCodeUtil.MapManufacturer does (exact key, then upper-case key, else the name
+        /// itself), then cleans it up. Null or empty stays as it is.
+        /// </summary>
+        public static string MapManufacturerName(string manufacturer) {
+            if (string.IsNullOrEmpty(manufacturer)) {
+                return manufacturer;
+            }
+            var mapping = MarkingCodeSearch.MappingManufacturer.ManufacturerMappingDictionary;
+            if (!mapping.TryGetValue(manufacturer, out string mapped)) {
+                mapping.TryGetValue(manufacturer.ToUpper(), out mapped);
+            }
+            return CleanupManufacturerName(mapped ?? manufacturer);
+        }
+
+        /// <summary>
+        /// Tidies a manufacturer name taken from a web page or the mapping table: decodes HTML
+        /// entities, collapses white space, trims, and drops a trailing legal form, so that
+        /// "Hitachi, Ltd." becomes "Hitachi" and "Alpha &amp;amp; Omega" becomes "Alpha &amp; Omega".
+        /// </summary>
+        public static string CleanupManufacturerName(string manufacturer) {
+            manufacturer = Regex.Replace(System.Net.WebUtility.HtmlDecode(manufacturer), @"\s+", " ").Trim();
+            return Regex.Replace(manufacturer, @",? +(?:Inc|Ltd|LLC|Corp)\.?$", "", RegexOptions.IgnoreCase);
         }
     }
 }
