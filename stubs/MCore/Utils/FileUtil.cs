@@ -14,7 +14,7 @@ namespace MCore.Utils
         /// <summary>Image file extensions (with leading dot) accepted as image attachments.</summary>
         public static readonly string[] ACCEPTED_IMAGE_FORMATS = { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" };
 
-        private const string INVALID_FILENAME_CHARS = "\\/:*?\"<>|";
+        internal const string INVALID_FILENAME_CHARS = "\\/:*?\"<>|";
 
         /// <summary>Replaces every character not allowed in a Windows file name with an underline.</summary>
         public static string ConvertToSafefileName(string fileName)

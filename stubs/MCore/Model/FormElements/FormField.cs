@@ -20,8 +20,6 @@ namespace MCore.Model.FormElements
     /// </summary>
     public class FormField : FormElement
     {
-        private const string INVALID_FILENAME_CHARS = "\\/:*?\"<>|";
-
         private object _value;
         private object _initialValue;
         private bool _isEditable = true;
@@ -228,7 +226,7 @@ namespace MCore.Model.FormElements
             {
                 return StringUtil.GetResourceText("ValidationErrorMinItems", MinItems);
             }
-            string invalid = Filename?.AllowSlash == true ? INVALID_FILENAME_CHARS.Replace("/", "") : INVALID_FILENAME_CHARS;
+            string invalid = Filename?.AllowSlash == true ? FileUtil.INVALID_FILENAME_CHARS.Replace("/", "") : FileUtil.INVALID_FILENAME_CHARS;
             if (Filename != null && texts.Any(t => t?.IndexOfAny(invalid.ToCharArray()) >= 0))
             {
                 return StringUtil.GetResourceText("ValidationErrorFilename", invalid);
