@@ -212,6 +212,240 @@ namespace MyParts.Model {
         }
 
         /// <summary>
+        /// Add 1.00 package categories and packages: the basic through-hole and SMD packages of a
+        /// new inventory. The later steps add their packages into the DO, polarised capacitor,
+        /// quartz, resistor and TO plastic categories created here, so this step must run first.
+        /// It also keeps the TO-92 package in packageTO92 for the demo part of
+        /// AddPartCategories_v100.
+        /// 
+        /// Parameters:
+        ///     DatabaseContext context: Database context for accessing stored data.
+        /// </summary>
+        private static void AddPackages_v100( DatabaseContext context ) {
+            // The categories are stored first, because AddPackages finds the category of each list
+            // by its NameKey.
+            List<PackageCategory> categoryList = new List<PackageCategory> {
+                new PackageCategory { NameKey = DbKeys.PACKAGE_CATEGORY_NAME_TO_PLASTIC, DescriptionKey = "@DbPackageCategoryDescTOPlastic" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameTOMetal", DescriptionKey = "@DbPackageCategoryDescTOMetal" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameTOSMD", DescriptionKey = "@DbPackageCategoryDescTOSMD" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameSOT", DescriptionKey = "@DbPackageCategoryDescSOT" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameDO", DescriptionKey = "@DbPackageCategoryDescDO" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameDIP", DescriptionKey = "@DbPackageCategoryDescDIP" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameSO", DescriptionKey = "@DbPackageCategoryDescSO" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNamePLCC", DescriptionKey = "@DbPackageCategoryDescPLCC" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameQFP", DescriptionKey = "@DbPackageCategoryDescQFP" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameQFN", DescriptionKey = "@DbPackageCategoryDescQFN" },
+                new PackageCategory { NameKey = DbKeys.PACKAGE_CATEGORY_NAME_RESISTOR, DescriptionKey = "@DbPackageCategoryDescResistor" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameCapacitor", DescriptionKey = "@DbPackageCategoryDescCapacitor" },
+                new PackageCategory { NameKey = "@DbPackageCategoryNameCapacitorPolarised", DescriptionKey = "@DbPackageCategoryDescCapacitorPolarised" },
+                new PackageCategory { NameKey = DbKeys.PACKAGE_CATEGORY_NAME_QUARTZ, DescriptionKey = "@DbPackageCategoryDescQuartz" },
+            };
+            AddPackageCategories( categoryList );
+
+            // Packages are matched by Name within their category, so every Name is unique here.
+            // PinPitch is in millimetres and BodySize is "length x width x height" in millimetres.
+            IList<Package> lst;
+
+            // Plastic transistor outlines. TO-92 is the package of the demo part.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 1.27, BodySize = "4.8 x 4.8 x 3.8", Name = "TO-92", Alias = "TO-226AA, SOT-54", DescriptionKey = "@DbPackageDescTOPlastic", ImagePath = @"Package\TO-92_image.png", DimensionPath = @"Package\TO-92_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 2.29, BodySize = "11.0 x 7.8 x 2.7", Name = "TO-126", Alias = "SOT-32, TO-225AA", DescriptionKey = "@DbPackageDescTOPlastic", ImagePath = @"Package\TO-126_image.png", DimensionPath = @"Package\TO-126_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 2.54, BodySize = "15.7 x 10.0 x 4.4", Name = "TO-220", Alias = "TO-220AB, SOT-78", DescriptionKey = "@DbPackageDescTOPlastic", ImagePath = @"Package\TO-220_image.png", DimensionPath = @"Package\TO-220_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 2.54, BodySize = "15.8 x 10.2 x 4.7", Name = "TO-220F", Alias = "TO-220FP, ITO-220, TO-220IS", DescriptionKey = "@DbPackageDescTOPlasticIsolated", ImagePath = @"Package\TO-220F_image.png", DimensionPath = @"Package\TO-220F_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 5.45, BodySize = "20.9 x 15.8 x 5.0", Name = "TO-247", Alias = "TO-247AC, TO-247-3", DescriptionKey = "@DbPackageDescTOPlastic", ImagePath = @"Package\TO-247_image.png", DimensionPath = @"Package\TO-247_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 5.45, BodySize = "20.0 x 15.6 x 4.8", Name = "TO-3P", Alias = "TO-3PN, SC-65", DescriptionKey = "@DbPackageDescTOPlastic", ImagePath = @"Package\TO-3P_image.png", DimensionPath = @"Package\TO-3P_dimension.png" },
+            };
+            AddPackages( DbKeys.PACKAGE_CATEGORY_NAME_TO_PLASTIC, lst );
+
+            // Metal can transistor outlines. TO-3 and TO-66 have two pins; the case is the third
+            // terminal.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 10.92, BodySize = "39.0 x 25.5 x 8.0", Name = "TO-3", Alias = "TO-204AA", DescriptionKey = "@DbPackageDescTOMetalPower", ImagePath = @"Package\TO-3_image.png", DimensionPath = @"Package\TO-3_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.08, BodySize = "31.8 x 17.8 x 7.0", Name = "TO-66", Alias = "TO-213AA", DescriptionKey = "@DbPackageDescTOMetalPower", ImagePath = @"Package\TO-66_image.png", DimensionPath = @"Package\TO-66_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 1.27, BodySize = "5.8 x 5.8 x 5.3", Name = "TO-18", Alias = "TO-206AA", DescriptionKey = "@DbPackageDescTOMetal", ImagePath = @"Package\TO-18_image.png", DimensionPath = @"Package\TO-18_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 3, PinPitch = 2.54, BodySize = "9.4 x 9.4 x 6.6", Name = "TO-39", Alias = "TO-205AD, TO-5", DescriptionKey = "@DbPackageDescTOMetal", ImagePath = @"Package\TO-39_image.png", DimensionPath = @"Package\TO-39_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameTOMetal", lst );
+
+            // Surface-mount power transistor packages. The tab counts as the third pin.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.SMD, PinCount = 3, PinPitch = 2.29, BodySize = "6.6 x 6.1 x 2.3", Name = "TO-252", Alias = "DPAK, SC-63", DescriptionKey = "@DbPackageDescTOSMD", ImagePath = @"Package\TO-252_image.png", DimensionPath = @"Package\TO-252_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 3, PinPitch = 2.54, BodySize = "10.2 x 9.2 x 4.5", Name = "TO-263", Alias = "D2PAK, DDPAK", DescriptionKey = "@DbPackageDescTOSMD", ImagePath = @"Package\TO-263_image.png", DimensionPath = @"Package\TO-263_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameTOSMD", lst );
+
+            // Small-outline transistor packages.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.SMD, PinCount = 3, PinPitch = 0.95, BodySize = "2.9 x 1.3 x 1.0", Name = "SOT-23", Alias = "TO-236AB, SOT-23-3", DescriptionKey = "@DbPackageDescSOT", ImagePath = @"Package\SOT-23_image.png", DimensionPath = @"Package\SOT-23_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 5, PinPitch = 0.95, BodySize = "2.9 x 1.6 x 1.1", Name = "SOT-23-5", Alias = "SOT-25, SOT-753", DescriptionKey = "@DbPackageDescSOT", ImagePath = @"Package\SOT-23-5_image.png", DimensionPath = @"Package\SOT-23-5_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 6, PinPitch = 0.95, BodySize = "2.9 x 1.6 x 1.1", Name = "SOT-23-6", Alias = "SOT-26, SOT-457", DescriptionKey = "@DbPackageDescSOT", ImagePath = @"Package\SOT-23-6_image.png", DimensionPath = @"Package\SOT-23-6_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 3, PinPitch = 0.65, BodySize = "2.0 x 1.25 x 0.95", Name = "SOT-323", Alias = "SC-70", DescriptionKey = "@DbPackageDescSOT", ImagePath = @"Package\SOT-323_image.png", DimensionPath = @"Package\SOT-323_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 3, PinPitch = 1.5, BodySize = "4.5 x 2.5 x 1.5", Name = "SOT-89", Alias = "SC-62, TO-243AA", DescriptionKey = "@DbPackageDescSOT", ImagePath = @"Package\SOT-89_image.png", DimensionPath = @"Package\SOT-89_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 4, PinPitch = 2.3, BodySize = "6.5 x 3.5 x 1.6", Name = "SOT-223", Alias = "SC-73, TO-261AA", DescriptionKey = "@DbPackageDescSOT", ImagePath = @"Package\SOT-223_image.png", DimensionPath = @"Package\SOT-223_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameSOT", lst );
+
+            // Diode outlines. For two-terminal SMD packages PinPitch is the body length, as for the
+            // other chip packages.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 7.62, BodySize = "4.0 x 1.9 x 1.9", Name = "DO-35", Alias = "DO-204AH, SOD-27", DescriptionKey = "@DbPackageDescDiode", ImagePath = @"Package\DO-35_image.png", DimensionPath = @"Package\DO-35_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 10.16, BodySize = "5.2 x 2.7 x 2.7", Name = "DO-41", Alias = "DO-204AL", DescriptionKey = "@DbPackageDescDiode", ImagePath = @"Package\DO-41_image.png", DimensionPath = @"Package\DO-41_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 12.7, BodySize = "7.0 x 3.5 x 3.5", Name = "DO-15", Alias = "DO-204AC", DescriptionKey = "@DbPackageDescDiode", ImagePath = @"Package\DO-15_image.png", DimensionPath = @"Package\DO-15_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 15.24, BodySize = "9.5 x 5.3 x 5.3", Name = "DO-201AD", Alias = "DO-201, DO-27", DescriptionKey = "@DbPackageDescDiode", ImagePath = @"Package\DO-201AD_image.png", DimensionPath = @"Package\DO-201AD_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 3.5, BodySize = "3.5 x 1.5 x 1.5", Name = "SOD-80", Alias = "MiniMELF, LL-34, DO-213AA", DescriptionKey = "@DbPackageDescDiodeSMD", ImagePath = @"Package\SOD-80_image.png", DimensionPath = @"Package\SOD-80_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 2.7, BodySize = "2.7 x 1.6 x 1.1", Name = "SOD-123", Alias = "", DescriptionKey = "@DbPackageDescDiodeSMD", ImagePath = @"Package\SOD-123_image.png", DimensionPath = @"Package\SOD-123_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 1.7, BodySize = "1.7 x 1.25 x 0.9", Name = "SOD-323", Alias = "SC-76", DescriptionKey = "@DbPackageDescDiodeSMD", ImagePath = @"Package\SOD-323_image.png", DimensionPath = @"Package\SOD-323_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 4.3, BodySize = "4.3 x 2.6 x 2.3", Name = "DO-214AC", Alias = "SMA", DescriptionKey = "@DbPackageDescDiodeSMD", ImagePath = @"Package\DO-214AC_image.png", DimensionPath = @"Package\DO-214AC_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 4.6, BodySize = "4.6 x 3.6 x 2.3", Name = "DO-214AA", Alias = "SMB", DescriptionKey = "@DbPackageDescDiodeSMD", ImagePath = @"Package\DO-214AA_image.png", DimensionPath = @"Package\DO-214AA_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 7.0, BodySize = "7.0 x 5.9 x 2.3", Name = "DO-214AB", Alias = "SMC", DescriptionKey = "@DbPackageDescDiodeSMD", ImagePath = @"Package\DO-214AB_image.png", DimensionPath = @"Package\DO-214AB_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameDO", lst );
+
+            // Dual in-line packages. A "W" suffix marks the 600 mil wide variant, which the meta
+            // search also looks for.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.THT, PinCount = 4, PinPitch = 2.54, BodySize = "4.6 x 6.5 x 3.5", Name = "DIP-4", Alias = "PDIP-4, DIL-4", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-4_image.png", DimensionPath = @"Package\DIP-4_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 6, PinPitch = 2.54, BodySize = "7.3 x 6.5 x 3.5", Name = "DIP-6", Alias = "PDIP-6, DIL-6", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-6_image.png", DimensionPath = @"Package\DIP-6_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 8, PinPitch = 2.54, BodySize = "9.8 x 6.4 x 3.3", Name = "DIP-8", Alias = "PDIP-8, DIL-8", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-8_image.png", DimensionPath = @"Package\DIP-8_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 14, PinPitch = 2.54, BodySize = "19.3 x 6.4 x 3.3", Name = "DIP-14", Alias = "PDIP-14, DIL-14", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-14_image.png", DimensionPath = @"Package\DIP-14_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 16, PinPitch = 2.54, BodySize = "19.3 x 6.4 x 3.3", Name = "DIP-16", Alias = "PDIP-16, DIL-16", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-16_image.png", DimensionPath = @"Package\DIP-16_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 18, PinPitch = 2.54, BodySize = "22.9 x 6.4 x 3.3", Name = "DIP-18", Alias = "PDIP-18, DIL-18", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-18_image.png", DimensionPath = @"Package\DIP-18_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 20, PinPitch = 2.54, BodySize = "26.2 x 6.4 x 3.3", Name = "DIP-20", Alias = "PDIP-20, DIL-20", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-20_image.png", DimensionPath = @"Package\DIP-20_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 24, PinPitch = 2.54, BodySize = "31.8 x 6.4 x 3.3", Name = "DIP-24", Alias = "PDIP-24, DIL-24", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-24_image.png", DimensionPath = @"Package\DIP-24_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 28, PinPitch = 2.54, BodySize = "35.0 x 7.3 x 3.3", Name = "DIP-28", Alias = "PDIP-28, DIL-28", DescriptionKey = "@DbPackageDescDIP", ImagePath = @"Package\DIP-28_image.png", DimensionPath = @"Package\DIP-28_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 24, PinPitch = 2.54, BodySize = "31.8 x 13.7 x 4.0", Name = "DIP-24W", Alias = "PDIP-24W, DIL-24W", DescriptionKey = "@DbPackageDescDIPWide", ImagePath = @"Package\DIP-24W_image.png", DimensionPath = @"Package\DIP-24W_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 28, PinPitch = 2.54, BodySize = "36.8 x 13.7 x 4.0", Name = "DIP-28W", Alias = "PDIP-28W, DIL-28W", DescriptionKey = "@DbPackageDescDIPWide", ImagePath = @"Package\DIP-28W_image.png", DimensionPath = @"Package\DIP-28W_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 40, PinPitch = 2.54, BodySize = "52.3 x 13.7 x 4.0", Name = "DIP-40W", Alias = "DIP-40, PDIP-40, DIL-40", DescriptionKey = "@DbPackageDescDIPWide", ImagePath = @"Package\DIP-40W_image.png", DimensionPath = @"Package\DIP-40W_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameDIP", lst );
+
+            // Small-outline packages, named "SO-<pins>" as the meta search builds them; "W" marks
+            // the 300 mil wide body.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.SMD, PinCount = 8, PinPitch = 1.27, BodySize = "4.9 x 3.9 x 1.5", Name = "SO-8", Alias = "SOIC-8", DescriptionKey = "@DbPackageDescSO", ImagePath = @"Package\SO-8_image.png", DimensionPath = @"Package\SO-8_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 14, PinPitch = 1.27, BodySize = "8.7 x 3.9 x 1.5", Name = "SO-14", Alias = "SOIC-14", DescriptionKey = "@DbPackageDescSO", ImagePath = @"Package\SO-14_image.png", DimensionPath = @"Package\SO-14_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 16, PinPitch = 1.27, BodySize = "9.9 x 3.9 x 1.5", Name = "SO-16", Alias = "SOIC-16", DescriptionKey = "@DbPackageDescSO", ImagePath = @"Package\SO-16_image.png", DimensionPath = @"Package\SO-16_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 16, PinPitch = 1.27, BodySize = "10.3 x 7.5 x 2.4", Name = "SO-16W", Alias = "SOIC-16W", DescriptionKey = "@DbPackageDescSOWide", ImagePath = @"Package\SO-16W_image.png", DimensionPath = @"Package\SO-16W_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 20, PinPitch = 1.27, BodySize = "12.8 x 7.5 x 2.4", Name = "SO-20W", Alias = "SOIC-20W, SOIC-20", DescriptionKey = "@DbPackageDescSOWide", ImagePath = @"Package\SO-20W_image.png", DimensionPath = @"Package\SO-20W_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 24, PinPitch = 1.27, BodySize = "15.4 x 7.5 x 2.4", Name = "SO-24W", Alias = "SOIC-24W, SOIC-24", DescriptionKey = "@DbPackageDescSOWide", ImagePath = @"Package\SO-24W_image.png", DimensionPath = @"Package\SO-24W_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 28, PinPitch = 1.27, BodySize = "17.9 x 7.5 x 2.4", Name = "SO-28W", Alias = "SOIC-28W, SOIC-28", DescriptionKey = "@DbPackageDescSOWide", ImagePath = @"Package\SO-28W_image.png", DimensionPath = @"Package\SO-28W_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 8, PinPitch = 0.65, BodySize = "3.0 x 3.0 x 1.1", Name = "MSOP-8", Alias = "", DescriptionKey = "@DbPackageDescMSOP", ImagePath = @"Package\MSOP-8_image.png", DimensionPath = @"Package\MSOP-8_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 8, PinPitch = 0.65, BodySize = "3.0 x 4.4 x 1.2", Name = "TSSOP-8", Alias = "", DescriptionKey = "@DbPackageDescTSSOP", ImagePath = @"Package\TSSOP-8_image.png", DimensionPath = @"Package\TSSOP-8_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 14, PinPitch = 0.65, BodySize = "5.0 x 4.4 x 1.2", Name = "TSSOP-14", Alias = "", DescriptionKey = "@DbPackageDescTSSOP", ImagePath = @"Package\TSSOP-14_image.png", DimensionPath = @"Package\TSSOP-14_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 16, PinPitch = 0.65, BodySize = "5.0 x 4.4 x 1.2", Name = "TSSOP-16", Alias = "", DescriptionKey = "@DbPackageDescTSSOP", ImagePath = @"Package\TSSOP-16_image.png", DimensionPath = @"Package\TSSOP-16_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 20, PinPitch = 0.65, BodySize = "6.5 x 4.4 x 1.2", Name = "TSSOP-20", Alias = "", DescriptionKey = "@DbPackageDescTSSOP", ImagePath = @"Package\TSSOP-20_image.png", DimensionPath = @"Package\TSSOP-20_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameSO", lst );
+
+            // Plastic leaded chip carriers.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.SMD, PinCount = 20, PinPitch = 1.27, BodySize = "9.0 x 9.0 x 4.4", Name = "PLCC-20", Alias = "", DescriptionKey = "@DbPackageDescPLCC", ImagePath = @"Package\PLCC-20_image.png", DimensionPath = @"Package\PLCC-20_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 28, PinPitch = 1.27, BodySize = "11.5 x 11.5 x 4.4", Name = "PLCC-28", Alias = "", DescriptionKey = "@DbPackageDescPLCC", ImagePath = @"Package\PLCC-28_image.png", DimensionPath = @"Package\PLCC-28_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 32, PinPitch = 1.27, BodySize = "14.0 x 11.4 x 3.3", Name = "PLCC-32", Alias = "", DescriptionKey = "@DbPackageDescPLCC", ImagePath = @"Package\PLCC-32_image.png", DimensionPath = @"Package\PLCC-32_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 44, PinPitch = 1.27, BodySize = "16.6 x 16.6 x 4.4", Name = "PLCC-44", Alias = "", DescriptionKey = "@DbPackageDescPLCC", ImagePath = @"Package\PLCC-44_image.png", DimensionPath = @"Package\PLCC-44_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 68, PinPitch = 1.27, BodySize = "24.2 x 24.2 x 4.4", Name = "PLCC-68", Alias = "", DescriptionKey = "@DbPackageDescPLCC", ImagePath = @"Package\PLCC-68_image.png", DimensionPath = @"Package\PLCC-68_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNamePLCC", lst );
+
+            // Quad flat packages.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.SMD, PinCount = 32, PinPitch = 0.8, BodySize = "7.0 x 7.0 x 1.0", Name = "TQFP-32", Alias = "", DescriptionKey = "@DbPackageDescTQFP", ImagePath = @"Package\TQFP-32_image.png", DimensionPath = @"Package\TQFP-32_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 44, PinPitch = 0.8, BodySize = "10.0 x 10.0 x 1.0", Name = "TQFP-44", Alias = "", DescriptionKey = "@DbPackageDescTQFP", ImagePath = @"Package\TQFP-44_image.png", DimensionPath = @"Package\TQFP-44_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 64, PinPitch = 0.5, BodySize = "10.0 x 10.0 x 1.0", Name = "TQFP-64", Alias = "", DescriptionKey = "@DbPackageDescTQFP", ImagePath = @"Package\TQFP-64_image.png", DimensionPath = @"Package\TQFP-64_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 100, PinPitch = 0.5, BodySize = "14.0 x 14.0 x 1.0", Name = "TQFP-100", Alias = "", DescriptionKey = "@DbPackageDescTQFP", ImagePath = @"Package\TQFP-100_image.png", DimensionPath = @"Package\TQFP-100_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 48, PinPitch = 0.5, BodySize = "7.0 x 7.0 x 1.4", Name = "LQFP-48", Alias = "", DescriptionKey = "@DbPackageDescLQFP", ImagePath = @"Package\LQFP-48_image.png", DimensionPath = @"Package\LQFP-48_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 64, PinPitch = 0.5, BodySize = "10.0 x 10.0 x 1.4", Name = "LQFP-64", Alias = "", DescriptionKey = "@DbPackageDescLQFP", ImagePath = @"Package\LQFP-64_image.png", DimensionPath = @"Package\LQFP-64_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 100, PinPitch = 0.5, BodySize = "14.0 x 14.0 x 1.4", Name = "LQFP-100", Alias = "", DescriptionKey = "@DbPackageDescLQFP", ImagePath = @"Package\LQFP-100_image.png", DimensionPath = @"Package\LQFP-100_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameQFP", lst );
+
+            // Quad flat no-lead packages. PinCount does not include the exposed pad.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.SMD, PinCount = 16, PinPitch = 0.5, BodySize = "3.0 x 3.0 x 0.9", Name = "QFN-16", Alias = "VQFN-16", DescriptionKey = "@DbPackageDescQFN", ImagePath = @"Package\QFN-16_image.png", DimensionPath = @"Package\QFN-16_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 20, PinPitch = 0.5, BodySize = "4.0 x 4.0 x 0.9", Name = "QFN-20", Alias = "VQFN-20", DescriptionKey = "@DbPackageDescQFN", ImagePath = @"Package\QFN-20_image.png", DimensionPath = @"Package\QFN-20_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 24, PinPitch = 0.5, BodySize = "4.0 x 4.0 x 0.9", Name = "QFN-24", Alias = "VQFN-24", DescriptionKey = "@DbPackageDescQFN", ImagePath = @"Package\QFN-24_image.png", DimensionPath = @"Package\QFN-24_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 32, PinPitch = 0.5, BodySize = "5.0 x 5.0 x 0.9", Name = "QFN-32", Alias = "VQFN-32", DescriptionKey = "@DbPackageDescQFN", ImagePath = @"Package\QFN-32_image.png", DimensionPath = @"Package\QFN-32_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 48, PinPitch = 0.5, BodySize = "7.0 x 7.0 x 0.9", Name = "QFN-48", Alias = "VQFN-48", DescriptionKey = "@DbPackageDescQFN", ImagePath = @"Package\QFN-48_image.png", DimensionPath = @"Package\QFN-48_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameQFN", lst );
+
+            // Leaded resistor bodies (DIN size code) and SMD chip resistors, named "RES-<size
+            // code>" as the meta search builds them.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.08, BodySize = "3.6 x 1.6 x 1.6", Name = "RES-0204", Alias = "", DescriptionKey = "@DbPackageDescResistor0204", ImagePath = @"Package\RES-0204_image.png", DimensionPath = @"Package\RES-0204_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 10.16, BodySize = "6.3 x 2.5 x 2.5", Name = "RES-0207", Alias = "", DescriptionKey = "@DbPackageDescResistor0207", ImagePath = @"Package\RES-0207_image.png", DimensionPath = @"Package\RES-0207_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 1.0, BodySize = "1.0 x 0.5 x 0.35", Name = "RES-0402", Alias = "R0402", DescriptionKey = "@DbPackageDescResistorSMD0402", ImagePath = @"Package\RES-0402_image.png", DimensionPath = @"Package\RES-0402_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 1.6, BodySize = "1.6 x 0.8 x 0.45", Name = "RES-0603", Alias = "R0603", DescriptionKey = "@DbPackageDescResistorSMD0603", ImagePath = @"Package\RES-0603_image.png", DimensionPath = @"Package\RES-0603_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 2.0, BodySize = "2.0 x 1.25 x 0.5", Name = "RES-0805", Alias = "R0805", DescriptionKey = "@DbPackageDescResistorSMD0805", ImagePath = @"Package\RES-0805_image.png", DimensionPath = @"Package\RES-0805_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 3.2, BodySize = "3.2 x 1.6 x 0.55", Name = "RES-1206", Alias = "R1206", DescriptionKey = "@DbPackageDescResistorSMD1206", ImagePath = @"Package\RES-1206_image.png", DimensionPath = @"Package\RES-1206_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 3.2, BodySize = "3.2 x 2.5 x 0.55", Name = "RES-1210", Alias = "R1210", DescriptionKey = "@DbPackageDescResistorSMD1210", ImagePath = @"Package\RES-1210_image.png", DimensionPath = @"Package\RES-1210_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 5.0, BodySize = "5.0 x 2.5 x 0.6", Name = "RES-2010", Alias = "R2010", DescriptionKey = "@DbPackageDescResistorSMD2010", ImagePath = @"Package\RES-2010_image.png", DimensionPath = @"Package\RES-2010_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 6.4, BodySize = "6.4 x 3.2 x 0.6", Name = "RES-2512", Alias = "R2512", DescriptionKey = "@DbPackageDescResistorSMD2512", ImagePath = @"Package\RES-2512_image.png", DimensionPath = @"Package\RES-2512_dimension.png" },
+            };
+            AddPackages( DbKeys.PACKAGE_CATEGORY_NAME_RESISTOR, lst );
+
+            // Non-polarised capacitors. SMD chips are named "MLCC-<size code>" as the meta search
+            // builds them.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 1.0, BodySize = "1.0 x 0.5 x 0.5", Name = "MLCC-0402", Alias = "C0402", DescriptionKey = "@DbPackageDescCapacitorMLCC", ImagePath = @"Package\MLCC-0402_image.png", DimensionPath = @"Package\MLCC-0402_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 1.6, BodySize = "1.6 x 0.8 x 0.8", Name = "MLCC-0603", Alias = "C0603", DescriptionKey = "@DbPackageDescCapacitorMLCC", ImagePath = @"Package\MLCC-0603_image.png", DimensionPath = @"Package\MLCC-0603_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 2.0, BodySize = "2.0 x 1.25 x 1.25", Name = "MLCC-0805", Alias = "C0805", DescriptionKey = "@DbPackageDescCapacitorMLCC", ImagePath = @"Package\MLCC-0805_image.png", DimensionPath = @"Package\MLCC-0805_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 3.2, BodySize = "3.2 x 1.6 x 1.6", Name = "MLCC-1206", Alias = "C1206", DescriptionKey = "@DbPackageDescCapacitorMLCC", ImagePath = @"Package\MLCC-1206_image.png", DimensionPath = @"Package\MLCC-1206_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 3.2, BodySize = "3.2 x 2.5 x 2.5", Name = "MLCC-1210", Alias = "C1210", DescriptionKey = "@DbPackageDescCapacitorMLCC", ImagePath = @"Package\MLCC-1210_image.png", DimensionPath = @"Package\MLCC-1210_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 2.54, BodySize = "4.0 x 2.5 x 5.0", Name = "CAP-CER-2.54", Alias = "", DescriptionKey = "@DbPackageDescCapacitorCeramic", ImagePath = @"Package\CAP-CER-2.54_image.png", DimensionPath = @"Package\CAP-CER-2.54_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.08, BodySize = "5.0 x 3.0 x 5.5", Name = "CAP-CER-5.08", Alias = "", DescriptionKey = "@DbPackageDescCapacitorCeramic", ImagePath = @"Package\CAP-CER-5.08_image.png", DimensionPath = @"Package\CAP-CER-5.08_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.0, BodySize = "7.2 x 2.5 x 6.5", Name = "CAP-FILM-5", Alias = "", DescriptionKey = "@DbPackageDescCapacitorFilm", ImagePath = @"Package\CAP-FILM-5_image.png", DimensionPath = @"Package\CAP-FILM-5_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 7.5, BodySize = "10.0 x 4.0 x 9.0", Name = "CAP-FILM-7.5", Alias = "", DescriptionKey = "@DbPackageDescCapacitorFilm", ImagePath = @"Package\CAP-FILM-7.5_image.png", DimensionPath = @"Package\CAP-FILM-7.5_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 10.0, BodySize = "13.0 x 4.0 x 9.5", Name = "CAP-FILM-10", Alias = "", DescriptionKey = "@DbPackageDescCapacitorFilm", ImagePath = @"Package\CAP-FILM-10_image.png", DimensionPath = @"Package\CAP-FILM-10_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 15.0, BodySize = "18.0 x 5.0 x 11.0", Name = "CAP-FILM-15", Alias = "", DescriptionKey = "@DbPackageDescCapacitorFilm", ImagePath = @"Package\CAP-FILM-15_image.png", DimensionPath = @"Package\CAP-FILM-15_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 22.5, BodySize = "26.5 x 7.0 x 16.5", Name = "CAP-FILM-22.5", Alias = "", DescriptionKey = "@DbPackageDescCapacitorFilm", ImagePath = @"Package\CAP-FILM-22.5_image.png", DimensionPath = @"Package\CAP-FILM-22.5_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameCapacitor", lst );
+
+            // Electrolytic capacitors (diameter x height in the name) and tantalum beads.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 2.0, BodySize = "5.0 x 5.0 x 11.0", Name = "CAP-EL-5x11", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolytic", ImagePath = @"Package\CAP-EL-5x11_image.png", DimensionPath = @"Package\CAP-EL-5x11_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 2.5, BodySize = "6.3 x 6.3 x 11.0", Name = "CAP-EL-6.3x11", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolytic", ImagePath = @"Package\CAP-EL-6.3x11_image.png", DimensionPath = @"Package\CAP-EL-6.3x11_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 3.5, BodySize = "8.0 x 8.0 x 11.5", Name = "CAP-EL-8x11.5", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolytic", ImagePath = @"Package\CAP-EL-8x11.5_image.png", DimensionPath = @"Package\CAP-EL-8x11.5_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.0, BodySize = "10.0 x 10.0 x 16.0", Name = "CAP-EL-10x16", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolytic", ImagePath = @"Package\CAP-EL-10x16_image.png", DimensionPath = @"Package\CAP-EL-10x16_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.0, BodySize = "10.0 x 10.0 x 20.0", Name = "CAP-EL-10x20", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolytic", ImagePath = @"Package\CAP-EL-10x20_image.png", DimensionPath = @"Package\CAP-EL-10x20_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.0, BodySize = "13.0 x 13.0 x 21.0", Name = "CAP-EL-13x21", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolytic", ImagePath = @"Package\CAP-EL-13x21_image.png", DimensionPath = @"Package\CAP-EL-13x21_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 7.5, BodySize = "16.0 x 16.0 x 25.0", Name = "CAP-EL-16x25", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolytic", ImagePath = @"Package\CAP-EL-16x25_image.png", DimensionPath = @"Package\CAP-EL-16x25_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 1.0, BodySize = "4.3 x 4.3 x 5.4", Name = "CAP-EL-SMD-4x5.4", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolyticSMD", ImagePath = @"Package\CAP-EL-SMD-4x5.4_image.png", DimensionPath = @"Package\CAP-EL-SMD-4x5.4_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 1.5, BodySize = "5.3 x 5.3 x 5.4", Name = "CAP-EL-SMD-5x5.4", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolyticSMD", ImagePath = @"Package\CAP-EL-SMD-5x5.4_image.png", DimensionPath = @"Package\CAP-EL-SMD-5x5.4_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 2.2, BodySize = "6.6 x 6.6 x 5.4", Name = "CAP-EL-SMD-6.3x5.4", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolyticSMD", ImagePath = @"Package\CAP-EL-SMD-6.3x5.4_image.png", DimensionPath = @"Package\CAP-EL-SMD-6.3x5.4_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 2.2, BodySize = "6.6 x 6.6 x 7.7", Name = "CAP-EL-SMD-6.3x7.7", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolyticSMD", ImagePath = @"Package\CAP-EL-SMD-6.3x7.7_image.png", DimensionPath = @"Package\CAP-EL-SMD-6.3x7.7_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 3.1, BodySize = "8.3 x 8.3 x 10.0", Name = "CAP-EL-SMD-8x10", Alias = "", DescriptionKey = "@DbPackageDescCapacitorElectrolyticSMD", ImagePath = @"Package\CAP-EL-SMD-8x10_image.png", DimensionPath = @"Package\CAP-EL-SMD-8x10_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 2.54, BodySize = "4.5 x 3.0 x 7.5", Name = "TANTALUM-RAD-2.54", Alias = "", DescriptionKey = "@DbPackageDescCapacitorTantalumBead", ImagePath = @"Package\TANTALUM-RAD-2.54_image.png", DimensionPath = @"Package\TANTALUM-RAD-2.54_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 5.08, BodySize = "6.0 x 3.5 x 9.0", Name = "TANTALUM-RAD-5.08", Alias = "", DescriptionKey = "@DbPackageDescCapacitorTantalumBead", ImagePath = @"Package\TANTALUM-RAD-5.08_image.png", DimensionPath = @"Package\TANTALUM-RAD-5.08_dimension.png" },
+            };
+            AddPackages( "@DbPackageCategoryNameCapacitorPolarised", lst );
+
+            // Crystals and oscillators.
+            lst = new List<Package> {
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 4.88, BodySize = "11.05 x 4.65 x 13.46", Name = "HC-49U", Alias = "HC-49/U, HC49U", DescriptionKey = "@DbPackageDescQuartz", ImagePath = @"Package\HC-49U_image.png", DimensionPath = @"Package\HC-49U_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 4.88, BodySize = "11.05 x 4.65 x 3.5", Name = "HC-49S", Alias = "HC-49/S, HC-49/US, HC49S", DescriptionKey = "@DbPackageDescQuartz", ImagePath = @"Package\HC-49S_image.png", DimensionPath = @"Package\HC-49S_dimension.png" },
+                new Package { Mounting = Mounts.SMD, PinCount = 2, PinPitch = 9.5, BodySize = "11.4 x 4.8 x 4.3", Name = "HC-49SMD", Alias = "HC-49/US-SMD, HC49SMD", DescriptionKey = "@DbPackageDescQuartz", ImagePath = @"Package\HC-49SMD_image.png", DimensionPath = @"Package\HC-49SMD_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 2, PinPitch = 1.2, BodySize = "3.0 x 3.0 x 8.3", Name = "TC38", Alias = "", DescriptionKey = "@DbPackageDescQuartz", ImagePath = @"Package\TC38_image.png", DimensionPath = @"Package\TC38_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 4, PinPitch = 7.62, BodySize = "13.2 x 13.2 x 5.1", Name = "OSC-DIP-8", Alias = "", DescriptionKey = "@DbPackageDescOscillator", ImagePath = @"Package\OSC-DIP-8_image.png", DimensionPath = @"Package\OSC-DIP-8_dimension.png" },
+                new Package { Mounting = Mounts.THT, PinCount = 4, PinPitch = 15.24, BodySize = "20.8 x 13.2 x 5.1", Name = "OSC-DIP-14", Alias = "", DescriptionKey = "@DbPackageDescOscillator", ImagePath = @"Package\OSC-DIP-14_image.png", DimensionPath = @"Package\OSC-DIP-14_dimension.png" },
+            };
+            AddPackages( DbKeys.PACKAGE_CATEGORY_NAME_QUARTZ, lst );
+
+            // AddPackages inserts a package only when its Name is new in the category, so the stored
+            // TO-92 row is read back rather than trusting the object created above. The demo part is
+            // linked to it, and the part is saved by the same context.
+            packageTO92 = context.Packages
+                .Include( p => p.DbTextList )
+                .Where( p => p.PackageCategory.NameKey == DbKeys.PACKAGE_CATEGORY_NAME_TO_PLASTIC )
+                .ToList()
+                .FirstOrDefault( p => "TO-92".Equals( p.Name ) );
+            if( packageTO92 == null ) {
+                Log.Warn( "AddPackages_v100: TO-92 package not found, the demo part gets no package." );
+            }
+        }
+
+        /// <summary>
         /// The packages are grouped by package category. Each list is handed to AddPackages
         /// together with the name key of the category it belongs to.
         /// </summary>
