@@ -16,7 +16,7 @@ namespace MyParts.DistributorSearch
             // no entry here has no display parameters.
             var builder = new EnumValueToDisplayParamsDictionary.Builder
             {
-                { DistributorSource.LOMEX, new EnumDisplayParams("Lomex", EnumColor.BLACK) },
+                { DistributorSource.LOMEX, new EnumDisplayParams("Lomex", EnumColor.Black) },
             };
             // Read-only so the shared static table cannot be changed after the static constructor
             // has run.

@@ -50,9 +50,9 @@ namespace MyParts.ExportImport
         copyAttachmentsFormField.IsVisible = list?.Contains("Attachments") ?? false;
       };
 
-      exportPartFormGroup.AddVisibilityCondition("XlsxUseColorTheme", "ExportFormat", FormConditionOperator.EqualTo, new string[] { ExportFormats.XLSX.ToString() });
-      exportPartFormGroup.AddVisibilityCondition("XlsxUseAutoFilter", "ExportFormat", FormConditionOperator.EqualTo, new string[] { ExportFormats.XLSX.ToString() });
-      exportPartFormGroup.AddVisibilityCondition("XlsxFreezePane", "ExportFormat", FormConditionOperator.EqualTo, new string[] { ExportFormats.XLSX.ToString() });
+      exportPartFormGroup.AddVisibilityCondition("XlsxUseColorTheme", "ExportFormat", FormConditionOperator.Equal, new string[] { ExportFormats.XLSX.ToString() });
+      exportPartFormGroup.AddVisibilityCondition("XlsxUseAutoFilter", "ExportFormat", FormConditionOperator.Equal, new string[] { ExportFormats.XLSX.ToString() });
+      exportPartFormGroup.AddVisibilityCondition("XlsxFreezePane", "ExportFormat", FormConditionOperator.Equal, new string[] { ExportFormats.XLSX.ToString() });
 
       PartExportForm w = new(partCategories, exportPartFormGroup);
 

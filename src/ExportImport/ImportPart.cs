@@ -248,7 +248,7 @@ namespace MyParts.ExportImport
       storageLocationIdFormField.ComboSelectedValuePath = "StorageLocationID";
       storageLocationIdFormField.ComboDisplayMemberPath = "ComboName";
 
-      PartFormGroup.AddEditableCondition(nameof(DbPart.Mounting), nameof(DbPart.PackageID), FormConditionOperator.EQUAL, new string[] { Model.Package.DEFAULT_PACKAGE_ID.ToString() });
+      PartFormGroup.AddEditableCondition(nameof(DbPart.Mounting), nameof(DbPart.PackageID), FormConditionOperator.Equal, new string[] { Model.Package.DEFAULT_PACKAGE_ID.ToString() });
 
       foreach (FormElement formElement in PartFormGroup.Properties.Values)
       {

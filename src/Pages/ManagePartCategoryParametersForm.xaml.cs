@@ -291,13 +291,13 @@ namespace MyParts.Pages
 
             // Set visibility conditions:
             formGroup.AddVisibilityCondition(nameof(PartCategoryParameter.Unit), nameof(PartCategoryParameter.ParamType),
-                FormConditionOperator.OR, 
+                FormConditionOperator.Equal, 
                 ParamTypes.NUMBER.ToString(), ParamTypes.MIN_MAX_RANGE.ToString(), ParamTypes.MIN_TYP_MAX.ToString());
             formGroup.AddVisibilityCondition(nameof(PartCategoryParameter.EnumValuesList), nameof(PartCategoryParameter.ParamType),
-                FormConditionOperator.OR, 
+                FormConditionOperator.Equal, 
                 ParamTypes.ENUMERATION.ToString());
             formGroup.AddVisibilityCondition(nameof(PartCategoryParameter.DefaultValue), nameof(PartCategoryParameter.ParamType),
-                FormConditionOperator.OR,
+                FormConditionOperator.Equal,
                 ParamTypes.ENUMERATION.ToString());
 
             UserControl editControl = new EditPartCategoryParameterForm(formGroup);

@@ -491,7 +491,7 @@ namespace MyParts.Pages
             _noteFormField = (FormField)(partFormGroup.Properties["Note"]);
 
             // Restrict modifying Mounting for known pakckages
-            partFormGroup.AddEditableCondition("Mounting", "PackageID", FormConditionOperator.EQUAL_WITH_OR, new string[] { Package.DEFAULT_PACKAGE_ID.ToString() });
+            partFormGroup.AddEditableCondition("Mounting", "PackageID", FormConditionOperator.Equal, new string[] { Package.DEFAULT_PACKAGE_ID.ToString() });
 
             PartFormGroup = partFormGroup;
         }

@@ -495,7 +495,7 @@ namespace MyParts.Pages
                 flagArchivedField.IsVisible = false;
             }
             // Note is shown only while IsGroup equals "False", the string form of false.
-            projectFormGroup.AddVisibilityCondition("Note", "IsGroup", MCore.Model.FormElements.FormConditionOperator.Equals, new string[] { bool.FalseString });
+            projectFormGroup.AddVisibilityCondition("Note", "IsGroup", MCore.Model.FormElements.FormConditionOperator.Equal, new string[] { bool.FalseString });
 
             EditProjectForm content = new EditProjectForm(projectFormGroup)
             {
