@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
@@ -11,17 +10,16 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using MCore.GuiElements.Util;
 using MCore.Model.FormElements;
-using MCore.Utils;
 
 namespace MCore.GuiElements.Form
 {
     /// <summary>
     /// Builds the form editors: a row (label, editor, unit) per form element and an editor per
-    /// value type, all bound to the element (FormField.FieldValue holds the value).
+    /// value type, all bound to the element (FormField.Value holds the value, and its errors).
     /// </summary>
     internal static class FormLayout
     {
-        private const string ValuePath = "FieldValue";
+        private const string ValuePath = nameof(FormField.Value);
         private static readonly BooleanToVisibilityConverter Visible = new BooleanToVisibilityConverter();
 
         /// <summary>Row for a standalone editor control whose DataContext is the field (none otherwise).</summary>
@@ -31,7 +29,7 @@ namespace MCore.GuiElements.Form
         }
 
         /// <summary>
-        /// Label (LabelText, else the resource text of LabelTextId, else the key; "*" when required) left of
+        /// Label (LabelText, which Dto2Model takes from the label text id, else the key; "*" when required) left of
         /// or above the editor, unit text after it, tooltip; hidden while the element is not visible.
         /// </summary>
         internal static FrameworkElement Row(FormElement element, string key, FrameworkElement editor, GuiUtil.LabelPositions position)
@@ -151,11 +149,10 @@ namespace MCore.GuiElements.Form
             return panel;
         }
 
-        /// <summary>Type of the field's value (FormField&lt;T&gt;: T without Nullable).</summary>
+        /// <summary>Type of the field's value, without Nullable.</summary>
         internal static Type ValueType(FormField field)
         {
-            Type type = field.GetType().IsGenericType ? field.GetType().GetGenericArguments()[0] : ((object)field.GetValue())?.GetType() ?? typeof(string);
-            return Nullable.GetUnderlyingType(type) ?? type;
+            return Nullable.GetUnderlyingType(field.ValueType) ?? field.ValueType;
         }
 
         private static FrameworkElement ComboEditor(FormField field, Type type)
@@ -195,11 +192,14 @@ namespace MCore.GuiElements.Form
             return panel;
         }
 
-        /// <summary>Two-way binding of the editor's property to the field's value, enabled while the field is editable.</summary>
+        /// <summary>
+        /// Two-way binding of the editor's property to the field's value (showing the field's errors and
+        /// unconvertible input), enabled while the field is editable.
+        /// </summary>
         private static FrameworkElement Bind(FormField field, FrameworkElement editor, DependencyProperty property)
         {
             editor.DataContext = field;
-            editor.SetBinding(property, new Binding(ValuePath) { Mode = BindingMode.TwoWay, TargetNullValue = property == TextBox.TextProperty ? string.Empty : null });
+            editor.SetBinding(property, new Binding(ValuePath) { Mode = BindingMode.TwoWay, ValidatesOnExceptions = true, TargetNullValue = property == TextBox.TextProperty ? string.Empty : null });
             editor.SetBinding(UIElement.IsEnabledProperty, new Binding(nameof(FormField.IsEditable)));
             return editor;
         }
@@ -220,8 +220,7 @@ namespace MCore.GuiElements.Form
 
         private static string LabelOf(FormElement element, string key)
         {
-            string label = !string.IsNullOrEmpty(element.LabelText) ? element.LabelText
-                : !string.IsNullOrEmpty(element.LabelTextId) ? StringUtil.GetResourceText(element.LabelTextId) : key;
+            string label = string.IsNullOrEmpty(element.LabelText) ? key : element.LabelText;
             return (element as FormField)?.IsRequired == true ? label + " *" : label;
         }
 
