@@ -120,7 +120,7 @@ namespace MCore.GuiElements.Form
             void Fill()
             {
                 panel.Children.Clear();
-                IEnumerable items = field.ComboItemsSource as IEnumerable ?? (ValueType(field).IsEnum ? Enum.GetValues(ValueType(field)) : null);
+                IEnumerable items = field.ComboItemsSource ?? (ValueType(field).IsEnum ? Enum.GetValues(ValueType(field)) : null);
                 foreach (object item in items ?? new object[0])
                 {
                     ToggleButton choice = multiple ? new CheckBox() : new RadioButton();
