@@ -427,7 +427,7 @@ namespace MyParts.Pages
 			Log.Info(message);
 
 			DialogManager.Instance.ShowNotificationToast(
-				NotificationToast.NotificationType.Succes,
+				NotificationToast.NotificationType.Success,
 				StringUtil.GetResourceText("ToastHeaderSuccess"),
 				message,
 				FontIconType.None);

@@ -925,7 +925,7 @@ namespace MyParts.Pages
             if (!success)
             {
                 // Cannot open attachment
-                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                              StringUtil.GetResourceText("MessageCannotOpenAttachment", attachment.Name));
             }
         }
@@ -935,7 +935,7 @@ namespace MyParts.Pages
             DialogWindow dialog = DialogManager.Instance.ShowConfirmationDialog(StringUtil.GetResourceText("TitleConfirmation"),
                                                      StringUtil.GetFormattedResourceText("MessageAttachmentDeleteConfirmation", attachment.Name),
                                                      StringUtil.GetResourceText("DialogButtonCancel"), StringUtil.GetResourceText("DialogButtonDelete"));
-            dialog.ButtonRightType = MButton.ButtonType.WARNING;
+            dialog.ButtonRightType = MButton.ButtonType.Warning;
             dialog.ButtonRightEvent += (s1, o1) =>
             {
                 try
@@ -1188,7 +1188,7 @@ namespace MyParts.Pages
                 if (fileName == null)
                 {
                     // Cannot paste from clipboard
-                    DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                    DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                                         StringUtil.GetResourceText("MSelectImageCannotPasteFromClipboard"));
                 }
                 else
@@ -1216,7 +1216,7 @@ namespace MyParts.Pages
                     {
                         // Cannot save - maybe already copied to attachment dir
                         Log.Error("Cannot save image to file: " + fileName);
-                        DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                        DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                                      StringUtil.GetResourceText("StatusAttachmentSaveUnsuccessful", fileName));
                     }
                 }
@@ -1235,7 +1235,7 @@ namespace MyParts.Pages
             }
             else
             {
-                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                                      StringUtil.GetResourceText("StatusAttachmentPasteNotSupported"));
             }
         }
@@ -1465,7 +1465,7 @@ namespace MyParts.Pages
                     }
                     else
                     {
-                        DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                        DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                                      StringUtil.GetResourceText("StatusAttachmentDownloadEmptyFile", fileName));
 
                         // Delete wrongly downloaded files
@@ -1558,7 +1558,7 @@ namespace MyParts.Pages
                             if (!IsAnyFileDropable(new string[] { filename }))
                             {
                                 // Only UNC pathnames are allowed and compatible extensions act surprisingly!
-                                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                      StringUtil.GetResourceText("StatusAttachmentNotSupportedFormat", filename));
                                 continue;
                             }
@@ -1578,7 +1578,7 @@ namespace MyParts.Pages
                             catch (Exception ex)
                             {
                                 Log.Error($"Failed to save dropped file: {filename}", ex);
-                                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                                DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                  StringUtil.GetResourceText("StatusAttachmentSaveUnsuccessful", filename));
                                 continue;
                             }
@@ -1615,7 +1615,7 @@ namespace MyParts.Pages
                 }
                 else
                 {
-                    DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.WARNING, StringUtil.GetResourceText("ToastHeaderWarning"),
+                    DialogManager.Instance.ShowNotificationToast(NotificationToast.NotificationType.Warning, StringUtil.GetResourceText("ToastHeaderWarning"),
                                                          StringUtil.GetResourceText("StatusAttachmentDropNotSupported"));
                 }
             }
@@ -1645,7 +1645,7 @@ namespace MyParts.Pages
                                                                                         StringUtil.GetFormattedResourceText("MessagePartHasUnsavedChangesConfirmation", Part.Name),
                                                                                         StringUtil.GetResourceText("DialogButtonCancel"),
                                                                                         StringUtil.GetResourceText("ButtonClosePart"));
-                    dialog.ButtonRightType = MButton.ButtonType.WARNING;
+                    dialog.ButtonRightType = MButton.ButtonType.Warning;
                     dialog.ButtonRightEvent += (s1, o1) =>
                     {
                         _closeConfirmed = true;
