@@ -114,8 +114,8 @@ namespace MCore.GuiElements.Common
         /// <summary>Texts and filter choices of int values.</summary>
         public IntegerToDisplayParamsDictionary IntegerDisplayParams { get; set; }
 
-        /// <summary>Texts of bool values, keyed by enum values 0 (false) and 1 (true).</summary>
-        public EnumValueToDisplayParamsDictionary BoolDisplayParams { get; set; }
+        /// <summary>Texts of bool values, keyed "True" and "False".</summary>
+        public EnumStringToDisplayParamsDictionary BoolDisplayParams { get; set; }
 
         /// <summary>Kept for the callers; the stand-in always shows the display text.</summary>
         public EnumDisplayMode EnumDisplayMode { get; set; }
@@ -306,7 +306,7 @@ namespace MCore.GuiElements.Common
             switch (value)
             {
                 case bool flag when BoolDisplayParams != null:
-                    return BoolDisplayParams.FirstOrDefault(e => Convert.ToInt32(e.Key) == (flag ? 1 : 0)).Value?.Text;
+                    return BoolDisplayParams.TryGetValue(flag.ToString(), out var flagParams) ? flagParams.Text : null;
                 case Enum enumValue when EnumDisplayParams != null:
                     return EnumDisplayParams.TryGetValue(enumValue, out var enumParams) ? enumParams.Text : null;
                 case string text when GenericEnumDisplayParams != null:

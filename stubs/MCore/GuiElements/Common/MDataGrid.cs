@@ -116,8 +116,8 @@ namespace MCore.GuiElements.Common
 
         /// <summary>
         /// Table style of all grids (from the program's settings): alternate row colours, a line under the header,
-        /// a border around the grid, and lines between rows (Lines), rows and columns (Inside) or gaps between rows
-        /// (SeparateRows).
+        /// a border around the grid, and lines between rows and columns (Lines), between rows (Inside) or gaps
+        /// between rows (SeparateRows).
         /// </summary>
         public static void ApplyTableStyle(bool useAlternateColors, bool useHeaderSeparatorRow, MDataGridBorderMode border,
             MDataGridRowSeparatorMode rowSeparator)
@@ -254,8 +254,8 @@ namespace MCore.GuiElements.Common
             VerticalGridLinesBrush = Brushes.LightGray;
             GridLinesVisibility = rowSeparatorMode switch
             {
-                MDataGridRowSeparatorMode.Lines => DataGridGridLinesVisibility.Horizontal,
-                MDataGridRowSeparatorMode.Inside => DataGridGridLinesVisibility.All,
+                MDataGridRowSeparatorMode.Lines => DataGridGridLinesVisibility.All,
+                MDataGridRowSeparatorMode.Inside => DataGridGridLinesVisibility.Horizontal,
                 _ => DataGridGridLinesVisibility.None
             };
             RowStyle = rowSeparatorMode == MDataGridRowSeparatorMode.SeparateRows ? SeparateRowStyle : null;
