@@ -188,7 +188,10 @@ namespace MCore.GuiElements.Common
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            GuiCommonUtils.DockOnTop((GetTemplateChild("DG_ScrollViewer") as FrameworkElement)?.Parent as Decorator, filterBar);
+            if (GetTemplateChild("DG_ScrollViewer") is ScrollViewer rows)
+            {
+                GuiCommonUtils.DockOnTop(VisualTreeHelper.GetParent(rows) as Decorator, filterBar);
+            }
         }
 
         /// <summary>Column by FieldName or header text (for filter expressions).</summary>
