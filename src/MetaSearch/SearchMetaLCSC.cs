@@ -181,7 +181,7 @@ namespace MyParts.MetaSearch
                 {
                     descriptor.Description = extraDescription;
                 }
-                if (descriptor.Category == MetaSearchCategory.NONE)
+                if (descriptor.Category == Model.MetaSearchCategory.NONE)
                 {
                     descriptor.Category = MetaSearchUtil.GetCategoryFromDescription(extraDescription, descriptor.Name);
                 }

@@ -164,7 +164,7 @@ namespace MyParts.MetaSearch
             string manuUrl = StringUtil.GetTrimmedUTF8(htmlDoc.DocumentNode.SelectSingleNode("//header/h2")?.InnerText);
             if (String.IsNullOrEmpty(part.Package))
                 part.Package = MetaSearchUtil.GetPackageNameFromDescription(manuUrl, part.Category);
-            if (part.Category == MetaSearchCategory.NONE)
+            if (part.Category == Model.MetaSearchCategory.NONE)
                 part.Category = MetaSearchUtil.GetCategoryFromDescription(manuUrl, part.Name);
             MetaSearchUtil.GetParametersFromDescription(part.Parameters, part.Category, manuUrl, part.Name);
 

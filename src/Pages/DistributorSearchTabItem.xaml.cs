@@ -236,7 +236,7 @@ namespace MyParts.Pages
                 isFilterable: true);
             columnDefs.Add(categoryColumnDef);
             columnDefs.Add(ColumnDef.Create(COLUMN_PART_ACTION_SHOW, typeof(MetaPartDescriptor), nameof(MetaPartDescriptor.DetailsUrl),
-                specialType: ColumnDef.SpecialColumnTypes.FONTICON_TEXT_BUTTON, actionButtonIcon: FontIconType.OPEN_IN_NEW));
+                specialColumnType: ColumnDef.SpecialColumnTypes.FONTICON_TEXT_BUTTON, actionButtonIcon: FontIconType.OPEN_IN_NEW));
             columnDefs.Add(ColumnDef.Create(COLUMN_PART_TYPE, typeof(MetaPartDescriptor), nameof(MetaPartDescriptor.Name)));
             columnDefs.Add(ColumnDef.Create(COLUMN_MARKING, typeof(MetaPartDescriptor), nameof(MetaPartDescriptor.Marking),
                 isFilterable: false));
@@ -244,7 +244,7 @@ namespace MyParts.Pages
                 isFilterable: true);
             columnDefs.Add(manufacturerColumnDef);
             columnDefs.Add(ColumnDef.Create(COLUMN_PACKAGE_ACTION_SHOW, typeof(MetaPartDescriptor), nameof(MetaPartDescriptor.PackageImageUrlList),
-                specialType: ColumnDef.SpecialColumnTypes.FONTICON_TEXT_BUTTON, actionButtonIcon: FontIconType.PICTURE));
+                specialColumnType: ColumnDef.SpecialColumnTypes.FONTICON_TEXT_BUTTON, actionButtonIcon: FontIconType.PICTURE));
             packageColumnDef = ColumnDef.Create(COLUMN_PACKAGE, typeof(MetaPartDescriptor), nameof(MetaPartDescriptor.Package),
                 isFilterable: true);
             columnDefs.Add(packageColumnDef);

@@ -142,15 +142,15 @@ namespace MyParts.Pages
       columns.Add(sourceColumnDef);
 
       columns.Add(ColumnDef.Create(COLUMN_MARKING, typeof(MarkingCodeDescriptor), "MarkingList"));
-      columns.Add(ColumnDef.Create(COLUMN_DATASHEET_ACTION_SHOW, typeof(MarkingCodeDescriptor), "DatasheetUrlList", ColumnDef.SpecialColumnTypes.ActionButtonFont, FontIcon.FontIconType.FILE_PDF));
-      columns.Add(ColumnDef.Create(COLUMN_PARTTYPE_ACTION_SEARCH, typeof(MarkingCodeDescriptor), "PartType", ColumnDef.SpecialColumnTypes.ActionButtonFont, FontIcon.FontIconType.SEARCH));
+      columns.Add(ColumnDef.Create(COLUMN_DATASHEET_ACTION_SHOW, typeof(MarkingCodeDescriptor), "DatasheetUrlList", ColumnDef.SpecialColumnTypes.ActionButton, FontIcon.FontIconType.FILE_PDF));
+      columns.Add(ColumnDef.Create(COLUMN_PARTTYPE_ACTION_SEARCH, typeof(MarkingCodeDescriptor), "PartType", ColumnDef.SpecialColumnTypes.ActionButton, FontIcon.FontIconType.SEARCH));
       columns.Add(ColumnDef.Create(COLUMN_PARTTYPE, typeof(MarkingCodeDescriptor), "PartType"));
 
       manufacturerColumnDef = ColumnDef.Create(COLUMN_MANUFACTURER, typeof(MarkingCodeDescriptor), "ManufacturerList");
       manufacturerColumnDef.GenericEnumDisplayParams = EnumStringToDisplayParamsDictionary.Empty;
       columns.Add(manufacturerColumnDef);
 
-      columns.Add(ColumnDef.Create(COLUMN_PACKAGE_ACTION_SHOW, typeof(MarkingCodeDescriptor), "PackageImageUrlList", ColumnDef.SpecialColumnTypes.ActionButtonFont, FontIcon.FontIconType.IMAGE));
+      columns.Add(ColumnDef.Create(COLUMN_PACKAGE_ACTION_SHOW, typeof(MarkingCodeDescriptor), "PackageImageUrlList", ColumnDef.SpecialColumnTypes.ActionButton, FontIcon.FontIconType.IMAGE));
 
       packageColumnDef = ColumnDef.Create(COLUMN_PACKAGE, typeof(MarkingCodeDescriptor), "PackageList");
       columns.Add(packageColumnDef);

@@ -247,7 +247,7 @@ namespace MyParts.Pages
             columnDefs.Add(manufacturerColumnDef);
 
             columnDefs.Add(ColumnDef.Create(COLUMN_PACKAGE_ACTION_SHOW, typeof(MetaPartDescriptor), "PackageImageUrlList",
-                true, null, false, default(DataGridLength), ColumnDef.SpecialColumnTypes.ACTION_BUTTON, FontIconType.IMAGE));
+                true, null, false, default(DataGridLength), ColumnDef.SpecialColumnTypes.ActionButton, FontIconType.IMAGE));
 
             packageColumnDef = ColumnDef.Create(COLUMN_PACKAGE, typeof(MetaPartDescriptor), "Package");
             columnDefs.Add(packageColumnDef);

@@ -561,17 +561,17 @@ namespace MyParts.Pages
 
             columnDefs.Add(ColumnDef.Create(COLUMN_PART_ID, typeof(Part), "PartID", false));
 
-            locationColumnDef = ColumnDef.Create(COLUMN_PART_LOCATION, typeof(Part), "StorageLocation.Name", true, columnType: ColumnDef.SpecialColumnTypes.Hyperlink);
+            locationColumnDef = ColumnDef.Create(COLUMN_PART_LOCATION, typeof(Part), "StorageLocation.Name", true, specialColumnType: ColumnDef.SpecialColumnTypes.Hyperlink);
             locationColumnDef.GenericEnumDisplayParams = EnumStringToDisplayParamsDictionary.Empty;
             locationColumnDef.GoToLinkMenuFormat = StringUtil.GetResourceText("LabelPartGoToStorageLocation");
             columnDefs.Add(locationColumnDef);
 
-            partCategoryColumnDef = ColumnDef.Create(COLUMN_PART_CATEGORY, typeof(Part), "PartCategory.Name", true, columnType: ColumnDef.SpecialColumnTypes.Hyperlink);
+            partCategoryColumnDef = ColumnDef.Create(COLUMN_PART_CATEGORY, typeof(Part), "PartCategory.Name", true, specialColumnType: ColumnDef.SpecialColumnTypes.Hyperlink);
             partCategoryColumnDef.GenericEnumDisplayParams = EnumStringToDisplayParamsDictionary.Empty;
             partCategoryColumnDef.GoToLinkMenuFormat = StringUtil.GetResourceText("LabelPartGoToCategory");
             columnDefs.Add(partCategoryColumnDef);
 
-            ColumnDef nameColumnDef = ColumnDef.Create(COLUMN_PART_NAME, typeof(Part), "Name", true, columnType: ColumnDef.SpecialColumnTypes.Hyperlink);
+            ColumnDef nameColumnDef = ColumnDef.Create(COLUMN_PART_NAME, typeof(Part), "Name", true, specialColumnType: ColumnDef.SpecialColumnTypes.Hyperlink);
             nameColumnDef.GoToLinkMenuFormat = StringUtil.GetResourceText("LabelPartGoToPart");
             columnDefs.Add(nameColumnDef);
 
@@ -591,7 +591,7 @@ namespace MyParts.Pages
             conditionColumnDef = ColumnDef.Create(COLUMN_PART_CONDITION, typeof(Part), "Condition", true);
             columnDefs.Add(conditionColumnDef);
 
-            columnDefs.Add(ColumnDef.Create(COLUMN_PART_ACTION_EDIT_STOCK, typeof(Part), null, true, columnType: ColumnDef.SpecialColumnTypes.ActionButton, actionButtonIcon: FontIcon.FontIconType.FaPenSquare));
+            columnDefs.Add(ColumnDef.Create(COLUMN_PART_ACTION_EDIT_STOCK, typeof(Part), null, true, specialColumnType: ColumnDef.SpecialColumnTypes.ActionButton, actionButtonIcon: FontIcon.FontIconType.FaPenSquare));
 
             stockLevelColumnDef = ColumnDef.Create(COLUMN_PART_STOCK_LEVEL, typeof(Part), "StockLevel", true);
             columnDefs.Add(stockLevelColumnDef);
