@@ -80,8 +80,6 @@ namespace MyParts.Pages
         /// </summary>
         private void ContextMenuTabProjects_Click(object sender, RoutedEventArgs e)
         {
-            // The context menu in the XAML has no entry wired to this handler, nor to the
-            // distributor search handler.
             WorkspaceManager.Instance.ShowOptionalTab(App.OPT_TAB_ID_PROJECTS);
         }
 

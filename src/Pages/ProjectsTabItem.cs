@@ -688,7 +688,7 @@ namespace MyParts.Pages
             List<ColumnDef> columnDefs = new List<ColumnDef>
             {
                 ColumnDef.Create(COLUMN_BOMENTRY_ID, typeof(ProjectBomEntry), "ProjectBomEntryID", false),
-                ColumnDef.Create(COLUMN_BOMENTRY_QUANTITY, typeof(ProjectBomEntry), "Description", true),
+                ColumnDef.Create(COLUMN_BOMENTRY_QUANTITY, typeof(ProjectBomEntry), "Quantity", true),
                 ColumnDef.Create(COLUMN_BOMENTRY_COMPONENT, typeof(ProjectBomEntry), "Component", true),
                 ColumnDef.Create(COLUMN_BOMENTRY_DESIGNATORS, typeof(ProjectBomEntry), "Designators", true),
                 ColumnDef.Create(COLUMN_BOMENTRY_DESCRIPTION, typeof(ProjectBomEntry), "Description", true),
