@@ -78,7 +78,7 @@ namespace MyParts.Model
         }
         [NotMapped]
         [FormIgnore]
-        public BitmapImage ProjectThumbnailImage
+        public object ProjectThumbnailImage
         {
             get { 
                 if (string.IsNullOrEmpty(ProjectImageFullPath))
