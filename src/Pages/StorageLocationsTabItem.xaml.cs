@@ -526,7 +526,7 @@ namespace MyParts.Pages
 
             GetLocationGroups(storageLocations, groups, currentLocationID);
 
-            groups.OrderBy(sl => sl.ComboName);
+            groups = groups.OrderBy(sl => sl.ComboName).ToList();
 
             return groups;
         }
