@@ -41,6 +41,8 @@ namespace MyParts.MetaSearch
         LCSC,
         QDATASHEET,
         TUBEDATA,
+        DATASHEETCATALOG,
+        SEMICONDUCTORSES,
         /// <summary>
         /// The Lomex distributor search, which also has to name a meta source.
         /// </summary>

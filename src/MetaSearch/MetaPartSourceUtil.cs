@@ -23,6 +23,8 @@ namespace MyParts.MetaSearch
                 { MetaPartSource.LCSC, new EnumDisplayParams("LCSC") },                
                 { MetaPartSource.QDATASHEET, new EnumDisplayParams("QDatasheet" ) },
                 { MetaPartSource.TUBEDATA, new EnumDisplayParams("Tube Data") },
+                { MetaPartSource.DATASHEETCATALOG, new EnumDisplayParams("Datasheet Catalog") },
+                { MetaPartSource.SEMICONDUCTORSES, new EnumDisplayParams("Semiconductors.es") },
             }.ToReadOnly();
     }
 }

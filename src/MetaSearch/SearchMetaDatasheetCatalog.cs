@@ -17,7 +17,7 @@ namespace MyParts.MetaSearch
     internal class SearchMetaDatasheetCatalog : IMetaPartSearch
     {
         private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-        public MetaPartSource MetaSourceId { get; }
+        public MetaPartSource MetaSourceId { get; } = MetaPartSource.DATASHEETCATALOG;
         public DistributorSearch.DistributorSource DistributorSourceId { get; }
 
         public string BaseUrl { get; } = CONST_BASE_URL;

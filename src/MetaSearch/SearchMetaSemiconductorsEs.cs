@@ -18,7 +18,7 @@ namespace MyParts.MetaSearch
     {
         private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-        public MetaPartSource MetaSourceId { get; }
+        public MetaPartSource MetaSourceId { get; } = MetaPartSource.SEMICONDUCTORSES;
         public DistributorSearch.DistributorSource DistributorSourceId { get; }
 
         public string BaseUrl { get; } = CONST_BASE_URL;

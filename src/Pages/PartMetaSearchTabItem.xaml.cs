@@ -53,6 +53,8 @@ namespace MyParts.Pages
                 { MetaPartSource.LCSC, new SearchMetaLCSC() },
                 { MetaPartSource.QDATASHEET, new SearchMetaQDatasheet() },
                 { MetaPartSource.TUBEDATA, new SearchMetaTubeData() },
+                { MetaPartSource.DATASHEETCATALOG, new SearchMetaDatasheetCatalog() },
+                { MetaPartSource.SEMICONDUCTORSES, new SearchMetaSemiconductorsEs() },
             };
 
         public static readonly DependencyProperty SearchModeProperty =
