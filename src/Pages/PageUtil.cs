@@ -821,6 +821,26 @@ namespace MyParts.Pages
 		}
 
 		/// <summary>
+		/// The language choices (settings dialog, first start): one entry for each available text
+		/// language; the display name is read from the resource key "Language_" plus the language key.
+		/// </summary>
+		public static EnumStringToDisplayParamsDictionary GetLanguageDisplayParams()
+		{
+			var builder = new EnumStringToDisplayParamsDictionary.Builder();
+			foreach (string key in StartupManager.Instance.CoreTextCustomization.GetKeys())
+			{
+				string displayName = StringUtil.GetResourceText("Language_" + key);
+				builder[key] = new EnumDisplayParams(
+					FontIconType.None,
+					displayName,
+					EnumColor.Black,
+					true,
+					null);
+			}
+			return builder.ToReadOnly();
+		}
+
+		/// <summary>
 		/// Settings are edited live: several fields write to SettingsHolder as soon as they change,
 		/// so Cancel and Close reload the settings to undo those changes.
 		/// </summary>
@@ -871,23 +891,8 @@ namespace MyParts.Pages
 				settings.TableRowSeparatorMode = rowSeparatorModeFormField.GetValue();
 			};
 
-			var builder = new EnumStringToDisplayParamsDictionary.Builder();
-			// One combo entry for each available text language; the display name is read from the
-			// resource key "Language_" plus the language key.
-			foreach (string key in StartupManager.Instance.CoreTextCustomization.GetKeys())
-			{
-				string displayName = StringUtil.GetResourceText("Language_" + key);
-				builder[key] = new EnumDisplayParams(
-					FontIconType.None,
-					displayName,
-					EnumColor.Black,
-					true,
-					null);
-			}
-			EnumStringToDisplayParamsDictionary languageDisplayParams = builder.ToReadOnly();
-
 			FormField? languageFormField = settingsFormGroup.Properties[nameof(SettingsHolder.RegionalLanguage)] as FormField;
-			languageFormField!.ComboItemsSource = languageDisplayParams;
+			languageFormField!.ComboItemsSource = GetLanguageDisplayParams();
 			// This handler captures settingsView, which is assigned further down; the field only
 			// fires after the view is created and shown.
 			languageFormField!.FieldValueChanged += (s, o) =>
