@@ -156,7 +156,7 @@ namespace MyParts.MarkingCodeSearch
             }
             // Ex. SOP65P640X120-32N, NIXIE-SMD_SN74P1644-1, and X2QFN_DIP-1657X1528-8N
             // https://www.smdmarkingcode.com/package/DIP/2790
-            Match m1 = Regex.Match(packageName, ".*(?:[-/])([0-9]+)L?(?: .*)?$");
+            Match m1 = Regex.Match(packageName, ".*(?:[-/])([0-9]+)[LN]?(?: .*)?$");
             if (m1.Success && m1.Groups.Count == 2 &&
                 int.TryParse(m1.Groups[1].Value, out pinCount)
                 && pinCount > 0)
