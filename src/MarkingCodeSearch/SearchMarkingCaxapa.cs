@@ -131,7 +131,7 @@ namespace MyParts.MarkingCodeSearch
           var markingList = ParseTableItem(tableNode, searchString, searchMode, progress, getThemAll);
           if (markingList == null)
           {
-            if (pageNumber == 0)
+            if (pageNumber == 1)
             {
               Log.Warn("Caxapa: List is null.");
               progress.ReportFailed(WebProgress.FailureCauses.PARSER_ERROR);

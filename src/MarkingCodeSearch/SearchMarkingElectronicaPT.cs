@@ -240,11 +240,10 @@ namespace MyParts.MarkingCodeSearch
 
             if (!string.IsNullOrEmpty(man1))
             {
-              // A br inside the cell separates several entries, which are stored as descriptions,
-              // not as manufacturers.
+              // A br inside the cell separates several manufacturers.
               var                         ss    = man1.Replace("<br>", STR_PIPE).SplitAndTrim(CH_PIPE);
               var l = new List<string>(ss);
-              descriptor.MergeDescriptions(l);
+              descriptor.MergeManufacturers(l);
             }
 
             // Packages & pin count
@@ -260,9 +259,9 @@ namespace MyParts.MarkingCodeSearch
 
               // Package image
               var url = packageNode2?.GetAttributeValue("src", null)?.GetTrimmedUTF8();
-              // The img src is rooted at the site, as in the sample row, so joining it to the base
-              // URL with "/" gives a doubled slash.
-              if (!string.IsNullOrEmpty(url)) descriptor.PackageImageUrlList.Add(CONST_BASE_URL + "/" + url);
+              // The img src is rooted at the site, as in the sample row, so it is resolved against
+              // the page's address.
+              if (!string.IsNullOrEmpty(url)) descriptor.PackageImageUrlList.Add(new Uri(new Uri(CONST_BASE_URL), url).AbsoluteUri);
             }
 
             // Image Url

@@ -211,10 +211,8 @@ namespace MyParts.MarkingCodeSearch
           if (tds?.Count == 4)
           {
             pageRecords++;
-            // The indexes are crossed: the marking is read from column 1 and the type from column
-            // 0.
-            var markingNode      = tds[1];
-            var typeNode         = tds[0];
+            var markingNode      = tds[0];
+            var typeNode         = tds[1];
             var manufacturerNode = tds[2];
             var packageNode      = tds[3];
            

@@ -201,9 +201,8 @@ namespace MyParts.MarkingCodeSearch
 
           var tds = node?.SelectNodes("td");
 
-          // The sample row shows 5 cells, but this check needs exactly 6. Any other count drops
-          // the whole page.
-          if (tds?.Count == 6)
+          // Rows have the sample's 5 cells. Any other count drops the whole page.
+          if (tds?.Count == 5)
           {
             pageRecords++;
             var markingNode = tds[0];
