@@ -183,7 +183,7 @@ namespace MyParts.MetaSearch {
 			// packages that have a wide variant.
 			var checkedPackages = myPartsPackages?.Where(mp => mp.Name.StartsWithIgnoreCaseAny("SO-", "DIP-", "CDIP-") && mp.Name.EndsWith("W"))?.Select(mp => mp.Name.Substring(0, mp.Name.Length - 1))?.ToArray();
 			// EqualsWithIgnoreCaseAny ignores case, so "so-16" also counts as a base name here.
-			if (package?.EqualsWithIgnoreCaseAny(checkedPackages) == true) {
+			if (checkedPackages != null && package?.EqualsWithIgnoreCaseAny(checkedPackages) == true) {
 				if (description.ContainsIgnoreCase(" WIDE ")) {
 					return package + "W";
 				} else if (myPartsPackages?.FirstOrDefault(mp => mp.Name == package) == null) {
