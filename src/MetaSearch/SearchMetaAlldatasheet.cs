@@ -92,8 +92,7 @@ namespace MyParts.MetaSearch {
                 var pos3 = resultString.IndexOf(StringUtil.CH_SLASH);
                 if (pos3 >= 0) {
                   pos2 = resultString.IndexOf(StringUtil.CH_SPACE, pos3);
-                  // If no space follows the slash, pos2 is -1 and the length goes negative, so
-                  // Substring throws here.
+                  if (pos2 < 0) pos2 = resultString.Length; // the page count may end the text
                   if (int.TryParse(resultString.Substring(pos3 + 1, pos2 - pos3 - 1), out var pageCount)) {
                     maxPages = pageCount;
                     if (maxPages > MAX_PAGES)

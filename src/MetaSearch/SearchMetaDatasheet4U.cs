@@ -19,11 +19,7 @@ namespace MyParts.MetaSearch
     static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
     static readonly string CONST_BASE_URL = "https://datasheet4u.com/";
-    /// <summary>
-    /// The base URL ends in "/" and this format starts with "/", so the built URL contains a double
-    /// slash.
-    /// </summary>
-    static readonly string CONST_SEARCH_URL = CONST_BASE_URL + "/share_search.php?sWord={0}";
+    static readonly string CONST_SEARCH_URL = CONST_BASE_URL + "share_search.php?sWord={0}";
     
 
     MetaPartDescriptor _prevDescriptor;
@@ -138,9 +134,8 @@ namespace MyParts.MetaSearch
         part.Name = name;
       }
 
-      // The href starts with "/" and the base already ends with "/", so this link also has a
-      // double slash. Merging compares these strings exactly.
-      part.DetailsUrl = CONST_BASE_URL + anchor.GetAttributeValue("href", null);
+      // The href starts with "/" and the base already ends with "/".
+      part.DetailsUrl = CONST_BASE_URL + anchor.GetAttributeValue("href", null)?.TrimStart('/');
 
       // Description
       xPath = ".//td[3]";
@@ -223,7 +218,7 @@ namespace MyParts.MetaSearch
       // Root-relative links get the base URL prepended. Absolute links are kept as they are.
       if (downloadLink?.StartsWith("/") == true)
       {
-        downloadLink = CONST_BASE_URL + downloadLink;
+        downloadLink = CONST_BASE_URL + downloadLink.Substring(1);
       }
 
       // 2. search link image

@@ -107,6 +107,8 @@ namespace MyParts.MetaSearch {
       part.DetailsUrl = node2.GetAttributeValue("href", null);
       if (part.DetailsUrl?.StartsWith(@"//") == true)
         part.DetailsUrl = "https:" + part.DetailsUrl;
+      else if (part.DetailsUrl?.StartsWith(@"/") == true)
+        part.DetailsUrl = CONST_BASE_URL + part.DetailsUrl.Substring(1);
 
       // Description
       xpath = @".//div[3]";

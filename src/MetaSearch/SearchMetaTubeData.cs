@@ -268,7 +268,7 @@ namespace MyParts.MetaSearch
                         MetaSource = MetaSourceId,
                         Name = descriptor.Manufacturer,
                         FileName = descriptor.Manufacturer?.Replace(" ", "_") + StringUtil.CH_UNDERLINE + name,
-                        Link = CONST_BASE_URL + "/" + url,
+                        Link = CONST_BASE_URL + url.TrimStart('/'),
                         PreviewImageUrl = null,
                         Manufacturer = descriptor.Manufacturer
                     };
