@@ -378,7 +378,7 @@ namespace MyParts.DistributorSearch
 									string url = htmlImage.GetAttributeValue(@"src", "");
 									if (!string.IsNullOrEmpty(url))
 									{
-										url = CONST_POST_URL + url.Replace(" ", "%20").Replace(@"(", @"%28").Replace(@"(", @"%29");
+										url = CONST_POST_URL + url.Replace(" ", "%20").Replace(@"(", @"%28").Replace(@")", @"%29");
 										part.ProductImage = new MetaPartImage
 										{
 											Name = @"Product Image",
@@ -404,7 +404,7 @@ namespace MyParts.DistributorSearch
 											DistributorSource = DistributorSourceId,
 											Name = part.Manufacturer,
 											FileName = FileUtil.ConvertToSafefileName(part.Manufacturer + StringUtil.CH_UNDERLINE + part.Name) + @".pdf",
-											Link = CONST_POST_URL + link.Replace(" ", "%20").Replace(@"(", @"%28").Replace(@"(", @"%29"),
+											Link = CONST_POST_URL + link.Replace(" ", "%20").Replace(@"(", @"%28").Replace(@")", @"%29"),
 											Manufacturer = part.Manufacturer,
 											Cookies = cookies,
 											Referer = CONST_POST_URL
