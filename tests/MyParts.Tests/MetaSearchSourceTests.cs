@@ -67,14 +67,9 @@ namespace MyParts.Tests
             Assert.Equal(new[] { ("FAIRCHILD Latest", "https://www.onsemi.com/pdf/2n7000.pdf"), ("FAIRCHILD", "https://pdf1.alldatasheet.com/datasheet-pdf/view/50838/FAIRCHILD/2N7000/x/datasheet.pdf") },
                 part.DatasheetLinks.Select(d => (d.Name, d.Link)));
             var pdf = part.DatasheetLinks[1];
+            var chk = pdf.Cookies.GetCookies(new Uri(pdf.Link));
+            Assert.Equal(("50838", "FAIRCHILD", "2N7000"), (chk["chk"]?.Value, chk["chk2"]?.Value, chk["chk3"]?.Value));
             Assert.Equal("https://www.alldatasheet.com/viewer.html?file=//pdf1.alldatasheet.com/datasheet-pdf/view/50838/FAIRCHILD/2N7000/x/datasheet.pdf", pdf.Referer);
-            Assert.Equal(("50838", "FAIRCHILD", "2N7000"), Cookies(pdf.Cookies, new Uri(pdf.Link)));
-        }
-
-        private static (string, string, string) Cookies(CookieContainer cookies, Uri uri)
-        {
-            CookieCollection c = cookies.GetCookies(uri);
-            return (c["chk"]?.Value, c["chk2"]?.Value, c["chk3"]?.Value);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace MyParts.Tests
         [Theory]
         [InlineData("LM358", "lm358", SearchMode.EXACT_MATCH, "LM358")]
         [InlineData("LM358N", "LM358", SearchMode.EXACT_MATCH, null)]
-        [InlineData("LM-317T", "LM317", SearchMode.START_WITH, "LM317T")]
+        [InlineData("LM317T", "LM-317", SearchMode.START_WITH, "LM317T")]
         [InlineData("BC547B", "547b", SearchMode.END_WITH, "BC547B")]
         [InlineData("BC547B", "BC547", SearchMode.END_WITH, null)]
         [InlineData("1N4148W-7-F", "4148", SearchMode.CONTAIN, "1N4148W-7-F")]
