@@ -12,7 +12,8 @@ namespace MyParts.Tests
 {
     /// <summary>
     /// Answers the requests of the shared DownloadUtil client with pages the test wrote: the first
-    /// route whose text the URL contains answers; any other URL gets 404. Records every request.
+    /// route whose text the URL contains answers; any other URL, and any URL that is not http(s),
+    /// gets 404. Records every request.
     /// </summary>
     public sealed class FakeWeb : HttpMessageHandler
     {
@@ -49,7 +50,7 @@ namespace MyParts.Tests
             }
             foreach (var route in _routes)
             {
-                if (url.Contains(route.Key))
+                if (request.RequestUri.Scheme.StartsWith("http") && url.Contains(route.Key))
                 {
                     return Task.FromResult(route.Value(request));
                 }
