@@ -158,13 +158,6 @@ namespace MyParts
                 });
             }
 
-            // MainPage opens the startup page through ShowOptionalTab, which knows only the ids registered above.
-            SettingsHolder holder = SettingsManager.Instance.SettingsHolder;
-            if (!optionalTabs.ContainsKey(holder.GeneralStartupPage ?? TAB_ID_DASHBOARD))
-            {
-                holder.GeneralStartupPage = TAB_ID_DASHBOARD;
-            }
-
             MainWindow = new Window { Title = "MyParts", Content = new MainPage() };
             WorkspaceManager.Instance.MainTabControl.Items.Add(
                 new DashboardTabItem { TabId = TAB_ID_DASHBOARD, Header = StringUtil.GetResourceText("TabDashboard") });
