@@ -30,7 +30,7 @@ namespace MyParts.ExportImport
     /// Holds the colour applied to the tabs of the current category group. GetNextTabColor changes
     /// it for each group that is entered.
     /// </summary>
-    private static System.Windows.Media.Color tabColor;
+    private static System.Drawing.Color tabColor;
 
     /// <summary>Shows the export parts dialog</summary>
     public static void ExportParts(List<PartCategory> partCategories, ExportPartsSettings exportPartsSettings)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
-using System.Windows.Media;
+using Color = System.Drawing.Color;
+using Colors = System.Drawing.Color;
 using MCore.Model.DtoAnnotations;
 using MCore.Utils;
 using MyParts.Model;

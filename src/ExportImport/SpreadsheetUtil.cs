@@ -6,7 +6,7 @@ using MCore.Utils;
 using System;
 using System.Linq;
 using System.Text;
-using Color = System.Windows.Media.Color;
+using Color = System.Drawing.Color;
 using Fill = DocumentFormat.OpenXml.Spreadsheet.Fill;
 using Font = DocumentFormat.OpenXml.Spreadsheet.Font;
 using FontScheme = DocumentFormat.OpenXml.Drawing.FontScheme;
@@ -67,10 +67,9 @@ namespace MyParts.ExportImport {
             workbookPart.Workbook.Sheets.Append(sheet);
             // Create empty worksheet
             Worksheet worksheet = new Worksheet();
-            // The WPF Color.ToString() of a colour built from channels gives "#AARRGGBB". Dropping
-            // the leading '#' leaves the eight-digit ARGB hex that TabColor.Rgb expects; for
-            // example, opaque red becomes "FFFF0000".
-            string tabColorStr = tabColor.ToString().Substring(1);
+            // ToArgb as eight hex digits is the ARGB hex that TabColor.Rgb expects; for example,
+            // opaque red becomes "FFFF0000".
+            string tabColorStr = tabColor.ToArgb().ToString("X8");
             SheetProperties properties = new SheetProperties(new TabColor() { Rgb = tabColorStr });
             // Children of a worksheet must appear in schema order: sheetPr, then sheetViews, then
             // sheetFormatPr. Anything appended later, such as sheet data, autoFilter or
