@@ -290,9 +290,10 @@ namespace MyParts.ExportImport
     /// Called when package ID of part changes (when package category ID changes, too)
     /// </summary>
     /// <param name="sender"></param>
-    /// <param name="e"></param>
-    private void Source_Filter(object sender, FilterEventArgs e)
+    /// <param name="args">FilterEventArgs, typed EventArgs so that reflecting over ImportPart (JSON import) loads no WPF type.</param>
+    private void Source_Filter(object sender, EventArgs args)
     {
+      FilterEventArgs e = (FilterEventArgs)args;
       int filt = _packageCategoryIdFormField.GetValue();
       Package p = e.Item as Package;
       if(p.PackageID == Model.Package.DEFAULT_PACKAGE_ID)
