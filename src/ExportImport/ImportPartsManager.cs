@@ -976,6 +976,7 @@ namespace MyParts.ExportImport
                             {
                                 PageUtil.ShowNotificationToastError(null, "StatusImportCannotCreateStorageLocation", importStorgeLocation.Name, level);
                                 importStorgeLocation.StorageLocationID = StorageLocation.DEFAULT_STORAGE_LOCATION_ID;
+                                break;
                             }
                             parentLocation = location;
                         }
