@@ -87,9 +87,8 @@ namespace MyParts.MetaSearch
         /// </summary>
         private void ParseTableRow(HtmlAgilityPack.HtmlNode tr, List<MetaPartDescriptor> resultList, string searchString, SearchMode searchMode, WebProgress progress)
         {
-            // Null ChildNodes makes the comparison false, so such a row falls through; a row with
-            // exactly two children passes here but indexes a third child below.
-            if (tr.ChildNodes?.Count < 2)
+            // The third cell (description) is read below.
+            if (tr.ChildNodes?.Count < 3)
                 return;
 
             // Counts every row with enough cells, including ones rejected later for a missing link

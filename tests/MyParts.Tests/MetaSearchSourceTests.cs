@@ -131,6 +131,31 @@ namespace MyParts.Tests
         }
 
         [Fact]
+        public async Task DatasheetCatalogRowThenDetailsSortsAndNumbersSheets()
+        {
+            FakeWeb.Install()
+                .Answer("key/BC547", "<table><tr><td><b>Datasheets found :: </b></td><td>1</td></tr></table><table id='TabelMare'><tr><th>Part</th></tr>"
+                    + "<tr><td>1</td><td><a href='https://www.datasheetcatalog.com/datasheets_pdf/B/C/5/4/BC547.shtml'>BC547</a></td><td>NPN general purpose transistor 45V 100mA TO-92</td><td>Philips</td></tr></table>")
+                .Answer("BC547.shtml", "<table class='TabelMare'><tr><td>1</td><td>BC547</td><td><a href=\"javascript:openreq('http://pdf.datasheetcatalog.com/datasheet/philips/BC547_3.pdf')\"><picture><img src='/datasheets_pictures/BC547_3.jpg'></picture></a>datasheet from Philips</td><td></td></tr>"
+                    + "<tr><td>2</td><td>BC547</td><td><a href=\"javascript:openreq('https://www.onsemi.com/pdf/BC547.pdf')\"></a>datasheet from MOT</td><td></td></tr>"
+                    + "<tr><td>3</td><td>BC547</td><td><a href=\"javascript:openreq('http://pdf.datasheetcatalog.com/datasheet/philips/BC547_1.pdf')\"></a>datasheet from Philips</td><td></td></tr></table>");
+            var source = new SearchMetaDatasheetCatalog();
+            var progress = new WebProgress();
+
+            var part = Assert.Single(await source.SearchPartAsync("BC547", SearchMode.EXACT_MATCH, progress));
+            Assert.Equal(1, progress.TotalRecords);
+            Assert.Equal(("BC547", "Philips", "TO-92", MetaSearchCategory.TRANSISTOR_BJT, MetaPartSource.DATASHEETCATALOG, "https://www.datasheetcatalog.com/datasheets_pdf/B/C/5/4/BC547.shtml"), (part.Name, part.Manufacturer, part.Package, part.Category, part.MetaSource, part.DetailsUrl));
+            Assert.Equal(new[] { "TRANSISTOR_BJT_POLARITY=NPN", "TRANSISTOR_BJT_IC_MAX=0.1 A", "TRANSISTOR_BJT_UCE=45 V" }, part.Parameters.Select(Format));
+
+            await source.GetPartDetailsAsync(part, progress);
+            Assert.Equal(new[] { ("Motorola Datasheet", "Motorola_BC547.pdf", "https://www.onsemi.com/pdf/BC547.pdf", null),
+                ("Philips Datasheet", "Philips_BC547_3.pdf", "http://pdf.datasheetcatalog.com/datasheet/philips/BC547_3.pdf", "https://www.datasheetcatalog.com/datasheets_pictures/BC547_3.jpg"),
+                ("Philips Datasheet 2", "Philips_BC547_1.pdf", "http://pdf.datasheetcatalog.com/datasheet/philips/BC547_1.pdf", null) },
+                part.DatasheetLinks.Select(d => (d.Name, d.FileName, d.Link, d.PreviewImageUrl)));
+            Assert.All(part.DatasheetLinks, d => Assert.Equal(MetaPartSource.DATASHEETCATALOG, d.MetaSource));
+        }
+
+        [Fact]
         public async Task DigChipRowThenDetailsThenDownloadPage()
         {
             FakeWeb.Install()
@@ -184,6 +209,33 @@ namespace MyParts.Tests
             await source.GetPartDetailsAsync(part, progress);
             var sheet = Assert.Single(part.DatasheetLinks);
             Assert.Equal(("https://www.qdatasheet.com/qds_url/pdfjs/1N4007.pdf", "https://www.qdatasheet.com/1N4007.png"), (sheet.Link, sheet.PreviewImageUrl));
+        }
+
+        [Fact]
+        public async Task SemiconductorsEsRowThenHeaderThenDatasheetPage()
+        {
+            FakeWeb.Install()
+                .Answer("search.php?sWord=1N5819", "<html><body><table><tr><td><a href='/1N5819'>1N5819</a></td><td>Vishay</td></tr>"
+                    + "<tr><td><a href='/1N5819'>1N5819</a></td><td>Vishay</td><td><b>Schottky Barrier Rectifier 40V</b></td></tr></table></body></html>")
+                .Answer("datasheet/1N5819", "<div class='parent'><table><tr><td>Part Number</td><td>1N5819</td></tr><tr><td>Manufacturer</td><td>Vishay (General Semiconductor)</td></tr></table>"
+                    + "<img title='Freeview Datasheet' src='https://semiconductors.es/img/1N5819.png'><a href='/pdf/1N5819-vishay.pdf'>1N5819 datasheet pdf</a></div>"
+                    + "<div class='parent'><table><tr><td>Part Number</td><td>1N5819</td></tr><tr><td>Manufacturer</td><td>VISHAY</td></tr></table><a href='https://semiconductors.es/pdf/1N5819-gs.pdf'>1N5819 datasheet pdf</a></div>")
+                .Answer("es/1N5819", "<header><h2>1N5819 Schottky Diode 1A DO-41</h2></header>");
+            var source = new SearchMetaSemiconductorsEs();
+            var progress = new WebProgress();
+
+            var part = Assert.Single(await source.SearchPartAsync("1N5819", SearchMode.EXACT_MATCH, progress));
+            Assert.Equal(1, progress.TotalRecords);
+            Assert.Equal(("1N5819", "Vishay Semiconductor", null, MetaSearchCategory.DIODE_SCHOTTKY, MetaPartSource.SEMICONDUCTORSES, "https://semiconductors.es/1N5819"), (part.Name, part.Manufacturer, part.Package, part.Category, part.MetaSource, part.DetailsUrl));
+            Assert.Equal(new[] { "DIODE_SCHOTTKY_URRM=40 V" }, part.Parameters.Select(Format));
+
+            await source.GetPartDetailsAsync(part, progress);
+            Assert.Equal("DO-41", part.Package);
+            Assert.Equal(new[] { "DIODE_SCHOTTKY_URRM=40 V", "DIODE_SCHOTTKY_IF=1 A" }, part.Parameters.Select(Format));
+            Assert.Equal(new[] { ("Vishay Semiconductor Datasheet", "Vishay Semiconductor_1N5819.pdf", "https://semiconductors.es/pdf/1N5819-vishay.pdf", "https://semiconductors.es/img/1N5819.png"),
+                ("Vishay Semiconductor Datasheet 2", "Vishay Semiconductor_1N5819_2.pdf", "https://semiconductors.es/pdf/1N5819-gs.pdf", null) },
+                part.DatasheetLinks.Select(d => (d.Name, d.FileName, d.Link, d.PreviewImageUrl)));
+            Assert.All(part.DatasheetLinks, d => Assert.Equal((MetaPartSource.SEMICONDUCTORSES, "Vishay Semiconductor"), (d.MetaSource, d.Manufacturer)));
         }
 
         [Fact]
