@@ -128,14 +128,15 @@ namespace MyParts.Pages
                 }
 
                 // The number of sources is the number of names in the enum, so adding a member
-                // raises the shown count without other changes.
-                int aboutMetaSourceCount = Enum.GetNames(typeof(MetaSearch.MetaPartSource)).Length;
+                // raises the shown count without other changes. The meta and distributor enums
+                // also name a non-source (DISTI_LOMEX, NONE), so their display tables are counted.
+                int aboutMetaSourceCount = MetaSearch.MetaPartSourceUtil.MetaPartSourceDisplayParams.Count;
                 formDict.Items["PartMetaSourceCount"] = Dto2Model.CreateFormElement(aboutMetaSourceCount);
 
                 int aboutImgSourceCount = Enum.GetNames(typeof(MarkingCodeSearch.MarkingCodeSource)).Length;
                 formDict.Items["MarkingCodeSourceCount"] = Dto2Model.CreateFormElement(aboutImgSourceCount);
 
-                int aboutDistribSourceCount = Enum.GetNames(typeof(DistributorSearch.DistributorSource)).Length;
+                int aboutDistribSourceCount = DistributorSearch.DistributorSourceUtil.DistributorSourceDisplayParams.Count;
                 formDict.Items["DistributorSourceCount"] = Dto2Model.CreateFormElement(aboutDistribSourceCount);
             }
             catch (Exception ex)
