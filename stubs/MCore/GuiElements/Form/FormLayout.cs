@@ -87,6 +87,10 @@ namespace MCore.GuiElements.Form
             {
                 return ComboEditor(field, type);
             }
+            if (type == typeof(List<string>))
+            {
+                return ListEditor(field);
+            }
             return TextEditor(field);
         }
 
@@ -95,6 +99,16 @@ namespace MCore.GuiElements.Form
             var box = new TextBox { VerticalContentAlignment = VerticalAlignment.Center };
             box.SetBinding(TextBox.MaxLengthProperty, new Binding(nameof(FormField.MaxLength)) { Source = field });
             return Bind(field, box, TextBox.TextProperty);
+        }
+
+        /// <summary>
+        /// Text box for a list of texts, one text per line (blank lines dropped); Validate checks
+        /// MaxLength on each text and MinItems on the count.
+        /// </summary>
+        internal static FrameworkElement ListEditor(FormField field)
+        {
+            var box = new TextBox { AcceptsReturn = true, MinHeight = 60, VerticalScrollBarVisibility = ScrollBarVisibility.Auto };
+            return Bind(field, box, TextBox.TextProperty, new LinesConverter());
         }
 
         internal static FrameworkElement DateEditor(FormField field)
@@ -196,10 +210,10 @@ namespace MCore.GuiElements.Form
         /// Two-way binding of the editor's property to the field's value (showing the field's errors and
         /// unconvertible input), enabled while the field is editable.
         /// </summary>
-        private static FrameworkElement Bind(FormField field, FrameworkElement editor, DependencyProperty property)
+        private static FrameworkElement Bind(FormField field, FrameworkElement editor, DependencyProperty property, IValueConverter converter = null)
         {
             editor.DataContext = field;
-            editor.SetBinding(property, new Binding(ValuePath) { Mode = BindingMode.TwoWay, ValidatesOnExceptions = true, TargetNullValue = property == TextBox.TextProperty ? string.Empty : null });
+            editor.SetBinding(property, new Binding(ValuePath) { Mode = BindingMode.TwoWay, ValidatesOnExceptions = true, Converter = converter, TargetNullValue = property == TextBox.TextProperty ? string.Empty : null });
             editor.SetBinding(UIElement.IsEnabledProperty, new Binding(nameof(FormField.IsEditable)));
             return editor;
         }
@@ -255,6 +269,20 @@ namespace MCore.GuiElements.Form
             binding.Bindings.Add(new Binding(pathProperty));
             binding.Bindings.Add(new Binding(nameof(FormField.ComboItemsSource)));
             return binding;
+        }
+
+        /// <summary>A list of texts as lines of one text, and back (trimmed, blank lines dropped).</summary>
+        private sealed class LinesConverter : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return value == null ? null : string.Join(Environment.NewLine, (IEnumerable<string>)value);
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return ((string)value ?? string.Empty).Split('\n').Select(t => t.Trim()).Where(t => t.Length > 0).ToList();
+            }
         }
 
         private sealed class PathDefault : IMultiValueConverter

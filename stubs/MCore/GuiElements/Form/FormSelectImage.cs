@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using MCore.GuiElements.Common;
 using MCore.GuiElements.Util;
+using MCore.Startup;
 using MCore.Model.FormElements;
 using MCore.Utils;
 using Microsoft.Win32;
@@ -16,8 +17,8 @@ using Microsoft.Win32;
 namespace MCore.GuiElements.Form
 {
     /// <summary>
-    /// Labelled image editor for the image-path FormField in its DataContext: shows the image, lets the
-    /// user pick a file, paste one or remove it. A new image sets the value to
+    /// Labelled image editor for the image-path FormField in its DataContext: shows the image (the stored
+    /// value is a path relative to BaseDir), lets the user pick a file, paste one or remove it. A new image sets the value to
     /// MSelectImage.FILEPATH_CREATE_NEW; SaveImageFile then writes the shown image to its final place.
     /// </summary>
     public class FormSelectImage : ContentControl
@@ -26,10 +27,20 @@ namespace MCore.GuiElements.Form
         private Image _preview;
         private BitmapSource _image;
 
+        public static readonly DependencyProperty BaseDirProperty = DependencyProperty.Register(
+            nameof(BaseDir), typeof(string), typeof(FormSelectImage), new PropertyMetadata(null, (d, e) => ((FormSelectImage)d).Build(((FormSelectImage)d)._field)));
+
         public FormSelectImage()
         {
             Focusable = false;
             DataContextChanged += (s, e) => Build(DataContext as FormField);
+        }
+
+        /// <summary>Folder that the stored image path is relative to; the data directory when null.</summary>
+        public string BaseDir
+        {
+            get => (string)GetValue(BaseDirProperty);
+            set => SetValue(BaseDirProperty, value);
         }
 
         /// <summary>Writes the shown image to fullPath (JPEG for .jpg/.jpeg, else PNG); nothing when none is shown.</summary>
@@ -59,7 +70,8 @@ namespace MCore.GuiElements.Form
             {
                 return;
             }
-            _image = Load((object)field.GetValue() as string);
+            string path = (object)field.GetValue() as string;
+            _image = string.IsNullOrEmpty(path) ? null : Load(Path.Combine(BaseDir ?? StartupManager.GetDataDirectory(), path));
             _preview = new Image { Source = _image, MaxWidth = 240, MaxHeight = 120, Stretch = Stretch.Uniform, HorizontalAlignment = HorizontalAlignment.Left };
             var select = new MButton { Content = StringUtil.GetResourceText("ButtonSelectImage") };
             select.Click += (s, e) =>
