@@ -67,7 +67,8 @@ namespace MyParts.Pages
         private bool _oldIsSelected;
         private bool _closeConfirmed;
 
-        public string Title { get; set; }
+        // The tab strip shows the Header, so the title is kept there.
+        public string Title { get { return Header as string; } set { Header = value; } }
 
         public Part Part
         {
