@@ -855,6 +855,7 @@ namespace MyParts.Pages
 			FormGroup settingsFormGroup = Dto2Model.CreateFormGroup(SettingsManager.Instance.SettingsHolder);
 
 			FormField? tabStripLocationFormField = settingsFormGroup.Properties[nameof(SettingsHolder.GeneralTabStripLocation)] as FormField;
+			tabStripLocationFormField!.ComboItemsSource = TabStripLocationUtil.TabStripLocationParams;
 			// These fields apply immediately so the effect can be seen while the dialog is still
 			// open.
 			tabStripLocationFormField!.FieldValueChanged += (s, o) =>
@@ -907,6 +908,7 @@ namespace MyParts.Pages
 			};
 
 			FormField? displayFormatsSourceFormField = settingsFormGroup.Properties[nameof(SettingsHolder.DisplayFormatsSource)] as FormField;
+			displayFormatsSourceFormField!.ComboItemsSource = DisplayFormatsSourceUtil.DisplayFormatsSourceDisplayParams;
 			displayFormatsSourceFormField!.FieldValueChanged += (s, o) =>
 			{
 				tempFormatsSource = displayFormatsSourceFormField.GetValue();
@@ -921,6 +923,9 @@ namespace MyParts.Pages
 
 			FormField startupPageField = (FormField)settingsFormGroup.Properties[nameof(SettingsHolder.GeneralStartupPage)];
 			startupPageField.ComboItemsSource = SettingsManager.SettingsGeneralStartupPageParams;
+
+			FormField attachmentsInitialFitField = (FormField)settingsFormGroup.Properties[nameof(SettingsHolder.GeneralAttachmentsInitialFit)];
+			attachmentsInitialFitField.ComboItemsSource = AttachmentsFitModeUtil.AttachmentsFitModeParams;
 
 			var dialog = DialogManager.Instance.ShowCustomDialog(
 				StringUtil.GetResourceText("TitleSettings"),
