@@ -400,10 +400,10 @@ namespace MyParts.Pages
       var finalResult = new List<MarkingCodeDescriptor>();
       MarkingCodeDescriptor prevMarkingCodeDescriptor = null;
       foreach (var markingCodeDescriptor in result) {
-        // string.Equals with a null left side is false for a non-null PartType, so the first entry
-        // always starts a new group. Merged entries are folded into the first descriptor of their
-        // group, which is the one kept in the final list.
-        if (string.Equals(prevMarkingCodeDescriptor?.PartType, markingCodeDescriptor.PartType)) {
+        // The first entry always starts a new group, also when its PartType is null (null sorts
+        // first). Merged entries are folded into the first descriptor of their group, which is the
+        // one kept in the final list.
+        if (prevMarkingCodeDescriptor != null && string.Equals(prevMarkingCodeDescriptor.PartType, markingCodeDescriptor.PartType)) {
           prevMarkingCodeDescriptor.Merge(markingCodeDescriptor);
         }
         else {
