@@ -1107,7 +1107,7 @@ namespace MyParts.Pages
             datasheets = datasheets?.OrderBy(ds => ds.Name).ToList();
 
             // Show part tab
-            PageUtil.OpenEditPartTab(TabId, newPart, true, false, newPart.PartCategory, datasheets, images);
+            PageUtil.OpenEditPartTab(TabId, newPart, true, false, newPart.PartCategory, datasheets, images, addFromDistributorSearch: true);
         }
 
         /// <summary>
