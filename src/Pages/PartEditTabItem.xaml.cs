@@ -978,8 +978,8 @@ namespace MyParts.Pages
 
         /// <summary>
         /// A null tab means a new attachment. sourceFileInTargetDirectory means the file already
-        /// sits in the subdir under its proposed name, so cancelling deletes it and saving renames
-        /// it instead of copying.
+        /// sits in the subdir at sourcePath (with a random prefix when dropped), so cancelling
+        /// deletes it and saving renames it instead of copying.
         /// </summary>
         private void EditAttachment(PartAttachment attachment, MSimpleTabItem tab, string sourcePath, bool sourceFileInTargetDirectory)
         {
@@ -1019,7 +1019,7 @@ namespace MyParts.Pages
                 // Cancel
                 if (sourceFileInTargetDirectory)
                 {
-                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, attachment.FileName);
+                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, origFileName);
                 }
                 dialog.Close();
             };
@@ -1028,7 +1028,7 @@ namespace MyParts.Pages
                 // Cancel
                 if (sourceFileInTargetDirectory)
                 {
-                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, attachment.FileName);
+                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, origFileName);
                 }
                 dialog.Close();
             };
