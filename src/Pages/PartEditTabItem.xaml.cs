@@ -443,6 +443,7 @@ namespace MyParts.Pages
             _partCategoryIdFormField.ComboItemsSource = PageUtil.GetComboPartCategories(db);
             _partCategoryIdFormField.ComboSelectedValuePath = "PartCategoryID";
             _partCategoryIdFormField.ComboDisplayMemberPath = "ComboName";
+            _partCategoryIdFormField.FieldValueChanged += PartCategoryId_FieldValueChanged;
 
             _manufacturerFormField = (FormField)(partFormGroup.Properties["ManufacturerID"]);
             _manufacturerFormField.ComboItemsSource = PageUtil.GetComboManufacturers(db);
@@ -525,6 +526,17 @@ namespace MyParts.Pages
         {
             FormField<int> field = sender as FormField<int>;
             LoadManufacturerLogo(field.FieldValue);
+        }
+
+        /// <summary>
+        /// Rebuilds the parameter fields for the chosen category with the part's stored values; the
+        /// part itself takes the category only on Save.
+        /// </summary>
+        private void PartCategoryId_FieldValueChanged(object sender, PropertyChangedEventArgs e)
+        {
+            FormField<int> field = sender as FormField<int>;
+            PartParametersFormGroup = PageUtil.CreatePartParametersFormGroup(db, new Part { PartCategoryID = field.FieldValue,
+                PartCategory = _partCategoryIdFormField.GetCurrentComboItem() as PartCategory, Parameters = Part.Parameters });
         }
 
         /// <summary>
@@ -690,6 +702,9 @@ namespace MyParts.Pages
             {
                 Log.Debug("Save part details: " + _part.Name);
                 Model2Dto.SetDto(_part, PartFormGroup);
+                // The parameter save below reads the category's parameters, which must be the
+                // chosen category's, as the parameter fields are.
+                _part.PartCategory = _partCategoryIdFormField.GetCurrentComboItem() as PartCategory;
                 // Imported parts (meta or distributor search) are not added here, so the caller is
                 // expected to have attached them to the context already.
                 if ((_addPart) || (_duplicatePart))
