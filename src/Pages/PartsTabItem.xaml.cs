@@ -621,7 +621,7 @@ namespace MyParts.Pages
             var content = new ManagePartCategoryParametersForm(partCategory);
             var dialog = PageUtil.ShowManagePartCategoryParametersDialog(content);
             // The grid is rebuilt only if parameters were actually changed. The Close button and
-            // the X both lead here, and only the Close button closes the dialog itself.
+            // the X both close the dialog.
             dialog.ButtonRightEvent += (o, s) =>
             {
                 Log.Debug("Manage part category parameter dialog close clicked.");
@@ -635,6 +635,7 @@ namespace MyParts.Pages
             dialog.ButtonCloseEvent += (o, s) =>
             {
                 Log.Debug("Manage part category parameter dialog X clicked.");
+                dialog.Close();
                 if (content.IsEdited == true)
                 {
                     InitPartGrid();
