@@ -1343,7 +1343,8 @@ namespace MyParts.Pages
 
         /// <summary>
         /// GenericFilterPartNumber sets its filter before selecting the category. The column filter
-        /// commands are kept pending until the selection change has rebuilt the grid.
+        /// commands are kept pending until the selection change has rebuilt the grid, or applied at
+        /// once when the category is already selected.
         /// </summary>
         public override void ProcessInput(object input)
         {
@@ -1369,10 +1370,13 @@ namespace MyParts.Pages
                     case "FilterManufacturer":
                     case "FilterStorageLocation":
                     {
+                        PartCategory selectedCategory = PartCategoryTreeView.SelectedItem as PartCategory;
                         PageUtil.SelectAndExpandPartCategory(partCategories, inputParts.PartCategoryId);
                         // Applied from the SelectedItemChanged handler through
-                        // ProcessInputAfterCategorySelected.
+                        // ProcessInputAfterCategorySelected; no change comes when the category
+                        // was already selected, so then it is applied here.
                         partsInputProcessAfterCategorySelected = inputParts;
+                        ProcessInputAfterCategorySelected(selectedCategory, inputParts);
                         break;
                     }
                 }
