@@ -144,11 +144,11 @@ namespace MyParts.Pages
 			// Release entries are looked up by the list item id "dot-release-" plus the version,
 			// for example "dot-release-v3.07".
 			string xPath = "//li[@id='dot-release-" + version + "']//h4";
-			string releaseTitle = htmlDocument.DocumentNode.SelectSingleNode(xPath)?.InnerText;
+			string releaseTitle = StringUtil.HtmlDecode(htmlDocument.DocumentNode.SelectSingleNode(xPath)?.InnerText);
 			xPath = "//li[@id='dot-release-" + version + "']//p[@class='details']";
 			// Puts each bullet on its own line, then Substring(1) drops the leading newline added
 			// before the first bullet.
-			string releaseNote = htmlDocument.DocumentNode.SelectSingleNode(xPath)?.InnerText?.Trim()?.Replace("•", "\n•")?.Replace("\n\n", "\n")?.Substring(1);
+			string releaseNote = StringUtil.HtmlDecode(htmlDocument.DocumentNode.SelectSingleNode(xPath)?.InnerText)?.Trim()?.Replace("•", "\n•")?.Replace("\n\n", "\n")?.Substring(1);
 			return new KeyValuePair<string, string>(releaseTitle, releaseNote);
 		}
 	}

@@ -20,8 +20,8 @@ namespace MyParts.Tests
         [InlineData("hu", "https://app-updates.example/index_hu.html")]
         public async Task ReleaseNoteOfNewVersionIsReadFromLanguagePage(string language, string page)
         {
-            var web = FakeWeb.Install().Answer(page, @"<ul><li id='dot-release-v1.10'><h4>Version 1.10</h4><p class='details'>• Marking code search: more sources
-• Projects with BOM</p></li><li id='dot-release-v1.00'><h4>Version 1.00</h4><p class='details'>• First release</p></li></ul>");
+            var web = FakeWeb.Install().Answer(page, @"<ul><li id='dot-release-v1.10'><h4>Version 1.10 &amp; fixes</h4><p class='details'>• Marking code search: more sources
+• Projects with BOM &amp; history</p></li><li id='dot-release-v1.00'><h4>Version 1.00</h4><p class='details'>• First release</p></li></ul>");
             var holder = SettingsManager.Instance.SettingsHolder;
             string before = holder.RegionalLanguage;
             holder.RegionalLanguage = language;
@@ -30,8 +30,8 @@ namespace MyParts.Tests
                 var note = await (Task<KeyValuePair<string, string>>)typeof(UpdateUtil)
                     .GetMethod("GetReleaseNote", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "v1.10" });
 
-                Assert.Equal("Version 1.10", note.Key);
-                Assert.Equal("• Marking code search: more sources\n• Projects with BOM", note.Value);
+                Assert.Equal("Version 1.10 & fixes", note.Key);
+                Assert.Equal("• Marking code search: more sources\n• Projects with BOM & history", note.Value);
                 Assert.Equal(new[] { "GET " + page }, web.Requests);
             }
             finally
