@@ -444,6 +444,7 @@ namespace MyParts.Pages
             _partCategoryIdFormField.ComboItemsSource = PageUtil.GetComboPartCategories(db);
             _partCategoryIdFormField.ComboSelectedValuePath = "PartCategoryID";
             _partCategoryIdFormField.ComboDisplayMemberPath = "ComboName";
+            _partCategoryIdFormField.FieldValueChanged += PartCategoryId_FieldValueChanged;
 
             _manufacturerFormField = (FormField)(partFormGroup.Properties["ManufacturerID"]);
             _manufacturerFormField.ComboItemsSource = PageUtil.GetComboManufacturers(db);
@@ -526,6 +527,17 @@ namespace MyParts.Pages
         {
             FormField<int> field = sender as FormField<int>;
             LoadManufacturerLogo(field.FieldValue);
+        }
+
+        /// <summary>
+        /// Rebuilds the parameter fields for the chosen category with the part's stored values; the
+        /// part itself takes the category only on Save.
+        /// </summary>
+        private void PartCategoryId_FieldValueChanged(object sender, PropertyChangedEventArgs e)
+        {
+            FormField<int> field = sender as FormField<int>;
+            PartParametersFormGroup = PageUtil.CreatePartParametersFormGroup(db, new Part { PartCategoryID = field.FieldValue,
+                PartCategory = _partCategoryIdFormField.GetCurrentComboItem() as PartCategory, Parameters = Part.Parameters });
         }
 
         /// <summary>
@@ -691,6 +703,9 @@ namespace MyParts.Pages
             {
                 Log.Debug("Save part details: " + _part.Name);
                 Model2Dto.SetDto(_part, PartFormGroup);
+                // The parameter save below reads the category's parameters, which must be the
+                // chosen category's, as the parameter fields are.
+                _part.PartCategory = _partCategoryIdFormField.GetCurrentComboItem() as PartCategory;
                 // Imported parts (meta or distributor search) are not added here, so the caller is
                 // expected to have attached them to the context already.
                 if ((_addPart) || (_duplicatePart))
@@ -979,8 +994,8 @@ namespace MyParts.Pages
 
         /// <summary>
         /// A null tab means a new attachment. sourceFileInTargetDirectory means the file already
-        /// sits in the subdir under its proposed name, so cancelling deletes it and saving renames
-        /// it instead of copying.
+        /// sits in the subdir at sourcePath (with a random prefix when dropped), so cancelling
+        /// deletes it and saving renames it instead of copying.
         /// </summary>
         private void EditAttachment(PartAttachment attachment, MSimpleTabItem tab, string sourcePath, bool sourceFileInTargetDirectory)
         {
@@ -1020,7 +1035,7 @@ namespace MyParts.Pages
                 // Cancel
                 if (sourceFileInTargetDirectory)
                 {
-                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, attachment.FileName);
+                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, origFileName);
                 }
                 dialog.Close();
             };
@@ -1029,7 +1044,7 @@ namespace MyParts.Pages
                 // Cancel
                 if (sourceFileInTargetDirectory)
                 {
-                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, attachment.FileName);
+                    AssetManager.RemoveAttachment(AttachmentPlace.PartAttachment, _attachmentSubdir, origFileName);
                 }
                 dialog.Close();
             };

@@ -621,7 +621,7 @@ namespace MyParts.Pages
             var content = new ManagePartCategoryParametersForm(partCategory);
             var dialog = PageUtil.ShowManagePartCategoryParametersDialog(content);
             // The grid is rebuilt only if parameters were actually changed. The Close button and
-            // the X both lead here, and only the Close button closes the dialog itself.
+            // the X both close the dialog.
             dialog.ButtonRightEvent += (o, s) =>
             {
                 Log.Debug("Manage part category parameter dialog close clicked.");
@@ -635,6 +635,7 @@ namespace MyParts.Pages
             dialog.ButtonCloseEvent += (o, s) =>
             {
                 Log.Debug("Manage part category parameter dialog X clicked.");
+                dialog.Close();
                 if (content.IsEdited == true)
                 {
                     InitPartGrid();
@@ -1342,7 +1343,8 @@ namespace MyParts.Pages
 
         /// <summary>
         /// GenericFilterPartNumber sets its filter before selecting the category. The column filter
-        /// commands are kept pending until the selection change has rebuilt the grid.
+        /// commands are kept pending until the selection change has rebuilt the grid, or applied at
+        /// once when the category is already selected.
         /// </summary>
         public override void ProcessInput(object input)
         {
@@ -1368,10 +1370,13 @@ namespace MyParts.Pages
                     case "FilterManufacturer":
                     case "FilterStorageLocation":
                     {
+                        PartCategory selectedCategory = PartCategoryTreeView.SelectedItem as PartCategory;
                         PageUtil.SelectAndExpandPartCategory(partCategories, inputParts.PartCategoryId);
                         // Applied from the SelectedItemChanged handler through
-                        // ProcessInputAfterCategorySelected.
+                        // ProcessInputAfterCategorySelected; no change comes when the category
+                        // was already selected, so then it is applied here.
                         partsInputProcessAfterCategorySelected = inputParts;
+                        ProcessInputAfterCategorySelected(selectedCategory, inputParts);
                         break;
                     }
                 }
