@@ -18,8 +18,9 @@ namespace MCore.GuiElements.Form
 {
     /// <summary>
     /// Labelled image editor for the image-path FormField in its DataContext: shows the image (the stored
-    /// value is a path relative to BaseDir), lets the user pick a file, paste one or remove it. A new image sets the value to
-    /// MSelectImage.FILEPATH_CREATE_NEW; SaveImageFile then writes the shown image to its final place.
+    /// value is a path relative to BaseDir), lets the user pick a file, paste one or remove it. A new image
+    /// sets the value to MSelectImage.FILEPATH_CREATE_NEW; SaveImageFile then writes the shown image to its
+    /// final place.
     /// </summary>
     public class FormSelectImage : ContentControl
     {
