@@ -201,8 +201,8 @@ namespace MyParts.ExportImport
 		}
 
 		/// <summary>
-		/// The category parameter may be null for name, description and type, but Unit reads it
-		/// directly, and partParameter must not be null.
+		/// The category parameter may be null for name, description, type and unit, but
+		/// partParameter must not be null.
 		/// </summary>
 		public ExportPartParameter( PartCategoryParameter partCategoryParameter, PartParameter partParameter )
 		{
@@ -210,7 +210,7 @@ namespace MyParts.ExportImport
 			Description = partCategoryParameter?.DescriptionInvariant ?? "";
 			ParamType = partCategoryParameter?.ParamType.ToString();
 			Value = partParameter.Value ?? "";
-			Unit = UnitsUtil.UnitsDisplayParams.GetDisplayText( partCategoryParameter.Unit );
+			Unit = partCategoryParameter != null ? UnitsUtil.UnitsDisplayParams.GetDisplayText( partCategoryParameter.Unit ) : "";
 		}
 	}
 	
