@@ -230,7 +230,7 @@ namespace MyParts.MarkingCodeSearch
                     // A null list means no marking on this row matches the search string under the
                     // chosen mode, and the row is dropped, although it still counts toward
                     // pageRecords.
-                    List<string> markingList = MarkingCodeUtil.SplitAndCheckMarkingCodeMatch(markingsText, WebUtility.UrlEncode(searchString), searchMode, StringUtil.CH_SEMICOLON, getThemAll);
+                    List<string> markingList = MarkingCodeUtil.SplitAndCheckMarkingCodeMatch(markingsText, searchString, searchMode, StringUtil.CH_SEMICOLON, getThemAll);
                     if (markingList != null)
                     {
                         descriptor.MergeMarkings(markingList);
