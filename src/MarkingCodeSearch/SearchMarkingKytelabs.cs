@@ -282,9 +282,9 @@ namespace MyParts.MarkingCodeSearch {
                                         if (imageNode != null && imageNode.Count > 0) {
                                             var imgHref = imageNode[0].GetAttributeValue("href", null);
                                             if (imgHref != null) {
-                                                // The image href is relative, so it is joined to the
-                                                // base URL.
-                                                mDesc.PackageImageUrlList.Add(CONST_BASE_URL + imgHref);
+                                                // The image href is relative to the outline page, so
+                                                // it is resolved against that page's address.
+                                                mDesc.PackageImageUrlList.Add(new Uri(new Uri(CONST_PACKAGE_URL), imgHref).AbsoluteUri);
                                             }
                                         }
                                     }

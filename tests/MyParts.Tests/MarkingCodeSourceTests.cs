@@ -142,7 +142,7 @@ NXP</td></tr>
             Assert.Equal(new[] {
                 "A7?;BAV99;NXP Semiconductors|Philips;SOT-23;3;? = made in Malaysia|dual diode",
                 "A7?;BAV99W;NXP Semiconductors;SOT-323;3;? = made in Malaysia|dual diode" }, Text(rows));
-            Assert.Equal(new[] { "https://www.kytelabs.de/charts/smdcode/../semi/sot23.gif" }, rows[0].PackageImageUrlList);
+            Assert.Equal(new[] { "https://www.kytelabs.de/charts/semi/sot23.gif" }, rows[0].PackageImageUrlList);
             Assert.Equal("https://www.kytelabs.de/charts/smdcode/ca.html", progress.OpenLink);
         }
 
