@@ -100,11 +100,8 @@ namespace MyParts.MetaSearch {
                     }
                     if (StringUtil.StartsWithIgnoreCase(match.Groups[2].Value, "G")) {
                         capacity *= 1024 * 1024 * 1024;
-                        // The same "Gb" rule as the first pattern applies: "Gbit" and "GBit" are
-                        // also divided by 8.
-                        if (StringUtil.StartsWithIgnoreCase(match.Groups[2].Value, "Gb")) {
-                            capacity /= 8;
-                        }
+                        // Every "G" unit in this pattern is already in bits, so no division by 8
+                        // applies here.
                     }
                     capacity /= 1024;
                     if (capacity < 1024) {
@@ -176,7 +173,7 @@ namespace MyParts.MetaSearch {
                 description = description.Replace(match.Groups[0].Value, " ");
                 DoubleUtil.TryParseInvariant(match.Groups[1].Value?.Replace(" ", ""), out double rom);
                 String unit = match.Groups[2].Value;
-                if (StringUtil.EndsWithIgnoreCase("x 12", unit)) {
+                if (StringUtil.EndsWithIgnoreCase(unit, "x 12")) {
                     multiplier = 12;
                 }
                 // Turns words of `multiplier` bits into bytes. When no "k" unit is present, the
