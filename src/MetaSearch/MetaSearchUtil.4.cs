@@ -258,7 +258,7 @@ namespace MyParts.MetaSearch
 			match = Regex.Match(description, " ([0-9 ]+) (-) ([0-9 ]+)? ?hFE");
 			if (!match.Success)
 			{
-				match = Regex.Match(description, " (?:hfe|hFE|Hfe)=([0-9 ]+)(-|..)([0-9 ]+) ");
+				match = Regex.Match(description, " (?:hfe|hFE|Hfe)=([0-9 ]+)(-|\\.\\.)([0-9 ]+) ");
 			}
 			if (!match.Success)
 			{
