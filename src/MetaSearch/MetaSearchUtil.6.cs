@@ -151,7 +151,7 @@ namespace MyParts.MetaSearch {
                 // A count may come before the prefix, as in " 8-pin SOIC " or " 16L QFN ". If that
                 // fails, a count after it is tried, as in "SOIC-8 " or "QFN 32PIN". Either way the
                 // result is the mapped name + "-" + count, e.g. "SO-8".
-                var m3 = System.Text.RegularExpressions.Regex.Match(description, " ([0-9]+)(?:-| lead | Lead | LEAD |-lead |-Lead|-LEAD | pin | Pin | PIN |-pin |-Pin |-PIN |L )?" + pair.Key + " ");
+                var m3 = System.Text.RegularExpressions.Regex.Match(description, " ([0-9]+)(?:-| lead | Lead | LEAD |-lead |-Lead |-LEAD | pin | Pin | PIN |-pin |-Pin |-PIN |L )?" + pair.Key + " ");
 				if (!m3.Success) {
 					m3 = System.Text.RegularExpressions.Regex.Match(description, pair.Key + "(?:-| )?([0-9]+)(?: |PIN)");
                 }
