@@ -457,7 +457,7 @@ namespace MyParts.Model
                 new List<MetaSearchParam> { MetaSearchParam.ANALOG_ADC_VCC, MetaSearchParam.ANALOG_DAC_VCC, MetaSearchParam.ANALOG_DIGIPOT_VCC },
 
                 new List<MetaSearchParam> { MetaSearchParam.ANALOG_LINEAR_REGULATOR_VIN, MetaSearchParam.ANALOG_SWITCHED_REGULATOR_VIN, MetaSearchParam.ANALOG_SMPS_CONTROLLER_VIN },
-                new List<MetaSearchParam> { MetaSearchParam.ANALOG_LINEAR_REGULATOR_IOUT, MetaSearchParam.ANALOG_SWITCHED_REGULATOR_IOUT, MetaSearchParam.ANALOG_VOLTAGE_REFERENCE_IOUT },
+                new List<MetaSearchParam> { MetaSearchParam.ANALOG_LINEAR_REGULATOR_IOUT, MetaSearchParam.ANALOG_SWITCHED_REGULATOR_IOUT },
                 new List<MetaSearchParam> { MetaSearchParam.ANALOG_LINEAR_REGULATOR_VOUT, MetaSearchParam.ANALOG_SWITCHED_REGULATOR_VOUT, MetaSearchParam.ANALOG_VOLTAGE_REFERENCE_VOUT },
                 new List<MetaSearchParam> { MetaSearchParam.ANALOG_LINEAR_REGULATOR_VOUT_RANGE, MetaSearchParam.ANALOG_SWITCHED_REGULATOR_VOUT_RANGE, MetaSearchParam.ANALOG_VOLTAGE_REFERENCE_VOUT_RANGE},
                 new List<MetaSearchParam> { MetaSearchParam.ANALOG_SWITCHED_REGULATOR_FSW, MetaSearchParam.ANALOG_SMPS_CONTROLLER_FSW },
@@ -503,7 +503,8 @@ namespace MyParts.Model
                 new List<MetaSearchParam> { MetaSearchParam.MCU_8051_VCC, MetaSearchParam.MCU_AVR_VCC, MetaSearchParam.MCU_MSP_VCC, MetaSearchParam.MCU_PIC_VCC, MetaSearchParam.MCU_PIC24_VCC, MetaSearchParam.MCU_STM8_VCC, MetaSearchParam.MCU_STM32_VCC},
                 new List<MetaSearchParam> { MetaSearchParam.MCU_8051_CLOCK, MetaSearchParam.MCU_AVR_CLOCK, MetaSearchParam.MCU_MSP_CLOCK, MetaSearchParam.MCU_PIC_CLOCK, MetaSearchParam.MCU_PIC24_CLOCK, MetaSearchParam.MCU_STM8_CLOCK, MetaSearchParam.MCU_STM32_CLOCK},
                 new List<MetaSearchParam> { MetaSearchParam.MCU_8051_FLASH, MetaSearchParam.MCU_AVR_FLASH, MetaSearchParam.MCU_MSP_FLASH, MetaSearchParam.MCU_PIC_FLASH, MetaSearchParam.MCU_PIC24_FLASH, MetaSearchParam.MCU_STM8_FLASH, MetaSearchParam.MCU_STM32_FLASH},
-                new List<MetaSearchParam> { MetaSearchParam.MCU_8051_SRAM, MetaSearchParam.MCU_AVR_SRAM, MetaSearchParam.MCU_MSP_SRAM, MetaSearchParam.MCU_PIC_SRAM, MetaSearchParam.MCU_PIC24_SRAM, MetaSearchParam.MCU_STM8_SRAM, MetaSearchParam.MCU_STM32_SRAM},
+                new List<MetaSearchParam> { MetaSearchParam.MCU_8051_SRAM, MetaSearchParam.MCU_AVR_SRAM, MetaSearchParam.MCU_PIC_SRAM},
+                new List<MetaSearchParam> { MetaSearchParam.MCU_MSP_SRAM, MetaSearchParam.MCU_PIC24_SRAM, MetaSearchParam.MCU_STM8_SRAM, MetaSearchParam.MCU_STM32_SRAM},
                 new List<MetaSearchParam> { MetaSearchParam.MCU_8051_EEPROM, MetaSearchParam.MCU_AVR_EEPROM, MetaSearchParam.MCU_MSP_EEPROM, MetaSearchParam.MCU_PIC_EEPROM, MetaSearchParam.MCU_PIC24_EEPROM, MetaSearchParam.MCU_STM8_EEPROM, MetaSearchParam.MCU_STM32_EEPROM},
                 new List<MetaSearchParam> { MetaSearchParam.MCU_8051_GPIO, MetaSearchParam.MCU_AVR_GPIO, MetaSearchParam.MCU_MSP_GPIO, MetaSearchParam.MCU_PIC_GPIO, MetaSearchParam.MCU_PIC24_GPIO, MetaSearchParam.MCU_STM8_GPIO, MetaSearchParam.MCU_STM32_GPIO},
                 new List<MetaSearchParam> { MetaSearchParam.MCU_8051_ADC, MetaSearchParam.MCU_AVR_ADC, MetaSearchParam.MCU_MSP_ADC, MetaSearchParam.MCU_PIC_ADC, MetaSearchParam.MCU_PIC24_ADC, MetaSearchParam.MCU_STM8_ADC, MetaSearchParam.MCU_STM32_ADC},
