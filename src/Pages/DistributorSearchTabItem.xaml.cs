@@ -1060,7 +1060,7 @@ namespace MyParts.Pages
                     break;
             }
 
-            var categoryParams = PageUtil.GetPartCategoryParameters(db, newPart.PartCategory.PartCategoryID);
+            var categoryParams = PageUtil.GetPartCategoryParameters(db, newPart.PartCategoryID);
             if (descriptor.Parameters?.Count > 0)
             {
                 Log.Info("Copy parameters: " + descriptor.Parameters.Count);
