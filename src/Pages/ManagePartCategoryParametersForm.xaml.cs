@@ -59,10 +59,13 @@ namespace MyParts.Pages
             db = DatabaseContext.Instance;
 
             // Initialize the parameter grid after loading the component:
-            this.Loaded += delegate (object s, RoutedEventArgs o)
+            RoutedEventHandler onLoaded = null;
+            onLoaded = delegate (object s, RoutedEventArgs o)
             {
+                this.Loaded -= onLoaded;
                 this.InitParameterGrid(partCategory);
             };
+            this.Loaded += onLoaded;
         }
 
         /// <summary>
@@ -245,6 +248,7 @@ namespace MyParts.Pages
             ParamTypes origParamType = partCategoryParameter.ParamType; // Save for validation during save
             string origEnumValues = partCategoryParameter.EnumValues; // Save for validation during save
             List<string> origEnumValueList = partCategoryParameter.EnumValuesList; // Save for validation during save
+            Action restoreOrigValues = CaptureParameterValues(partCategoryParameter);
 
             FormGroup formGroup = Dto2Model.CreateFormGroup(partCategoryParameter);
 
@@ -320,9 +324,8 @@ namespace MyParts.Pages
                 {
                     Log.Debug("Prepare save new/edited part category parameter: " + partCategoryParameter.Name);
 
-                    // The form values are copied onto the tracked entity here, so a later
-                    // SaveChanges on the shared context persists them even when this save is
-                    // cancelled by a confirmation dialog.
+                    // The form values are copied onto the tracked entity here; the type-related
+                    // values are restored below while the save waits for a confirmation dialog.
                     Model2Dto.SetDto(partCategoryParameter, formGroup);
 
                     // If the enumeration list is not ENUMERATION, there must not be any entries
@@ -343,6 +346,10 @@ namespace MyParts.Pages
                     if (this.ValidateCategoryParameterBeforeSave(partCategoryParameter, addParameter, dialog, origParamType, origEnumValues, origEnumValueList))
                     {
                         this.SavePartCategoryParameter(partCategoryParameter, addParameter, dialog);
+                    }
+                    else
+                    {
+                        restoreOrigValues();
                     }
                 }
                 catch (Exception ex)
@@ -417,6 +424,7 @@ namespace MyParts.Pages
                 string message = StringUtil.GetFormattedResourceText(
                     "MessagePartCategoryParameterChangeTypeConfirmation",
                     partCategoryParameter.Name, origTypeDisp?.Text, newTypeDisp?.Text, partParamCount);
+                Action applyTypeChange = CaptureParameterValues(partCategoryParameter);
 
                 DialogWindow dialog = DialogManager.Instance.ShowConfirmationDialog(
                         StringUtil.GetResourceText("TitleConfirmation"),
@@ -436,6 +444,7 @@ namespace MyParts.Pages
                         var partParams = db.PartParameters
                             .Where(pp => pp.PartCategoryParameterID == partCategoryParameter.PartCategoryParameterID);
                         db.PartParameters.RemoveRange(partParams);
+                        applyTypeChange();
 
                         // Now save the partCategoryParam
                         SavePartCategoryParameter(partCategoryParameter, addParameter, editDialog);
@@ -494,6 +503,7 @@ namespace MyParts.Pages
                 string message = StringUtil.GetFormattedResourceText(
                     "MessagePartCategoryParameterChangeEnumListConfirmation",
                     String.Join(", ", invalidEnumValues), partCategoryParameter.Name, partParamCount);
+                Action applyEnumChange = CaptureParameterValues(partCategoryParameter);
 
                 DialogWindow dialog = DialogManager.Instance.ShowConfirmationDialog(
                         StringUtil.GetResourceText("TitleConfirmation"),
@@ -514,6 +524,7 @@ namespace MyParts.Pages
                             .Where(pp => pp.PartCategoryParameterID == partCategoryParameter.PartCategoryParameterID
                             && removedEnumOptions.Contains(pp.Value));
                         db.PartParameters.RemoveRange(partParams);
+                        applyEnumChange();
 
                         // Now save the partCategoryParam
                         SavePartCategoryParameter(partCategoryParameter, addParameter, editDialog);
@@ -533,6 +544,24 @@ namespace MyParts.Pages
         }
 
         // ############################################################
+
+        /// <summary>
+        /// Returns an action that sets the type-related values captured now back onto the parameter.
+        /// </summary>
+        private static Action CaptureParameterValues(PartCategoryParameter parameter)
+        {
+            var paramType = parameter.ParamType;
+            var enumValues = parameter.EnumValues;
+            var defaultValue = parameter.DefaultValue;
+            var unit = parameter.Unit;
+            return delegate
+            {
+                parameter.ParamType = paramType;
+                parameter.EnumValues = enumValues;
+                parameter.DefaultValue = defaultValue;
+                parameter.Unit = unit;
+            };
+        }
 
         /// <summary>
         /// Handles saving the changes made to the part category parameter.
