@@ -237,14 +237,10 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
     {
       // The name is captured before removal so the toasts can still show it.
       string name = manufacturer.Name;
+      List<Part> parts = manufacturer.Parts?.ToList() ?? [];
+      bool saved = false;
       try
       {
-        Log.Debug($"Delete assets of {name}");
-        // Logo files are removed before the database save. If the save then fails, the row
-        // survives but its assets are gone.
-        AssetManager.RemoveAsset(manufacturer.LogoPath);
-        AssetManager.RemoveAsset(manufacturer.ICLogoPath);
-
         // partCount was taken when the dialog opened, while the loop works on the current Parts
         // collection.
         if (partCount > 0)
@@ -257,6 +253,12 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
         Log.Debug($"Delete manufacturer {name}");
         db.Manufacturers.Remove(manufacturer);
         db.SaveChanges();
+        saved = true;
+
+        Log.Debug($"Delete assets of {name}");
+        // Logo files are removed only after the database save has succeeded.
+        AssetManager.RemoveAsset(manufacturer.LogoPath);
+        AssetManager.RemoveAsset(manufacturer.ICLogoPath);
 
         dialog.Close();
         PageUtil.ShowNotificationToastSuccess("StatusManufacturerDeleted", name);
@@ -266,11 +268,32 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
       }
       catch (Exception ex)
       {
+        if (!saved)
+          RevertPendingDelete(manufacturer, parts);
         PageUtil.ShowNotificationToastError(ex, "StatusManufacturerDeleteUnsuccessful", name);
       }
       // The grid reloads whether the delete succeeded or failed, so it matches the database state.
       ReloadManufacturerGrid();
     };
+  }
+
+
+  /// <summary>
+  /// Sets the manufacturer and its parts, as taken before the delete, back to their database
+  /// values, so a failed delete does not stay pending in the shared context.
+  /// </summary>
+  private void RevertPendingDelete(Manufacturer manufacturer, List<Part> parts)
+  {
+    try
+    {
+      db.Entry(manufacturer).Reload();
+      foreach (Part part in parts)
+        db.Entry(part).Reload();
+    }
+    catch (Exception ex)
+    {
+      Log.Info($"Reverting pending delete failed: {ex.Message}");
+    }
   }
 
 
