@@ -334,7 +334,13 @@ namespace MyParts.Pages
       dialog.ButtonCloseEvent += buttonLeftClicked;
 
       // wait for all tasks to finish
-      await Task.WhenAll(searchTasks);
+      try {
+        await Task.WhenAll(searchTasks);
+      }
+      catch (Exception ex) {
+        // faulted or cancelled sources are marked individually below
+        Log.Info("Marking code search source ended without result: " + ex.Message);
+      }
       Log.Debug("Finished with all sources");
 
       // Every source's label and open link are reset first, so sources not selected in this search
@@ -351,10 +357,10 @@ namespace MyParts.Pages
 
         string displayText = progress.SourceText;
         // A task that is not a Task<IList<MarkingCodeDescriptor>> keeps its plain source name with
-        // no count. A faulted or cancelled task counts as completed but reading Result would
-        // throw, so a failure is marked only when the task is still running or returned null.
+        // no count. Reading Result of a faulted or cancelled task would throw, so a failure is
+        // marked when the task did not run to completion or returned null.
         if (progress.Task is Task<IList<MarkingCodeDescriptor>> searchTask) {
-          if (progress.Task.IsCompleted && searchTask.Result != null) {
+          if (progress.Task.Status == TaskStatus.RanToCompletion && searchTask.Result != null) {
             result.AddRange(searchTask.Result);
             // When the source reports a total different from what was returned, both are shown,
             // e.g. 25 of 140 gives "Name (25 of 140)"; otherwise just the count, e.g. "Name (25)".
