@@ -34,6 +34,8 @@ namespace MyParts.Pages
 
         private DatabaseContext db;
 
+        private bool gridsInitialized;
+
         private ColumnDef packageCategoryIdColumnDef;
         private ColumnDef pinCountColumnDef;
         private ColumnDef pinPitchColumnDef;
@@ -75,9 +77,11 @@ namespace MyParts.Pages
             this.db = DatabaseContext.Instance;
 
             // Grids are built on Loaded rather than in the constructor; Loaded can fire more than
-            // once for a tab, so handlers would be attached again each time.
+            // once for a tab, so the grids are only initialized the first time.
             this.Loaded += (s, o) =>
             {
+                 if (gridsInitialized) return;
+                 gridsInitialized = true;
                  InitCategoryGrid();
                  InitPackageGrid();
             };
