@@ -1397,7 +1397,7 @@ namespace MyParts.Pages
 
 		/// <summary>
 		/// Finds the nearest category shared by all parts: while more than one distinct category
-		/// remains, each is replaced by its parent. A null parent marks a root, and if the set ends
+		/// remains, the deepest ones are replaced by their parents. A null parent marks a root, and if the set ends
 		/// as a single null, the root category ID is returned. Example: parts in A/B and A/C give
 		/// A.
 		/// </summary>
@@ -1408,8 +1408,13 @@ namespace MyParts.Pages
 			var distinctCategories = parts?.Select(p => p.PartCategory).Distinct().ToList();
 			while (distinctCategories?.Count > 1)
 			{
+				int maxDepth = distinctCategories!.Max(c => GetCategoryDepth(c));
 				distinctCategories = distinctCategories?.Select(c =>
 				{
+					if (GetCategoryDepth(c) < maxDepth)
+					{
+						return c;
+					}
 					if (c?.ParentCategory is null)
 					{
 						return null;
@@ -1425,6 +1430,17 @@ namespace MyParts.Pages
 			}
 
 			return result;
+		}
+
+		private static int GetCategoryDepth(PartCategory? category)
+		{
+			int depth = -1;
+			while (category != null)
+			{
+				depth++;
+				category = category.ParentCategory;
+			}
+			return depth;
 		}
 	}
 }
