@@ -303,11 +303,22 @@ namespace MyParts.Pages
                     if (searchHandler != null)
                     {
                         PartDetailsLoading = true;
-                        _currentDetailsProgress = new WebProgress();
+                        WebProgress detailsProgress = new WebProgress();
+                        _currentDetailsProgress = detailsProgress;
                         // The awaited call yields to the dispatcher, so the selection can change
                         // again before this returns; the cancellation above is what keeps stale
                         // results out.
-                        MetaPartDescriptor partDetails = await searchHandler.GetPartDetailsAsync(descriptor, _currentDetailsProgress);
+                        MetaPartDescriptor partDetails = await searchHandler.GetPartDetailsAsync(descriptor, detailsProgress);
+                        if (detailsProgress.Cts.IsCancellationRequested)
+                        {
+                            // A newer selection cancelled this request; the flag is cleared here
+                            // unless that selection started a request of its own.
+                            if (_currentDetailsProgress == detailsProgress)
+                            {
+                                PartDetailsLoading = false;
+                            }
+                            return;
+                        }
                         PartDetailsLoading = false;
 
                         if (partDetails != null)
@@ -1212,7 +1223,13 @@ namespace MyParts.Pages
                             //try to behave a bit less noisy for repetitive requests in bulk
                             if (processed > 0 && ds.MetaSource == MetaPartSource.ALLTRANSISTORS)
                             {
-                                await Task.Delay(_random.Next(2000, 3000), progress.Cts.Token);
+                                try
+                                {
+                                    await Task.Delay(_random.Next(2000, 3000), progress.Cts.Token);
+                                }
+                                catch (OperationCanceledException)
+                                {
+                                }
 
                                 if (progress.Cts.IsCancellationRequested)
                                 {
