@@ -196,9 +196,8 @@ namespace MyParts.MarkingCodeSearch
 
           // Underscores in the site's marking text are turned into '?' before matching.
           var workingMarkingStr = StringUtil.GetTrimmedUTF8(markingNode?.InnerText)?.Replace("_", "?");
-          // The search string is URL-encoded before comparison, and the site's markings are split
-          // on ';'.
-          var markingList = MarkingCodeUtil.SplitAndCheckMarkingCodeMatch(workingMarkingStr, WebUtility.UrlEncode(searchString), searchMode, StringUtil.CH_SEMICOLON, getThemAll);
+          // The site's markings are split on ';'.
+          var markingList = MarkingCodeUtil.SplitAndCheckMarkingCodeMatch(workingMarkingStr, searchString, searchMode, StringUtil.CH_SEMICOLON, getThemAll);
           if (markingList is not null)
           {
             marking.MergeMarkings(markingList);

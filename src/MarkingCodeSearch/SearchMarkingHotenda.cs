@@ -221,7 +221,7 @@ namespace MyParts.MarkingCodeSearch
             var mark = markingNode?.FirstChild?.InnerHtml?.GetTrimmedUTF8();
 
             // mark can contain multiple codes. you have to split them all and check if any sub item matches the condition. 
-            var markList = mark.SplitAndCheckMarkingCodeMatch(System.Net.WebUtility.UrlEncode(searchString), searchMode, CH_SEMICOLON, getThemAll);
+            var markList = mark.SplitAndCheckMarkingCodeMatch(searchString, searchMode, CH_SEMICOLON, getThemAll);
             if (markList != null)
             {
               descriptor.MergeMarkings(markList);
