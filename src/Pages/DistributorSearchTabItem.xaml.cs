@@ -651,7 +651,15 @@ namespace MyParts.Pages
             dialog.ButtonCloseEvent += ehCancel;
 
             // Process all tasks
-            await Task.WhenAll(tasks);
+            try
+            {
+                await Task.WhenAll(tasks);
+            }
+            catch (Exception ex)
+            {
+                // faulted or cancelled sources are marked individually below
+                Log.Info("Distributor search source ended without result: " + ex.Message);
+            }
             Log.Debug("Finished with all sources");
 
             // Reset every source's label and link first, so sources not searched this time lose
@@ -670,8 +678,8 @@ namespace MyParts.Pages
                 progress.Report(100);
                 var resultText = progress.SourceText;
                 var resultTask = progress.Task as Task<IList<MetaPartDescriptor>>;
-                // A source that did not complete, or returned null, is labelled as failed.
-                if (progress.Task.IsCompleted && resultTask.Result != null)
+                // A source that did not run to completion, or returned null, is labelled as failed.
+                if (progress.Task.Status == TaskStatus.RanToCompletion && resultTask.Result != null)
                 {
                     result.AddRange(resultTask.Result);
                     // A count shows "(12 of 40)" when the distributor reported a different total,

@@ -647,7 +647,15 @@ namespace MyParts.Pages
             dialog.ButtonLeftEvent += cancelClicked;
             dialog.ButtonCloseEvent += cancelClicked;
 
-            await Task.WhenAll(tasks);
+            try
+            {
+                await Task.WhenAll(tasks);
+            }
+            catch (Exception ex)
+            {
+                // faulted or cancelled sources are marked individually below
+                Log.Info("Meta search source ended without result: " + ex.Message);
+            }
             Log.Debug("Finished with all sources");
 
             // Labels and links from the previous search are reset first, so sources not selected
@@ -668,7 +676,7 @@ namespace MyParts.Pages
                 // A failed or cancelled source has no usable result and is shown as failed. Counts
                 // read "(20 of 57)" when the site reported more records than were returned,
                 // otherwise "(20)".
-                if (progress.Task is Task<IList<MetaPartDescriptor>> task && task.Result != null)
+                if (progress.Task is Task<IList<MetaPartDescriptor>> task && task.Status == TaskStatus.RanToCompletion && task.Result != null)
                 {
                     result.AddRange(task.Result);
                     if (progress.TotalRecords != 0 && progress.TotalRecords != task.Result.Count)
