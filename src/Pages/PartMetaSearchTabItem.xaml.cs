@@ -1174,7 +1174,7 @@ namespace MyParts.Pages
             }
 
             List<PartCategoryParameter> partCatParameters =
-                PageUtil.GetPartCategoryParameters(db, newPart.PartCategory.PartCategoryID);
+                PageUtil.GetPartCategoryParameters(db, newPart.PartCategoryID);
 
             if (descriptor.Parameters?.Count > 0)
             {
