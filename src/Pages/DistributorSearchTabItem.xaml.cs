@@ -64,6 +64,8 @@ namespace MyParts.Pages
         private String _ownPartsFilterText;
         private SearchMode _ownPartsSearchMode;
         private WebProgress _currentDetailsProgress;
+
+        private bool gridInitialized;
         private const int RECENT_HISTORY_MAX_ELEM = 10;
         private List<String> _recentHistory = new List<string>();
 
@@ -203,8 +205,13 @@ namespace MyParts.Pages
             Loaded += (s, o) =>
             {
                 // Order matters: the grid init fills SearchSources, which LoadRecentHistory reads;
-                // the history then replaces the all-selected default.
-                InitDistributorSearchGrid();
+                // the history then replaces the all-selected default. Loaded can fire more than
+                // once for a tab, so the grid is only initialized the first time.
+                if (!gridInitialized)
+                {
+                    gridInitialized = true;
+                    InitDistributorSearchGrid();
+                }
                 LoadRecentHistory();
             };
         }

@@ -35,6 +35,8 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
   private static readonly IGuiLog Log = GuiLog.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
   private readonly DatabaseContext db;
+
+  private bool gridInitialized;
   private List<Manufacturer> manufacturers = null;
 
   public event PropertyChangedEventHandler? PropertyChanged;
@@ -54,7 +56,13 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
     _rootLayout.DataContext = this;
     db = DatabaseContext.Instance;
 
-    Loaded += (s, o) => InitManufacturerGrid();
+    // Loaded can fire more than once for a tab, so the grid is only initialized the first time.
+    Loaded += (s, o) =>
+    {
+      if (gridInitialized) return;
+      gridInitialized = true;
+      InitManufacturerGrid();
+    };
   }
 
 #endregion

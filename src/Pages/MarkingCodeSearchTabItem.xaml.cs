@@ -38,6 +38,8 @@ namespace MyParts.Pages
     #region Page Data
 
     private DatabaseContext db;
+
+    private bool gridInitialized;
     private ColumnDef sourceColumnDef;
     private ColumnDef manufacturerColumnDef;
     private ColumnDef packageColumnDef;
@@ -114,8 +116,12 @@ namespace MyParts.Pages
 
       // Grid setup and history loading wait for Loaded; LoadRecentHistory reads SearchSources,
       // which InitMarkingCodeGrid fills, so this order must stay.
+      // Loaded can fire more than once for a tab, so the grid is only initialized the first time.
       this.Loaded += (s, o) => {
-        InitMarkingCodeGrid();
+        if (!gridInitialized) {
+          gridInitialized = true;
+          InitMarkingCodeGrid();
+        }
         LoadRecentHistory();
       };
     }

@@ -198,6 +198,8 @@ namespace MyParts.Pages
 
         WebProgress _currentDetailsProgress;
 
+        private bool gridInitialized;
+
         private const int RECENT_HISTORY_MAX_ELEM = 10;
         private List<string> _recentHistory = new List<string>();
 
@@ -209,9 +211,14 @@ namespace MyParts.Pages
             _rootLayout.DataContext = this;
             db = MyParts.Model.DatabaseContext.Instance;
 
+            // Loaded can fire more than once for a tab, so the grid is only initialized the first time.
             Loaded += (s, o) =>
             {
-                InitMetaSearchGrid();
+                if (!gridInitialized)
+                {
+                    gridInitialized = true;
+                    InitMetaSearchGrid();
+                }
                 LoadRecentHistory();
             };
         }
