@@ -232,20 +232,19 @@ namespace MyParts.Pages
                         }
                         GlobalActionManager.Instance.OnPackageDeleted(currentPackage.PackageID);
                     }
-                    // Removal is only tracked until SaveChanges; if saving fails, the asset files
-                    // below are already gone while the records stay.
                     db.Packages.RemoveRange(packagesInCategory);
 
+                    Log.Debug("Delete package category: " + packageCatName);
+                    db.PackageCategories.Remove(packageCategory);
+                    db.SaveChanges();
+
+                    // Asset files are removed only after the database save has succeeded.
                     Log.Debug("Delete package assets.");
                     foreach (Package package in packagesInCategory) 
                     {
                         AssetManager.RemoveAsset(package.ImagePath);
                         AssetManager.RemoveAsset(package.DimensionPath);
                     }
-
-                    Log.Debug("Delete package category: " + packageCatName);
-                    db.PackageCategories.Remove(packageCategory);
-                    db.SaveChanges();
                     dialog.Close();
                     PageUtil.ShowNotificationToastSuccess("StatusPackageCategoryDeleted", packageCatName);
                     // Listeners are notified only after a successful save; the reloads run whether
@@ -544,12 +543,6 @@ namespace MyParts.Pages
                 string packageName = package.Name;
                 try
                 {
-                    Log.Debug("Delete assets of " + packageName);
-                    // Asset files are removed before the database save, so a failed save leaves
-                    // the package without its image and drawing.
-                    AssetManager.RemoveAsset(package.ImagePath);
-                    AssetManager.RemoveAsset(package.DimensionPath);
-
                     if (partCount > 0)
                     {
                         Log.Debug("Update " + package.Parts.Count + " to unknown package.");
@@ -562,6 +555,11 @@ namespace MyParts.Pages
                     Log.Debug("Delete package: " + packageName);
                     db.Packages.Remove(package);
                     db.SaveChanges();
+
+                    Log.Debug("Delete assets of " + packageName);
+                    // Asset files are removed only after the database save has succeeded.
+                    AssetManager.RemoveAsset(package.ImagePath);
+                    AssetManager.RemoveAsset(package.DimensionPath);
                     dialog.Close();
                     PageUtil.ShowNotificationToastSuccess("StatusPackageDeleted", packageName);
                     // Uses the ID kept on the removed entity after the save.
