@@ -1359,7 +1359,13 @@ namespace MyParts.Pages
                         if ((totalAttachments > 1) && (linkInfo.MetaSource == MyParts.MetaSearch.MetaPartSource.ALLTRANSISTORS))
                         {
                             // We need some wait in synch processing of datasheets
-                            await Task.Delay(_random.Next(3000, 5000), progress.Cts.Token); // (can be canceled)
+                            try
+                            {
+                                await Task.Delay(_random.Next(3000, 5000), progress.Cts.Token); // (can be canceled)
+                            }
+                            catch (OperationCanceledException)
+                            {
+                            }
                             if (progress.Cts.IsCancellationRequested)
                             {
                                 isCancelled = true;
