@@ -64,6 +64,8 @@ namespace MyParts.Pages
         private String _ownPartsFilterText;
         private SearchMode _ownPartsSearchMode;
         private WebProgress _currentDetailsProgress;
+
+        private bool gridInitialized;
         private const int RECENT_HISTORY_MAX_ELEM = 10;
         private List<String> _recentHistory = new List<string>();
 
@@ -203,8 +205,13 @@ namespace MyParts.Pages
             Loaded += (s, o) =>
             {
                 // Order matters: the grid init fills SearchSources, which LoadRecentHistory reads;
-                // the history then replaces the all-selected default.
-                InitDistributorSearchGrid();
+                // the history then replaces the all-selected default. Loaded can fire more than
+                // once for a tab, so the grid is only initialized the first time.
+                if (!gridInitialized)
+                {
+                    gridInitialized = true;
+                    InitDistributorSearchGrid();
+                }
                 LoadRecentHistory();
             };
         }
@@ -651,7 +658,15 @@ namespace MyParts.Pages
             dialog.ButtonCloseEvent += ehCancel;
 
             // Process all tasks
-            await Task.WhenAll(tasks);
+            try
+            {
+                await Task.WhenAll(tasks);
+            }
+            catch (Exception ex)
+            {
+                // faulted or cancelled sources are marked individually below
+                Log.Info("Distributor search source ended without result: " + ex.Message);
+            }
             Log.Debug("Finished with all sources");
 
             // Reset every source's label and link first, so sources not searched this time lose
@@ -670,8 +685,8 @@ namespace MyParts.Pages
                 progress.Report(100);
                 var resultText = progress.SourceText;
                 var resultTask = progress.Task as Task<IList<MetaPartDescriptor>>;
-                // A source that did not complete, or returned null, is labelled as failed.
-                if (progress.Task.IsCompleted && resultTask.Result != null)
+                // A source that did not run to completion, or returned null, is labelled as failed.
+                if (progress.Task.Status == TaskStatus.RanToCompletion && resultTask.Result != null)
                 {
                     result.AddRange(resultTask.Result);
                     // A count shows "(12 of 40)" when the distributor reported a different total,
@@ -1060,7 +1075,7 @@ namespace MyParts.Pages
                     break;
             }
 
-            var categoryParams = PageUtil.GetPartCategoryParameters(db, newPart.PartCategory.PartCategoryID);
+            var categoryParams = PageUtil.GetPartCategoryParameters(db, newPart.PartCategoryID);
             if (descriptor.Parameters?.Count > 0)
             {
                 Log.Info("Copy parameters: " + descriptor.Parameters.Count);

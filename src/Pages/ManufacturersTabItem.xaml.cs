@@ -35,6 +35,8 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
   private static readonly IGuiLog Log = GuiLog.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
   private readonly DatabaseContext db;
+
+  private bool gridInitialized;
   private List<Manufacturer> manufacturers = null;
 
   public event PropertyChangedEventHandler? PropertyChanged;
@@ -54,7 +56,13 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
     _rootLayout.DataContext = this;
     db = DatabaseContext.Instance;
 
-    Loaded += (s, o) => InitManufacturerGrid();
+    // Loaded can fire more than once for a tab, so the grid is only initialized the first time.
+    Loaded += (s, o) =>
+    {
+      if (gridInitialized) return;
+      gridInitialized = true;
+      InitManufacturerGrid();
+    };
   }
 
 #endregion
@@ -237,14 +245,10 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
     {
       // The name is captured before removal so the toasts can still show it.
       string name = manufacturer.Name;
+      List<Part> parts = manufacturer.Parts?.ToList() ?? [];
+      bool saved = false;
       try
       {
-        Log.Debug($"Delete assets of {name}");
-        // Logo files are removed before the database save. If the save then fails, the row
-        // survives but its assets are gone.
-        AssetManager.RemoveAsset(manufacturer.LogoPath);
-        AssetManager.RemoveAsset(manufacturer.ICLogoPath);
-
         // partCount was taken when the dialog opened, while the loop works on the current Parts
         // collection.
         if (partCount > 0)
@@ -257,6 +261,12 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
         Log.Debug($"Delete manufacturer {name}");
         db.Manufacturers.Remove(manufacturer);
         db.SaveChanges();
+        saved = true;
+
+        Log.Debug($"Delete assets of {name}");
+        // Logo files are removed only after the database save has succeeded.
+        AssetManager.RemoveAsset(manufacturer.LogoPath);
+        AssetManager.RemoveAsset(manufacturer.ICLogoPath);
 
         dialog.Close();
         PageUtil.ShowNotificationToastSuccess("StatusManufacturerDeleted", name);
@@ -266,11 +276,32 @@ public partial class ManufacturersTabItem : MSimpleTabItem, INotifyPropertyChang
       }
       catch (Exception ex)
       {
+        if (!saved)
+          RevertPendingDelete(manufacturer, parts);
         PageUtil.ShowNotificationToastError(ex, "StatusManufacturerDeleteUnsuccessful", name);
       }
       // The grid reloads whether the delete succeeded or failed, so it matches the database state.
       ReloadManufacturerGrid();
     };
+  }
+
+
+  /// <summary>
+  /// Sets the manufacturer and its parts, as taken before the delete, back to their database
+  /// values, so a failed delete does not stay pending in the shared context.
+  /// </summary>
+  private void RevertPendingDelete(Manufacturer manufacturer, List<Part> parts)
+  {
+    try
+    {
+      db.Entry(manufacturer).Reload();
+      foreach (Part part in parts)
+        db.Entry(part).Reload();
+    }
+    catch (Exception ex)
+    {
+      Log.Info($"Reverting pending delete failed: {ex.Message}");
+    }
   }
 
 

@@ -38,6 +38,8 @@ namespace MyParts.Pages
     #region Page Data
 
     private DatabaseContext db;
+
+    private bool gridInitialized;
     private ColumnDef sourceColumnDef;
     private ColumnDef manufacturerColumnDef;
     private ColumnDef packageColumnDef;
@@ -114,8 +116,12 @@ namespace MyParts.Pages
 
       // Grid setup and history loading wait for Loaded; LoadRecentHistory reads SearchSources,
       // which InitMarkingCodeGrid fills, so this order must stay.
+      // Loaded can fire more than once for a tab, so the grid is only initialized the first time.
       this.Loaded += (s, o) => {
-        InitMarkingCodeGrid();
+        if (!gridInitialized) {
+          gridInitialized = true;
+          InitMarkingCodeGrid();
+        }
         LoadRecentHistory();
       };
     }
@@ -334,7 +340,13 @@ namespace MyParts.Pages
       dialog.ButtonCloseEvent += buttonLeftClicked;
 
       // wait for all tasks to finish
-      await Task.WhenAll(searchTasks);
+      try {
+        await Task.WhenAll(searchTasks);
+      }
+      catch (Exception ex) {
+        // faulted or cancelled sources are marked individually below
+        Log.Info("Marking code search source ended without result: " + ex.Message);
+      }
       Log.Debug("Finished with all sources");
 
       // Every source's label and open link are reset first, so sources not selected in this search
@@ -351,10 +363,10 @@ namespace MyParts.Pages
 
         string displayText = progress.SourceText;
         // A task that is not a Task<IList<MarkingCodeDescriptor>> keeps its plain source name with
-        // no count. A faulted or cancelled task counts as completed but reading Result would
-        // throw, so a failure is marked only when the task is still running or returned null.
+        // no count. Reading Result of a faulted or cancelled task would throw, so a failure is
+        // marked when the task did not run to completion or returned null.
         if (progress.Task is Task<IList<MarkingCodeDescriptor>> searchTask) {
-          if (progress.Task.IsCompleted && searchTask.Result != null) {
+          if (progress.Task.Status == TaskStatus.RanToCompletion && searchTask.Result != null) {
             result.AddRange(searchTask.Result);
             // When the source reports a total different from what was returned, both are shown,
             // e.g. 25 of 140 gives "Name (25 of 140)"; otherwise just the count, e.g. "Name (25)".

@@ -198,6 +198,8 @@ namespace MyParts.Pages
 
         WebProgress _currentDetailsProgress;
 
+        private bool gridInitialized;
+
         private const int RECENT_HISTORY_MAX_ELEM = 10;
         private List<string> _recentHistory = new List<string>();
 
@@ -209,9 +211,14 @@ namespace MyParts.Pages
             _rootLayout.DataContext = this;
             db = MyParts.Model.DatabaseContext.Instance;
 
+            // Loaded can fire more than once for a tab, so the grid is only initialized the first time.
             Loaded += (s, o) =>
             {
-                InitMetaSearchGrid();
+                if (!gridInitialized)
+                {
+                    gridInitialized = true;
+                    InitMetaSearchGrid();
+                }
                 LoadRecentHistory();
             };
         }
@@ -303,11 +310,22 @@ namespace MyParts.Pages
                     if (searchHandler != null)
                     {
                         PartDetailsLoading = true;
-                        _currentDetailsProgress = new WebProgress();
+                        WebProgress detailsProgress = new WebProgress();
+                        _currentDetailsProgress = detailsProgress;
                         // The awaited call yields to the dispatcher, so the selection can change
                         // again before this returns; the cancellation above is what keeps stale
                         // results out.
-                        MetaPartDescriptor partDetails = await searchHandler.GetPartDetailsAsync(descriptor, _currentDetailsProgress);
+                        MetaPartDescriptor partDetails = await searchHandler.GetPartDetailsAsync(descriptor, detailsProgress);
+                        if (detailsProgress.Cts.IsCancellationRequested)
+                        {
+                            // A newer selection cancelled this request; the flag is cleared here
+                            // unless that selection started a request of its own.
+                            if (_currentDetailsProgress == detailsProgress)
+                            {
+                                PartDetailsLoading = false;
+                            }
+                            return;
+                        }
                         PartDetailsLoading = false;
 
                         if (partDetails != null)
@@ -636,7 +654,15 @@ namespace MyParts.Pages
             dialog.ButtonLeftEvent += cancelClicked;
             dialog.ButtonCloseEvent += cancelClicked;
 
-            await Task.WhenAll(tasks);
+            try
+            {
+                await Task.WhenAll(tasks);
+            }
+            catch (Exception ex)
+            {
+                // faulted or cancelled sources are marked individually below
+                Log.Info("Meta search source ended without result: " + ex.Message);
+            }
             Log.Debug("Finished with all sources");
 
             // Labels and links from the previous search are reset first, so sources not selected
@@ -657,7 +683,7 @@ namespace MyParts.Pages
                 // A failed or cancelled source has no usable result and is shown as failed. Counts
                 // read "(20 of 57)" when the site reported more records than were returned,
                 // otherwise "(20)".
-                if (progress.Task is Task<IList<MetaPartDescriptor>> task && task.Result != null)
+                if (progress.Task is Task<IList<MetaPartDescriptor>> task && task.Status == TaskStatus.RanToCompletion && task.Result != null)
                 {
                     result.AddRange(task.Result);
                     if (progress.TotalRecords != 0 && progress.TotalRecords != task.Result.Count)
@@ -1155,7 +1181,7 @@ namespace MyParts.Pages
             }
 
             List<PartCategoryParameter> partCatParameters =
-                PageUtil.GetPartCategoryParameters(db, newPart.PartCategory.PartCategoryID);
+                PageUtil.GetPartCategoryParameters(db, newPart.PartCategoryID);
 
             if (descriptor.Parameters?.Count > 0)
             {
@@ -1212,7 +1238,13 @@ namespace MyParts.Pages
                             //try to behave a bit less noisy for repetitive requests in bulk
                             if (processed > 0 && ds.MetaSource == MetaPartSource.ALLTRANSISTORS)
                             {
-                                await Task.Delay(_random.Next(2000, 3000), progress.Cts.Token);
+                                try
+                                {
+                                    await Task.Delay(_random.Next(2000, 3000), progress.Cts.Token);
+                                }
+                                catch (OperationCanceledException)
+                                {
+                                }
 
                                 if (progress.Cts.IsCancellationRequested)
                                 {
