@@ -14,10 +14,10 @@ namespace MyParts.Converter
     public class IsReadonlyToLabelPositonTopConverter : BaseValueConverter<IsReadonlyToLabelPositonTopConverter>
     {
         /// <summary>
-        /// The Convert method for converting a boolean value into LabelPositons.Left or Top.
+        /// The Convert method for converting a boolean value into LabelPositions.Left or Top.
         /// </summary>
         /// <param name="value">A boolean value.</param>
-        /// <returns>Returns a LabelPositons value.</returns>
+        /// <returns>Returns a LabelPositions value.</returns>
         public override object Convert(Object value, Type targetType, Object parameter, CultureInfo culture)
         {
             // Only a boxed true gives Left. False, null or a value of another type gives Top.
