@@ -30,9 +30,9 @@ namespace MyParts.Pages
 				// explicit id.
 				if (selectedTab == null || "About".Equals(selectedTab))
 				{
-					int i = 15;
+					int dropCount = 15;
 					Random rand = new Random();
-					for (int j = 0; j < i; j++)
+					for (int j = 0; j < dropCount; j++)
 					{
 						// Coordinates fall in 20..179 by 20..299, keeping every drop inside the
 						// 200 by 320 image with a 20 pixel margin.

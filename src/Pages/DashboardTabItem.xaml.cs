@@ -133,8 +133,8 @@ namespace MyParts.Pages
                 int aboutMetaSourceCount = MetaSearch.MetaPartSourceUtil.MetaPartSourceDisplayParams.Count;
                 formDict.Items["PartMetaSourceCount"] = Dto2Model.CreateFormElement(aboutMetaSourceCount);
 
-                int aboutImgSourceCount = Enum.GetNames(typeof(MarkingCodeSearch.MarkingCodeSource)).Length;
-                formDict.Items["MarkingCodeSourceCount"] = Dto2Model.CreateFormElement(aboutImgSourceCount);
+                int aboutMarkingCodeSourceCount = Enum.GetNames(typeof(MarkingCodeSearch.MarkingCodeSource)).Length;
+                formDict.Items["MarkingCodeSourceCount"] = Dto2Model.CreateFormElement(aboutMarkingCodeSourceCount);
 
                 int aboutDistribSourceCount = DistributorSearch.DistributorSourceUtil.DistributorSourceDisplayParams.Count;
                 formDict.Items["DistributorSourceCount"] = Dto2Model.CreateFormElement(aboutDistribSourceCount);

@@ -294,8 +294,7 @@ namespace MyParts.Pages
         {
             // Cancel a details load still running for the previously selected row.
             _currentDetailsProgress?.Cts.Cancel();
-            var selected = DistributorSearchGrid.SelectedItem;
-            MetaPartDescriptor descriptor = selected as MetaPartDescriptor;
+            MetaPartDescriptor descriptor = DistributorSearchGrid.SelectedItem as MetaPartDescriptor;
             if (descriptor != null)
             {
                 // Rows whose details were loaded before are shown from the row itself, with no new
@@ -363,8 +362,7 @@ namespace MyParts.Pages
                             PartDetails = partDetails;
 
                             // Update distributor search filters
-                            var filterableRows = DistributorSearchGrid.FilterableRows as IList<MetaPartDescriptor>;
-                            UpdateFilters(filterableRows);
+                            UpdateFilters(DistributorSearchGrid.FilterableRows as IList<MetaPartDescriptor>);
                         }
                         else
                         {
@@ -496,11 +494,11 @@ namespace MyParts.Pages
             // Padding both strings with spaces makes the name match only as a whole
             // space-separated word, compared case-insensitively. Example: "ON" matches " by ON
             // Semi " but not "CONNECTOR" or "ON,".
-            var lowerDetailsDescription = StringUtil.STR_SPACE + descriptor.DetailsDescription + StringUtil.STR_SPACE;
+            var paddedDetailsDescription = StringUtil.STR_SPACE + descriptor.DetailsDescription + StringUtil.STR_SPACE;
             foreach (var manufacturer in myPartsManufacturers)
             {
-                var lowerManufacturerName = StringUtil.STR_SPACE + manufacturer.Name + StringUtil.STR_SPACE;
-                if (StringUtil.ContainsIgnoreCase(lowerDetailsDescription, lowerManufacturerName))
+                var paddedManufacturerName = StringUtil.STR_SPACE + manufacturer.Name + StringUtil.STR_SPACE;
+                if (StringUtil.ContainsIgnoreCase(paddedDetailsDescription, paddedManufacturerName))
                 {
                     descriptor.AddManufacturer(manufacturer.Name);
                     return;
@@ -636,7 +634,7 @@ namespace MyParts.Pages
             // Prepare dialog
             var content = new WebProgressForm
             {
-                SearchProgresses = progresses.Cast<WebProgress>().ToList(),
+                SearchProgresses = progresses.ToList(),
             };
 
             DialogWindow dialog = DialogManager.Instance.ShowCustomDialog(StringUtil.GetResourceText("TitleDistributorSearch"), null,
@@ -861,8 +859,7 @@ namespace MyParts.Pages
 
         private async void PreviewDatasheetButton_Click(object sender, RoutedEventArgs e)
         {
-            var model = (sender as FrameworkElement).DataContext;
-            var linkInfo = model as MetaPartDatasheet;
+            var linkInfo = (sender as FrameworkElement).DataContext as MetaPartDatasheet;
             if (linkInfo != null)
             {
                 Log.Info($"Preview datasheet button clicked: " + linkInfo.Name);
@@ -912,8 +909,7 @@ namespace MyParts.Pages
 
         private async void CopyDatasheetToClipboardButton_Click(object sender, RoutedEventArgs e)
         {
-            var model = (sender as FrameworkElement).DataContext;
-            var linkInfo = model as MetaPartDatasheet;
+            var linkInfo = (sender as FrameworkElement).DataContext as MetaPartDatasheet;
             if (linkInfo != null)
             {
                 Log.Info($"Copy to clipboard button clicked: " + linkInfo.Name);
@@ -1102,10 +1098,10 @@ namespace MyParts.Pages
                     var catParam = categoryParams?.FirstOrDefault(cp => cp.MetaSearchParamID.IsMetaParamIdMatchOrSimilar(metaParam.Id));
                     if (catParam != null)
                     {
-                        var part = GetConvertedParameter(catParam, metaParam);
-                        if (part != null)
+                        var partParam = GetConvertedParameter(catParam, metaParam);
+                        if (partParam != null)
                         {
-                            newPart.Parameters.Add(part);
+                            newPart.Parameters.Add(partParam);
                         }
                     }
                 }

@@ -307,7 +307,7 @@ namespace MyParts.Pages
       foreach (MarkingCodeSource source in SelectedSearchSources) {
         // Selected items come from a bound list and may not all have a handler; sources without
         // one are skipped without a progress entry.
-        searchHandlers.TryGetValue((MarkingCodeSource)source, out var handler);
+        searchHandlers.TryGetValue(source, out var handler);
         if (handler != null) {
           var progress = new WebProgress {
             Source = source,
@@ -394,9 +394,9 @@ namespace MyParts.Pages
       }
 
       // reload link targets
-      IEnumerable refreshBuffer = SearchSourcesList.BindableSelectedItems;
+      IEnumerable selectedSources = SearchSourcesList.BindableSelectedItems;
       SearchSourcesList.Items.Refresh();
-      SearchSourcesList.BindableSelectedItems = refreshBuffer;
+      SearchSourcesList.BindableSelectedItems = selectedSources;
 
       // The sort groups equal PartType values next to each other, which the merge loop below
       // depends on: it only compares each entry with the previous one. PackageList and SourceList
@@ -429,7 +429,7 @@ namespace MyParts.Pages
       // determine the appropriate package images
       var packages = PageUtil.GetComboPackages(db);
       foreach (var markingCodeDescriptor in result) {
-        var longestResult = new List<String>();
+        var packageImageUrls = new List<String>();
         foreach (var package in markingCodeDescriptor.PackageList) {
           // The double dash stands for a missing package and is never matched or looked up.
           if (!string.Equals(package, StringUtil.STR_DASH2)) {
@@ -439,10 +439,10 @@ namespace MyParts.Pages
                 // Images are inserted at the front, and the dimension drawing after the image, so
                 // local drawings come first, then local images, then the external links appended
                 // at the end.
-                longestResult.Insert(0, matchingPackage.FullImagePath);
+                packageImageUrls.Insert(0, matchingPackage.FullImagePath);
               }
               if (matchingPackage.FullDimensionPath != null) {
-                longestResult.Insert(0, matchingPackage.FullDimensionPath);
+                packageImageUrls.Insert(0, matchingPackage.FullDimensionPath);
               }
               // The pin count of every matched local package is added once, so the pin count
               // filter can offer values that no source reported.
@@ -453,11 +453,11 @@ namespace MyParts.Pages
 
             string altLink = MarkingCodeUtil.GetAlltransistorPackageLink(package);
             if (altLink != null) {
-              longestResult.Add(altLink);
+              packageImageUrls.Add(altLink);
             }
           }
         }
-        markingCodeDescriptor.MergePackageImageUrls(longestResult);
+        markingCodeDescriptor.MergePackageImageUrls(packageImageUrls);
       }
 
       // close dialog after small delay (make sure the progress bars are drawn correctly)
@@ -548,11 +548,9 @@ namespace MyParts.Pages
       SearchMode = SettingsManager.Instance.GetEnumValue<SearchMode>("PageState.SmdSearch.SearchMode", SearchMode.EXACT_MATCH);
 
       var allSources = string.Join("|", SearchSources.Keys);
-      string sourcesAllDefault = allSources;
-      string sourcesSelectedDefault = allSources;
 
-      var sourcesAll = SettingsManager.Instance.GetStringValue("PageState.SmdSearch.SourcesAll", sourcesAllDefault);
-      var sourcesSelected = SettingsManager.Instance.GetStringValue("PageState.SmdSearch.SourcesSelected", sourcesSelectedDefault);
+      var sourcesAll = SettingsManager.Instance.GetStringValue("PageState.SmdSearch.SourcesAll", allSources);
+      var sourcesSelected = SettingsManager.Instance.GetStringValue("PageState.SmdSearch.SourcesSelected", allSources);
 
       var allSourcesParts = allSources.Split(new[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
       var allSourcesPartsStored = sourcesAll.Split(new[] { "|" }, StringSplitOptions.RemoveEmptyEntries);

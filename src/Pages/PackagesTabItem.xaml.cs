@@ -140,8 +140,7 @@ namespace MyParts.Pages
                 List<Object> filterData = null;
                 if (PackageCategoryGrid.SelectedItem is PackageCategory category)
                 {
-                    int categoryId = category.PackageCategoryID;
-                    filterData = new List<object> { categoryId };
+                    filterData = new List<object> { category.PackageCategoryID };
                 }
                 // A null value clears the category filter, so deselecting a category shows
                 // packages of all categories again.

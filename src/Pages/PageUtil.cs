@@ -50,9 +50,9 @@ namespace MyParts.Pages
 
 				// Children are sorted recursively so every level of the tree shows in name order,
 				// not only the roots.
-				foreach (StorageLocation category in storageLocationsTreeList)
+				foreach (StorageLocation location in storageLocationsTreeList)
 				{
-					SortStorageLocationChildren(category);
+					SortStorageLocationChildren(location);
 				}
 
 				// First() throws on an empty list before the null check is reached, so an empty
@@ -289,9 +289,9 @@ namespace MyParts.Pages
 					.OrderBy(c => c.Name)
 					.ToList();
 
-				foreach (Project category in projectTreeList)
+				foreach (Project project in projectTreeList)
 				{
-					SortProjectChildren(category);
+					SortProjectChildren(project);
 				}
 
 				Project? firstItem = projectTreeList?.First();

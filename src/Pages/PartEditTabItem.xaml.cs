@@ -550,8 +550,7 @@ namespace MyParts.Pages
             ValidatePackageId();
 
             // Keep the last package category order in the config file
-            int typeID = _packageCategoryIdFormField?.GetValue() ?? PackageCategory.DEFAULT_PACKAGE_CATEGORY_ID;
-            GlobalActionManager.Instance.RecentPackageCategoryFilter = typeID;
+            GlobalActionManager.Instance.RecentPackageCategoryFilter = _packageCategoryIdFormField?.GetValue() ?? PackageCategory.DEFAULT_PACKAGE_CATEGORY_ID;
         }
 
         /// <summary>
@@ -635,7 +634,7 @@ namespace MyParts.Pages
                 PartDetailsForm.PackageDimensionDrawingPath = null;
                 DispatcherUtil.Execute(() =>
                 {
-                    // When a package has no image, the image of package id 1 is shown instead.
+                    // When a package has no image, the image of the default package is shown instead.
                     PartDetailsForm.PackageImagePath = (package?.ImagePath != null) ? AssetManager.GetAssetFullPath(package.ImagePath) : GetDefaultPackageImagePath();
                     PartDetailsForm.PackageDimensionDrawingPath = (package?.DimensionPath != null) ? AssetManager.GetAssetFullPath(package.DimensionPath) : null;
                 });
@@ -650,7 +649,7 @@ namespace MyParts.Pages
         {
             try
             {
-                var package = db.Packages.Where(p => p.PackageID == 1).FirstOrDefault();
+                var package = db.Packages.Where(p => p.PackageID == Package.DEFAULT_PACKAGE_ID).FirstOrDefault();
                 return (package?.ImagePath != null) ? AssetManager.GetAssetFullPath(package.ImagePath) : null;
             }
             catch (Exception e)
@@ -1434,7 +1433,6 @@ namespace MyParts.Pages
             Log.Debug("Finished with all attachments");
             foreach (MyParts.WebScraping.WebProgress progress in progresses)
             {
-                Task task = progress.Task;
                 // A completed task may still be faulted or cancelled. The file check below is what
                 // screens out bad or partial files.
                 if (progress.Task.IsCompleted)
@@ -1557,7 +1555,7 @@ namespace MyParts.Pages
             // If drop format not FGD, above will throw exception.
             string[] formats = e.Data.GetFormats(); // Not used @FGD but needed
 
-            bool processed = true;
+            bool fileDropPending = true;
             if (e.Data.GetDataPresent("FileGroupDescriptorW"))
             {
                 Log.Info("Drag and Drop: FileGroupDescriptorW");
@@ -1619,12 +1617,12 @@ namespace MyParts.Pages
                         }
                         // Once virtual files have been handled, the FileDrop path is skipped so
                         // the same drop is not processed twice.
-                        processed = false;
+                        fileDropPending = false;
                     }
                 }
             }
 
-            if (processed && e.Data.GetDataPresent(WinDataFormats.FileDrop))
+            if (fileDropPending && e.Data.GetDataPresent(WinDataFormats.FileDrop))
             {
                 Log.Info("Drag and Drop: FileDrop");
                 string[] filenames = e.Data.GetData(WinDataFormats.FileDrop) as string[];

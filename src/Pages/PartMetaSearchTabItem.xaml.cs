@@ -636,7 +636,7 @@ namespace MyParts.Pages
 
             var progressForm = new WebProgressForm
             {
-                SearchProgresses = progresses.Cast<WebProgress>().ToList()
+                SearchProgresses = progresses.ToList()
             };
 
             var dialog = DialogManager.Instance.ShowCustomDialog(StringUtil.GetResourceText("TitleMetaSearch"), null, StringUtil.GetResourceText("ButtonStopSearch"), null, progressForm);
@@ -755,7 +755,7 @@ namespace MyParts.Pages
         {
             Log.Info("Button open source link clicked.");
             if (sender is MButton button && 
-                ((MButton)sender).Tag is WebSourceInfo sourceInfo)
+                button.Tag is WebSourceInfo sourceInfo)
             {
                 DispatcherUtil.OpenExternalUrl(sourceInfo.OpenLink);
             }
@@ -834,16 +834,16 @@ namespace MyParts.Pages
                         loc => loc.ParentLocation != null ? loc.ParentLocation : loc).Distinct().ToList();
                 }
 
-                int storageLocationPickBoxId = StorageLocation.ROOT_STORAGE_LOCATION_ID;
+                int locationId = StorageLocation.ROOT_STORAGE_LOCATION_ID;
                 if (storageLocations?.Count == 1)
                 {
-                    storageLocationPickBoxId = storageLocations[0].StorageLocationID;
+                    locationId = storageLocations[0].StorageLocationID;
                 }
 
                 var storageLocationInput = new TabInputStorageLocations()
                 {
                     Command = "GenericFilterPartNumber",
-                    StorageLocationId = storageLocationPickBoxId,
+                    StorageLocationId = locationId,
                     PartFilter = partFilter
                 };
 
@@ -876,8 +876,7 @@ namespace MyParts.Pages
 
         private async void PreviewDatasheetButton_Click(object sender, RoutedEventArgs e)
         {
-            object dataContext = (sender as FrameworkElement).DataContext;
-            MetaPartDatasheet linkInfo = dataContext as MetaPartDatasheet;
+            MetaPartDatasheet linkInfo = (sender as FrameworkElement).DataContext as MetaPartDatasheet;
             if (linkInfo == null)
             {
                 return;
@@ -921,8 +920,7 @@ namespace MyParts.Pages
 
         private async void SaveDatasheetButton_Click(object sender, RoutedEventArgs e)
         {
-            object dataContext = (sender as FrameworkElement).DataContext;
-            MetaPartDatasheet linkInfo = dataContext as MetaPartDatasheet;
+            MetaPartDatasheet linkInfo = (sender as FrameworkElement).DataContext as MetaPartDatasheet;
             if (linkInfo == null)
             {
                 return;
@@ -990,8 +988,7 @@ namespace MyParts.Pages
 
         private async void CopyDatasheetToClipboardButton_Click(object sender, RoutedEventArgs e)
         {
-            object dataContext = (sender as FrameworkElement).DataContext;
-            MetaPartDatasheet linkInfo = dataContext as MetaPartDatasheet;
+            MetaPartDatasheet linkInfo = (sender as FrameworkElement).DataContext as MetaPartDatasheet;
             if (linkInfo == null)
             {
                 return;
@@ -1486,7 +1483,7 @@ namespace MyParts.Pages
         private void ButtonSolveCapcha_Click(object sender, RoutedEventArgs e)
         {
             Log.Info("Button solve capcha clicked.");
-            if (sender is MButton button && ((MButton)sender).Tag is MetaPartDescriptor descriptor)
+            if (sender is MButton button && button.Tag is MetaPartDescriptor descriptor)
             {
                 DispatcherUtil.OpenExternalUrl(descriptor.DetailsUrl);
             }
@@ -1575,10 +1572,10 @@ namespace MyParts.Pages
             Log.Debug("Load recent history");
 
             //recent history
-            string srh = SettingsManager.Instance.GetStringValue("PageState.MetaSearch.SearchHistory", null);
-            if (srh != null)
+            string storedHistory = SettingsManager.Instance.GetStringValue("PageState.MetaSearch.SearchHistory", null);
+            if (storedHistory != null)
             {
-                _recentHistory = srh.Split(new[] { "|" }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                _recentHistory = storedHistory.Split(new[] { "|" }, StringSplitOptions.RemoveEmptyEntries).ToList();
             }
 
             //search mode

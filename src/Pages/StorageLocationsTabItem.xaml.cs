@@ -829,10 +829,10 @@ namespace MyParts.Pages
             Part firstPart = StorageLocationPartGrid.SelectedItems[0] as Part;
             FormGroup formGroup = Dto2Model.CreateFormGroup(firstPart);
 
-            FormField storageLocationID = formGroup.Properties["StorageLocationID"] as FormField;
-            storageLocationID.ComboItemsSource = PageUtil.GetComboStorageLocations(db);
-            storageLocationID.ComboSelectedValuePath = "StorageLocationID";
-            storageLocationID.ComboDisplayMemberPath = "ComboName";
+            FormField storageLocationField = formGroup.Properties["StorageLocationID"] as FormField;
+            storageLocationField.ComboItemsSource = PageUtil.GetComboStorageLocations(db);
+            storageLocationField.ComboSelectedValuePath = "StorageLocationID";
+            storageLocationField.ComboDisplayMemberPath = "ComboName";
 
             UIElement content = new MoveToNewLocationForm(formGroup);
             DialogWindow dialog = DialogManager.Instance.ShowCustomDialog(StringUtil.GetResourceText("TitleMovePartsIntoNewStorageLocation"), msg,
