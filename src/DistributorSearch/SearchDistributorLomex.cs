@@ -138,13 +138,13 @@ namespace MyParts.DistributorSearch
 				int pageNo = pageNumber++;
 				// Maps the download progress of one page into its share of the whole bar. Example:
 				// with maxPages 5, page index 1 at 50% reports (100 + 50) / 5 = 30.
-				var plp = new Progress<int>(e => { progress.Report(((pageNo * 100) + e) / maxPages); });
+				var pageProgress = new Progress<int>(e => { progress.Report(((pageNo * 100) + e) / maxPages); });
 				searchParameters = new System.Collections.Specialized.NameValueCollection();
 				searchParameters[@"act"] = @"listitems";
 				searchParameters[@"id"] = searchId.ToString();
 				searchParameters[@"from"] = from.ToString();
 				searchParameters[@"search"] = @"";
-				htmlDoc = await WebScrapingUtil.PostDataAndGetHtmlDocument(DownloadUtil.DownloadMethod.InternalWebClient, CONST_POST_URL, searchParameters, plp, progress.Cts, cookies, CONST_BASE_URL);
+				htmlDoc = await WebScrapingUtil.PostDataAndGetHtmlDocument(DownloadUtil.DownloadMethod.InternalWebClient, CONST_POST_URL, searchParameters, pageProgress, progress.Cts, cookies, CONST_BASE_URL);
 				if (progress.Cts.IsCancellationRequested)
 				{
 					return resultList;

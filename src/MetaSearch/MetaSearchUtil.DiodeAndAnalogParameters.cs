@@ -195,9 +195,9 @@ namespace MyParts.MetaSearch
                 // Only "m" counts as millivolts here. Every other prefix, "M" included because the
                 // compare ignores case, is treated as microvolts and divided by 1000, so "7 ?V"
                 // becomes 0.007 mV.
-                var uM = m.Groups[2].Value?.Trim();
+                var prefix = m.Groups[2].Value?.Trim();
                 // Always convert to mV
-                if (StringUtil.EqualsWithIgnoreCase("m", uM))
+                if (StringUtil.EqualsWithIgnoreCase("m", prefix))
                 {
                     AddParamToList(parameters, MetaSearchParam.ANALOG_OPAMP_OFFSET, offMax.ToStringInvariant(), "mV");
                 }

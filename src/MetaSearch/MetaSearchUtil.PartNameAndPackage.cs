@@ -121,15 +121,15 @@ namespace MyParts.MetaSearch {
 			// Ceramic, tantalum, resistor and inductor categories try a four-digit size code such
 			// as " 0805 " or "SMD-0805 " first. Descriptions that mention "Snap" skip this step.
 			if (prefix != null && !description.ContainsIgnoreCase("Snap")) {
-				var m3 = System.Text.RegularExpressions.Regex.Match(description, "(?:SMD-| )([.0-9]{4}) ");
-				if (m3.Success && m3.Groups.Count == 2) {
-					string str3 = m3.Groups[1].Value;
+				var match = System.Text.RegularExpressions.Regex.Match(description, "(?:SMD-| )([.0-9]{4}) ");
+				if (match.Success && match.Groups.Count == 2) {
+					string sizeCode = match.Groups[1].Value;
 					// Rejects a four-digit code whose first two or last two digits are both '0',
 					// so "0012" or "1200" do not count as a size code. "0603" passes, since the
 					// last pair is "03".
-					if (!'0'.Equals(str3[0]) || !'0'.Equals(str3[1])) {
-						if (!'0'.Equals(str3[2]) || !'0'.Equals(str3[3])) {
-							string package = prefix + m3.Groups[1]?.ToString();
+					if (!'0'.Equals(sizeCode[0]) || !'0'.Equals(sizeCode[1])) {
+						if (!'0'.Equals(sizeCode[2]) || !'0'.Equals(sizeCode[3])) {
+							string package = prefix + match.Groups[1]?.ToString();
 							// The leaded resistor codes 0309, 0411 and 0414 are renamed to the MOF
 							// package names; every other resistor code keeps the plain "RES-" +
 							// code form.
@@ -151,11 +151,11 @@ namespace MyParts.MetaSearch {
                 // A count may come before the prefix, as in " 8-pin SOIC " or " 16L QFN ". If that
                 // fails, a count after it is tried, as in "SOIC-8 " or "QFN 32PIN". Either way the
                 // result is the mapped name + "-" + count, e.g. "SO-8".
-                var m3 = System.Text.RegularExpressions.Regex.Match(description, " ([0-9]+)(?:-| lead | Lead | LEAD |-lead |-Lead |-LEAD | pin | Pin | PIN |-pin |-Pin |-PIN |L )?" + pair.Key + " ");
-				if (!m3.Success) {
-					m3 = System.Text.RegularExpressions.Regex.Match(description, pair.Key + "(?:-| )?([0-9]+)(?: |PIN)");
+                var match = System.Text.RegularExpressions.Regex.Match(description, " ([0-9]+)(?:-| lead | Lead | LEAD |-lead |-Lead |-LEAD | pin | Pin | PIN |-pin |-Pin |-PIN |L )?" + pair.Key + " ");
+				if (!match.Success) {
+					match = System.Text.RegularExpressions.Regex.Match(description, pair.Key + "(?:-| )?([0-9]+)(?: |PIN)");
                 }
-				if (m3.Success && m3.Groups.Count == 2 && int.TryParse(m3.Groups[1].Value, out int n)) {
+				if (match.Success && match.Groups.Count == 2 && int.TryParse(match.Groups[1].Value, out int n)) {
 					return GetMyPartPackage(pair.Value + "-" + n.ToString(), myPartsPackages, description);
                 }
 			}

@@ -437,8 +437,7 @@ namespace MyParts.MetaSearch {
                 // For a pair such as "1.47/4.41W", the value stored is the first number divided by
                 // the second, which here is about 0.333. The matched text is left in the
                 // description on this path.
-                var v = value / value2;
-                AddParamToList(parameters, powerParameter, DoubleUtil.ToStringInvariant(v), "W", MetaPartParameter.MetaPartParameterType.MAX, null);
+                AddParamToList(parameters, powerParameter, DoubleUtil.ToStringInvariant(value / value2), "W", MetaPartParameter.MetaPartParameterType.MAX, null);
             } else {
                 // Group 1 allows spaces inside the number (" 1 500W "); they are removed before
                 // parsing. A leading "+" or "-" is matched but is not part of the value.

@@ -177,7 +177,7 @@ namespace MyParts.MetaSearch {
       pageRecords = 0;
       // SelectNodes returns null when no row exists, which makes the foreach throw.
       var rows = table.SelectNodes("./tr");
-      HtmlNode tdCatNode = null;
+      HtmlNode tdManufacturer = null;
       foreach (var row in rows) {
         // The first row is the header.
         if (first) {
@@ -198,24 +198,24 @@ namespace MyParts.MetaSearch {
           pageRecords++;
 
           HtmlNode tdPn;
-          HtmlNode tdMan;
+          HtmlNode tdLink;
           HtmlNode tdDesc;
           // A four-cell row starts a group and sets the first cell, which later rows of three
-          // cells inherit; tdCatNode lives outside the loop for that reason.
+          // cells inherit; tdManufacturer lives outside the loop for that reason.
           if (tds?.Count == 4) {
-            tdCatNode = tds[0];
+            tdManufacturer = tds[0];
             tdPn = tds[1];
-            tdMan = tds[2];
+            tdLink = tds[2];
             tdDesc = tds[3];
           }
           else {
             tdPn = tds[0];
-            tdMan = tds[1];
+            tdLink = tds[1];
             tdDesc = tds[2];
           }
 
-          // The manufacturer comes from that inherited first cell, not from tdMan.
-          var manName = tdCatNode?.InnerText?.GetTrimmedUTF8();
+          // The manufacturer comes from that inherited first cell, not from tdLink.
+          var manName = tdManufacturer?.InnerText?.GetTrimmedUTF8();
           part.AddManufacturer(manName);
 
           var pnString = tdPn?.InnerText?.GetTrimmedUTF8();
@@ -226,7 +226,7 @@ namespace MyParts.MetaSearch {
           part.Name = pnString;
 
           var xpath = @".//a";
-          var anchor = tdMan?.SelectSingleNode(xpath);
+          var anchor = tdLink?.SelectSingleNode(xpath);
           if (anchor != null) {
             part.DetailsUrl = anchor.GetAttributeValue("href", null);
             // Protocol-relative links get https so they can be requested directly.
@@ -373,7 +373,7 @@ namespace MyParts.MetaSearch {
           var uri = new Uri(link);
           var cc = cookies?.GetCookies(uri).Cast<Cookie>();
 
-          var link1 = new MetaPartDatasheet {
+          var datasheet = new MetaPartDatasheet {
             MetaSource = MetaSourceId,
             Name = part.Manufacturer,
             FileName = $"{part.Manufacturer}{StringUtil.CH_UNDERLINE}{part.Name}.pdf",
@@ -384,24 +384,24 @@ namespace MyParts.MetaSearch {
             Manufacturer = part.Manufacturer
           };
 
-          part.DatasheetLinks.Add(link1);
+          part.DatasheetLinks.Add(datasheet);
         }
       }
 
       // parse latest datasheet link
       xpath = @"//a[text() = 'Click here']";
       // A "latest" link is listed first, ahead of the archived datasheet.
-      var link2 = htmlDoc.DocumentNode.SelectSingleNode(xpath)?.GetAttributeValue("href", null);
-      if (link2 != null) {
-        var link3 = new MetaPartDatasheet {
+      var latestLink = htmlDoc.DocumentNode.SelectSingleNode(xpath)?.GetAttributeValue("href", null);
+      if (latestLink != null) {
+        var latestDatasheet = new MetaPartDatasheet {
           MetaSource = MetaSourceId,
           Name = $"{part.Manufacturer} Latest",
           FileName = $"{part.Manufacturer}{StringUtil.CH_UNDERLINE}latest{StringUtil.CH_UNDERLINE}{part.Name}.pdf",
-          Link = link2,
+          Link = latestLink,
           Manufacturer = part.Manufacturer
         };
 
-        part.DatasheetLinks.Insert(0, link3);
+        part.DatasheetLinks.Insert(0, latestDatasheet);
       }
 
       return part;

@@ -79,9 +79,9 @@ namespace MyParts.MetaSearch
             if (leaderNodes == null || leaderNodes?.Count < 4)
             {
                 Log.Warn("Alltransistor: parsing of leader classes failed.");
-                // Reporting -1 signals a parse failure to the progress listener; the FailureCauses
-                // value is kept for download errors.
-                progress.Report(-1);
+                // Reporting WebProgress.PROGRESS_FAILED signals a parse failure to the progress
+                // listener; the FailureCauses value is kept for download errors.
+                progress.Report(WebProgress.PROGRESS_FAILED);
                 return null;
             }
 
@@ -577,7 +577,7 @@ namespace MyParts.MetaSearch
 
                     manufacturer = MetaSearchUtil.MapManufacturerName(manufacturer);
 
-                    MetaPartDatasheet dl = new MetaPartDatasheet()
+                    return new MetaPartDatasheet()
                     {
                         MetaSource = MetaSourceId,
                         Name = manufacturer,
@@ -586,7 +586,6 @@ namespace MyParts.MetaSearch
                         DetailsLink = pdfDatailsLink,
                         Manufacturer = manufacturer
                     };
-                    return dl;
                 }
                 catch (Exception e)
                 {

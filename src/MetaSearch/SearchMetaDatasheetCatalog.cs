@@ -42,7 +42,7 @@ namespace MyParts.MetaSearch
             if (htmlDoc == null)
             {
                 Log.Warn("DatasheetCatalog: htmlDoc is null.");
-                progress.Report(-1);
+                progress.Report(WebProgress.PROGRESS_FAILED);
                 return null;
             }
 
@@ -60,7 +60,7 @@ namespace MyParts.MetaSearch
             if (tableRowList == null)
             {
                 Log.Warn("DatasheetCatalog: parsing of TabelMare failed.");
-                progress.Report(-1);
+                progress.Report(WebProgress.PROGRESS_FAILED);
                 return null;
             }
 
@@ -150,7 +150,7 @@ namespace MyParts.MetaSearch
             if (tableRowList == null)
             {
                 Log.Warn("DatasheetCatalog: parsing of details TabelMare failed.");
-                progress.Report(-1);
+                progress.Report(WebProgress.PROGRESS_FAILED);
                 // Unlike a failed download, which returns the unchanged part, a parse failure here
                 // returns null.
                 return null;

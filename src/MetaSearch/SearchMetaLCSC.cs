@@ -135,9 +135,9 @@ namespace MyParts.MetaSearch
                     {
                         // Reset per search so that no merge crosses over from an earlier search.
                         _prevDescriptor = null;
-                        foreach (JObject item2 in items)
+                        foreach (JObject item in items)
                         {
-                            ParseTableRow(item2, resultList, searchString, searchMode, progress, searchUrl);
+                            ParseTableRow(item, resultList, searchString, searchMode, progress, searchUrl);
                         }
                     }
                 }

@@ -81,10 +81,10 @@ namespace MyParts.MetaSearch {
       part.MetaSource = MetaSourceId;
 
       var xpath = @".//div[1]";
-      var node1 = row.SelectSingleNode(xpath);
-      if (node1 != null) {
+      var manufacturerNode = row.SelectSingleNode(xpath);
+      if (manufacturerNode != null) {
         // Joins the "A -> B" form into "A - B" with the arrow collapsed; text is added untrimmed.
-        var manName = node1.InnerText?.Replace("- >", "-");
+        var manName = manufacturerNode.InnerText?.Replace("- >", "-");
 
         part.AddManufacturer(manName);
       }
@@ -92,11 +92,11 @@ namespace MyParts.MetaSearch {
       // Part and Details Link
       //<div class="dTBCell TBHide" style="width: 298px;"><a href="/MAIN_FUSE_A/Littelfuse/pdf/" title="MAIN_FUSE_A" class="DataList_First_Field hoverover_Cyan"> MAIN_FUSE_A </a></div>
       xpath = @".//div[2]/a";
-      var node2 = row.SelectSingleNode(xpath);
-      if (node2 == null)
+      var partAnchor = row.SelectSingleNode(xpath);
+      if (partAnchor == null)
         return;
 
-      var pnString = node2.GetAttributeValue("title", "").GetTrimmedUTF8();
+      var pnString = partAnchor.GetAttributeValue("title", "").GetTrimmedUTF8();
       pnString = MetaSearchUtil.CheckPartNameMatch(pnString, searchString, searchMode);
       // An empty result means the row failed the match filter and is dropped.
       if (string.IsNullOrEmpty(pnString))
@@ -104,7 +104,7 @@ namespace MyParts.MetaSearch {
 
       part.Name = pnString;
 
-      part.DetailsUrl = node2.GetAttributeValue("href", null);
+      part.DetailsUrl = partAnchor.GetAttributeValue("href", null);
       if (part.DetailsUrl?.StartsWith(@"//") == true)
         part.DetailsUrl = "https:" + part.DetailsUrl;
       else if (part.DetailsUrl?.StartsWith(@"/") == true)
@@ -112,9 +112,9 @@ namespace MyParts.MetaSearch {
 
       // Description
       xpath = @".//div[3]";
-      var node3 = row.SelectSingleNode(xpath);
+      var descriptionNode = row.SelectSingleNode(xpath);
       // Assumes a third cell; a row without one throws here.
-      part.Description = node3.InnerText.GetTrimmedUTF8();
+      part.Description = descriptionNode.InnerText.GetTrimmedUTF8();
 
       part.Category = MetaSearchUtil.GetCategoryFromDescription(part.Description, part.Name);
       part.Package = MetaSearchUtil.GetPackageNameFromDescription(part.Description, part.Category);

@@ -55,7 +55,7 @@ namespace MyParts.MetaSearch
             if (htmlDoc == null)
             {
                 Log.Warn("SemiconductorEs: htmlDoc is null.");
-                progress.Report(-1);
+                progress.Report(WebProgress.PROGRESS_FAILED);
                 return null;
             }
 
@@ -68,7 +68,7 @@ namespace MyParts.MetaSearch
             if (tableRowList == null)
             {
                 Log.Warn("SemiconductorEs: parsing of Table failed.");
-                progress.Report(-1);
+                progress.Report(WebProgress.PROGRESS_FAILED);
                 return null;
             }
 
@@ -160,12 +160,12 @@ namespace MyParts.MetaSearch
             // The header text is used as a second description source to fill package and category
             // only where the search row left them empty, while parameters are always added from
             // it.
-            string manuUrl = StringUtil.GetTrimmedUTF8(htmlDoc.DocumentNode.SelectSingleNode("//header/h2")?.InnerText);
+            string headerText = StringUtil.GetTrimmedUTF8(htmlDoc.DocumentNode.SelectSingleNode("//header/h2")?.InnerText);
             if (String.IsNullOrEmpty(part.Package))
-                part.Package = MetaSearchUtil.GetPackageNameFromDescription(manuUrl, part.Category);
+                part.Package = MetaSearchUtil.GetPackageNameFromDescription(headerText, part.Category);
             if (part.Category == Model.MetaSearchCategory.NONE)
-                part.Category = MetaSearchUtil.GetCategoryFromDescription(manuUrl, part.Name);
-            MetaSearchUtil.GetParametersFromDescription(part.Parameters, part.Category, manuUrl, part.Name);
+                part.Category = MetaSearchUtil.GetCategoryFromDescription(headerText, part.Name);
+            MetaSearchUtil.GetParametersFromDescription(part.Parameters, part.Category, headerText, part.Name);
 
             string subUrl = part.DetailsUrl;
             if (subUrl != null)

@@ -107,14 +107,14 @@ namespace MyParts.MetaSearch
                     return resultList;
             }
             var page = 0;
-            var listCount = "";
+            var pageSuffix = "";
             _prevDescriptor = null;
             bool checkNextPage;
             do
             {
                 // The letter is URL-encoded, although with only digits and A–Z reaching this point
                 // it stays unchanged.
-                var searchUrl = String.Format(CONST_SEARCH_URL, WebUtility.UrlEncode(searchLetter), listCount);
+                var searchUrl = String.Format(CONST_SEARCH_URL, WebUtility.UrlEncode(searchLetter), pageSuffix);
                 // Only the first page URL is recorded as the link to open, so a value set by the
                 // caller is kept.
                 if (progress.OpenLink == null)
@@ -166,7 +166,7 @@ namespace MyParts.MetaSearch
                 // different count ends paging.
                 checkNextPage = rows.Count == 501;
                 page++;
-                listCount = "" + page;
+                pageSuffix = "" + page;
             } while (checkNextPage);
 
             return resultList;
