@@ -352,16 +352,16 @@ namespace MyParts.ExportImport
       {
         foreach (PartCategoryParameter cp in partCategory.Parameters)
         {
-          string tabManufacturerText = cp.NameInvariant;
+          string parameterHeaderText = cp.NameInvariant;
           // A unit suffix takes precedence. Dimensions without a unit are labelled in mm.
           if (cp.Unit != Units.NONE)
           {
             string unitText = UnitsUtil.UnitsDisplayParams.GetDisplayText(cp.Unit);
-            tabManufacturerText += " (" + unitText + ")";
+            parameterHeaderText += " (" + unitText + ")";
           }
           else if (cp.ParamType == ParamTypes.DIMENSION)
           {
-            tabManufacturerText += " (mm)";
+            parameterHeaderText += " (mm)";
           }
 
           string excelType;
@@ -398,7 +398,7 @@ namespace MyParts.ExportImport
               break;
           }
 
-          SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 20, tabManufacturerText,
+          SpreadsheetUtil.AddHeaderCell(columns, tableColumns, headerRow, columnIndex++, 20, parameterHeaderText,
                                         dataValidations, cp.DescriptionInvariant, excelType);
         }
       }

@@ -138,14 +138,14 @@ namespace MyParts.ExportImport
       {
         return;
       }
-      foreach (var catPart in partCategoryParameters)
+      foreach (var categoryParameter in partCategoryParameters)
       {
-        var name = catPart.NameInvariant;
+        var name = categoryParameter.NameInvariant;
         var partParam = Parameters?.FirstOrDefault(p => name.EqualsWithIgnoreCase(p.Name));
         if (partParam != null && !string.IsNullOrEmpty(partParam.Value))
         {
           string newVal = null;
-          switch (catPart.ParamType)
+          switch (categoryParameter.ParamType)
           {
             case ParamTypes.NUMBER:
               if (partParam.Value.TryParseInvariant(out double dblVal))
@@ -188,7 +188,7 @@ namespace MyParts.ExportImport
               }
               break;
             case ParamTypes.ENUMERATION:
-              var enumValues = catPart.EnumValuesList;
+              var enumValues = categoryParameter.EnumValuesList;
               newVal = partParam.Value.SelectWithIgnoreCaseAny(enumValues);
               break;
             default:
@@ -197,13 +197,13 @@ namespace MyParts.ExportImport
           }
           if (!string.IsNullOrEmpty(newVal))
           {
-            var partPart = new PartParameter()
+            var partParameter = new PartParameter()
             {
-              PartCategoryParameter = catPart,
-              PartCategoryParameterID = catPart.PartCategoryParameterID,
+              PartCategoryParameter = categoryParameter,
+              PartCategoryParameterID = categoryParameter.PartCategoryParameterID,
               Value = newVal
             };
-            DbPart.Parameters.Add(partPart);
+            DbPart.Parameters.Add(partParameter);
           }
         }
       }

@@ -29,12 +29,12 @@ namespace MyParts.ExportImport
 		{
 			if( "ErrorCount".Equals( e.PropertyName ) )
 			{
-				var ind = 0;
+				var errorCount = 0;
 				foreach( var p in Parts )
 				{
-					ind += p.ErrorCount;
+					errorCount += p.ErrorCount;
 				}
-				ErrorCount = ind;
+				ErrorCount = errorCount;
 			}
 		}
 

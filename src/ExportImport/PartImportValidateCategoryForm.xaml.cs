@@ -24,8 +24,7 @@ namespace MyParts.ExportImport
             // assigned only once the view has loaded.
             PartCategoryTreeView.Loaded += (s, o) =>
             {
-                var searchResultList = new List<ImportPartCategoryRoot>() { importPartCategoryRoot };
-                PartCategoryTreeView.ItemsSource = searchResultList;
+                PartCategoryTreeView.ItemsSource = new List<ImportPartCategoryRoot>() { importPartCategoryRoot };
             };
 
         }

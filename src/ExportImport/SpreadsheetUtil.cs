@@ -129,7 +129,6 @@ namespace MyParts.ExportImport {
         public static void AddSelection(Worksheet worksheet, uint rowIndex, uint colIndex) {
             SheetView sheetView = worksheet.SheetViews.GetFirstChild<SheetView>();
             string c2 = CellIndexToReference(rowIndex, colIndex);
-            c2 = CellIndexToReference(rowIndex, colIndex);
             Selection selection = new Selection() {
                 ActiveCell = c2,
                 SequenceOfReferences = new ListValue<StringValue>() { InnerText = c2 },
@@ -231,10 +230,10 @@ namespace MyParts.ExportImport {
             uint cellFormatId = CELL_FORMAT_ID_BASE;
             // This counts lines, not newlines: "a\nb\nc" gives 3. Only text that contains at least
             // one '\n' gets the wrap format and a taller row.
-            int newlineCount = (text.Count(c => c.Equals('\n')) + 1);
-            if (newlineCount > 1) {
+            int lineCount = (text.Count(c => c.Equals('\n')) + 1);
+            if (lineCount > 1) {
                 // 改行入りのテキストを入力する場合に行の高さを調整しないと一行のまま
-                double rowHeight = 15 * newlineCount;
+                double rowHeight = 15 * lineCount;
                 // The row height only grows, so the tallest multi-line cell in the row decides the
                 // height whatever order the cells are added in.
                 if (row.Height == null || row.Height < rowHeight) {
@@ -891,17 +890,17 @@ namespace MyParts.ExportImport {
         /// number.
         /// </summary>
         public static string CellIndexToReference(uint rowIndex, uint colIndex) {
-            StringBuilder dividend = new StringBuilder();
+            StringBuilder reference = new StringBuilder();
             while (colIndex > 0) {
                 // The value is shifted down by one before the modulo and the divide, because 'A'
                 // stands for 1 rather than 0.
                 uint modulo = (colIndex - 1) % 26;
-                dividend.Insert(0, (char)('A' + modulo));
+                reference.Insert(0, (char)('A' + modulo));
                 colIndex = (colIndex - 1) / 26;
             }
             // Row 0 is written as "0". Callers are expected to pass 1-based rows.
-            dividend.Append(rowIndex);
-            return dividend.ToString();
+            reference.Append(rowIndex);
+            return reference.ToString();
         }
 
         /// <summary>
@@ -913,35 +912,35 @@ namespace MyParts.ExportImport {
             // This applies Excel's sheet-name rules in order: non-empty, at most 31 characters,
             // none of / \ ? * : [ ], no leading or trailing apostrophe, and not the reserved name
             // "History".
-            string VALID_TAB_NAME = inputTabName;
+            string validTabName = inputTabName;
             // シート名の長さが0文字なら、シート名を "Tab" にする
-            if (string.IsNullOrWhiteSpace(VALID_TAB_NAME)) {
-                VALID_TAB_NAME = "Tab";
+            if (string.IsNullOrWhiteSpace(validTabName)) {
+                validTabName = "Tab";
             }
             // シート名の長さが31文字より長いなら、シート名の長さは31文字に丸める
-            if (VALID_TAB_NAME.Length > 31) {
-                VALID_TAB_NAME = VALID_TAB_NAME.Substring(0, 31);
+            if (validTabName.Length > 31) {
+                validTabName = validTabName.Substring(0, 31);
             }
             // シート名に/ \ ? * : [ ] が使われていたら、アンダーバーに置換する。 見つからない場合は何もしない。
-            VALID_TAB_NAME = VALID_TAB_NAME.Replace("/", StringUtil.STR_UNDERLINE);
-            VALID_TAB_NAME = VALID_TAB_NAME.Replace("\\", StringUtil.STR_UNDERLINE);
-            VALID_TAB_NAME = VALID_TAB_NAME.Replace("?", StringUtil.STR_UNDERLINE);
-            VALID_TAB_NAME = VALID_TAB_NAME.Replace("*", StringUtil.STR_UNDERLINE);
-            VALID_TAB_NAME = VALID_TAB_NAME.Replace(":", StringUtil.STR_UNDERLINE);
-            VALID_TAB_NAME = VALID_TAB_NAME.Replace("[", StringUtil.STR_UNDERLINE);
-            VALID_TAB_NAME = VALID_TAB_NAME.Replace("]", StringUtil.STR_UNDERLINE);
+            validTabName = validTabName.Replace("/", StringUtil.STR_UNDERLINE);
+            validTabName = validTabName.Replace("\\", StringUtil.STR_UNDERLINE);
+            validTabName = validTabName.Replace("?", StringUtil.STR_UNDERLINE);
+            validTabName = validTabName.Replace("*", StringUtil.STR_UNDERLINE);
+            validTabName = validTabName.Replace(":", StringUtil.STR_UNDERLINE);
+            validTabName = validTabName.Replace("[", StringUtil.STR_UNDERLINE);
+            validTabName = validTabName.Replace("]", StringUtil.STR_UNDERLINE);
             // シート名の先頭か末尾がシングルコートの場合、シングルクォートをアンダーバーに置換する。
-            if (VALID_TAB_NAME.StartsWith("'") || VALID_TAB_NAME.EndsWith("'")) {
-                VALID_TAB_NAME = VALID_TAB_NAME.Replace("'", StringUtil.STR_UNDERLINE);
+            if (validTabName.StartsWith("'") || validTabName.EndsWith("'")) {
+                validTabName = validTabName.Replace("'", StringUtil.STR_UNDERLINE);
             }
             // The comparison is case-sensitive, so only the exact spelling "History" gets the
             // suffix. Names are not made unique against other sheets here, so the caller must
             // avoid duplicates.
-            if ("History".Equals(VALID_TAB_NAME)) {
+            if ("History".Equals(validTabName)) {
                 // シート名がHistoryと重複するので嫌らしい
-                VALID_TAB_NAME += " Tab";
+                validTabName += " Tab";
             }
-            return VALID_TAB_NAME;
+            return validTabName;
         }
     }
 }

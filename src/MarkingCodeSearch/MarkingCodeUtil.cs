@@ -301,10 +301,10 @@ namespace MyParts.MarkingCodeSearch
                                 // Only the first search-length characters of the marking are
                                 // compared. Note that a * in them can still match a longer search.
                                 string markingUpSubstring = markingUp.Length > searchString.Length ? markingUp.Substring(0, searchString.Length) : markingUp;
-                                var regexMarkingEndWith = "^" + Regex.Escape(markingUpSubstring)
+                                var regexStartWith = "^" + Regex.Escape(markingUpSubstring)
                                     .Replace("\\?", ".")
                                     .Replace("\\*", ".*") + "$";
-                                if (Regex.IsMatch(searchString, regexMarkingEndWith))
+                                if (Regex.IsMatch(searchString, regexStartWith))
                                 {
                                     isMatch = true;
                                 }
@@ -314,10 +314,10 @@ namespace MyParts.MarkingCodeSearch
                                 // Only the last search-length characters of the marking are
                                 // compared, and any search prefix is allowed before them.
                                 markingUpSubstring = markingUp.Length > searchString.Length ? markingUp.Substring(markingUp.Length - searchString.Length, searchString.Length) : markingUp;
-                                var regexMarkingStartWith = "^.*" + Regex.Escape(markingUpSubstring)
+                                var regexEndWith = "^.*" + Regex.Escape(markingUpSubstring)
                                     .Replace("\\?", ".")
                                     .Replace("\\*", ".*") + "$";
-                                if (Regex.IsMatch(searchString, regexMarkingStartWith))
+                                if (Regex.IsMatch(searchString, regexEndWith))
                                 {
                                     isMatch = true;
                                 }

@@ -181,7 +181,7 @@ namespace MyParts.MarkingCodeSearch
             HtmlNodeCollection rowNodes = table.SelectNodes("./tr");
             // Declared outside the loop so that a 5-cell row keeps the manufacturer cell of the
             // last 6-cell row above it, as when a manufacturer spans several rows.
-            HtmlNode markingTD = null;
+            HtmlNode manufacturerTD = null;
 
             foreach (HtmlNode rowNode in rowNodes)
             {
@@ -204,7 +204,7 @@ namespace MyParts.MarkingCodeSearch
                     HtmlNode markingsTD, partTypeTD, packageTD, descriptionTD, datasheetTD;
                     if (tdNodes?.Count == 6)
                     {
-                        markingTD = tdNodes[0];
+                        manufacturerTD = tdNodes[0];
                         markingsTD = tdNodes[1];
                         partTypeTD = tdNodes[2];
                         packageTD = tdNodes[3];
@@ -220,7 +220,7 @@ namespace MyParts.MarkingCodeSearch
                         descriptionTD = tdNodes[4];
                     }
 
-                    string mfrName = markingTD?.InnerText?.GetTrimmedUTF8();
+                    string mfrName = manufacturerTD?.InnerText?.GetTrimmedUTF8();
                     if (!string.IsNullOrEmpty(mfrName))
                     {
                         descriptor.MergeManufacturers(MarkingCodeUtil.MapManufacturer(mfrName));
@@ -260,7 +260,7 @@ namespace MyParts.MarkingCodeSearch
                         string descriptText = descriptionTD != null ? descriptionTD.InnerText : null;
                         if (!string.IsNullOrEmpty(descriptText))
                         {
-                            var lineArray = descriptText?.Split((char)StringUtil.CH_LINE_FEED);
+                            var lineArray = descriptText?.Split(StringUtil.CH_LINE_FEED);
                             if ((lineArray != null) && (lineArray.Length > 0))
                             {
                                 // Only the first line of the cell is kept, with the site's

@@ -221,10 +221,8 @@ namespace MyParts.MarkingCodeSearch
                 return string.Empty;
             }
 
-            var imageUrl = node.GetAttributeValue("style", "")?.Replace("background-image: url('", "")
+            return node.GetAttributeValue("style", "")?.Replace("background-image: url('", "")
                 .Replace("')", "");
-           
-            return imageUrl;
         }
 
     }

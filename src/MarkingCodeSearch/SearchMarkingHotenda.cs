@@ -237,25 +237,25 @@ namespace MyParts.MarkingCodeSearch
               }
 
               // Pins & package
-              var packList = new List<string>();
-              var caList   = new List<int>();
+              var packageList  = new List<string>();
+              var pinCountList = new List<int>();
 
-              var strMagPin = packageNode?.InnerHtml?.GetTrimmedUTF8();
+              var packageText = packageNode?.InnerHtml?.GetTrimmedUTF8();
 
-              if (!string.IsNullOrEmpty(strMagPin))
+              if (!string.IsNullOrEmpty(packageText))
               {
                 // The cell is split on commas. Each part gives a package name and a pin count.
-                foreach (var ss in strMagPin.SplitAndTrim(CH_COMMA))
+                foreach (var ss in packageText.SplitAndTrim(CH_COMMA))
                 {
                   var pinCount     = GetNumberOfPins(ss);
                   var packageSheet = MyParts.MarkingCodeSearch.MarkingCodeUtil.PackageInsertDash(ss);
                   
-                  caList.Add(pinCount);
-                  packList.Add(packageSheet);
+                  pinCountList.Add(pinCount);
+                  packageList.Add(packageSheet);
                 }
                 
-                descriptor.MergePackages(packList);
-                descriptor.MergePinCounts(caList);
+                descriptor.MergePackages(packageList);
+                descriptor.MergePinCounts(pinCountList);
               }
               resultList.Add(descriptor);
             }

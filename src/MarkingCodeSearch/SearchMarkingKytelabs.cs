@@ -122,10 +122,10 @@ namespace MyParts.MarkingCodeSearch {
                             // Only links whose text is longer than one character are kept as page
                             // links.
                             if (txt?.Length > 1) {
-                                var tmp = item.GetAttributeValue("href", null);
-                                tmp = tmp?.Replace("#TOC", "");
-                                if (tmp != null) {
-                                    pagenumList.Add(tmp);
+                                var href = item.GetAttributeValue("href", null);
+                                href = href?.Replace("#TOC", "");
+                                if (href != null) {
+                                    pagenumList.Add(href);
                                 }
                             }
                         } //foreach
@@ -218,11 +218,11 @@ namespace MyParts.MarkingCodeSearch {
                                 var hintAnchorNode = hintDoc.DocumentNode.SelectSingleNode(xpath);
                                 // On the hint page, the hint text sits in the node after the
                                 // anchor's grandparent.
-                                var hintNode = GetTrimmedUTF8(hintAnchorNode?.ParentNode?.ParentNode?.NextSibling?.InnerText);
-                                if (!string.IsNullOrEmpty(hintNode)) {
+                                var hintText = GetTrimmedUTF8(hintAnchorNode?.ParentNode?.ParentNode?.NextSibling?.InnerText);
+                                if (!string.IsNullOrEmpty(hintText)) {
                                     marking_str = marking_str?.Replace(marking_anchor_str, markingAnchorQMark);
-                                    hintNode = hintNode.Replace(marking_anchor_str, markingAnchorQMark);
-                                    mDesc.MergeDescriptions(new List<string> { hintNode });
+                                    hintText = hintText.Replace(marking_anchor_str, markingAnchorQMark);
+                                    mDesc.MergeDescriptions(new List<string> { hintText });
                                 }
                             }
                         }

@@ -89,12 +89,12 @@ namespace MyParts.MarkingCodeSearch
 
                 // Maps per-page download progress (0..100) onto the whole run. For example, page 2
                 // at 50% with maxPages 4 reports (100+50)/4 = 37.
-                var localProgress1 = new Progress<int>((value) =>
+                var pageProgress = new Progress<int>((value) =>
                 {
                     progress.Report(((pageNumber - 1) * 100 + value) / this.maxPages);
                 });
 
-                string responseBody = await DownloadUtil.GetStringAsync(DownloadUtil.DownloadMethod.DOWNLOAD, requestUri, localProgress1, progress.Cts);
+                string responseBody = await DownloadUtil.GetStringAsync(DownloadUtil.DownloadMethod.DOWNLOAD, requestUri, pageProgress, progress.Cts);
 
                 // On cancellation, the records gathered so far are returned without setting
                 // TotalRecords or reporting 100.

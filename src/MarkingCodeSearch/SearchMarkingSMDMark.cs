@@ -207,12 +207,12 @@ namespace MyParts.MarkingCodeSearch
                                 }
                                 // Exactly one package and one pin count are merged per row.
                                 numberOfPins = MarkingCodeUtil.GetNumberOfPins(pkg, numberOfPins);
-                                string pkg2 = MarkingCodeUtil.PackageInsertDash(pkg);
-                                List<string> pkg3 = new List<string>(); ;
-                                List<int> pkg4 = new List<int>();
-                                pkg4.Add(numberOfPins); pkg3.Add(pkg2);
-                                markingCodeDescriptor.MergePackages(pkg3);
-                                markingCodeDescriptor.MergePinCounts(pkg4);
+                                string dashedPackage = MarkingCodeUtil.PackageInsertDash(pkg);
+                                List<string> packageList = new List<string>(); ;
+                                List<int> pinCountList = new List<int>();
+                                pinCountList.Add(numberOfPins); packageList.Add(dashedPackage);
+                                markingCodeDescriptor.MergePackages(packageList);
+                                markingCodeDescriptor.MergePinCounts(pinCountList);
 
                                 list.Add(markingCodeDescriptor);
                             }

@@ -213,11 +213,11 @@ namespace MyParts.MarkingCodeSearch
 
 
             // check if the description contains the search string (if necessary)
-            string dscr = markingNode?.InnerHtml?.GetTrimmedUTF8();
+            string markingText = markingNode?.InnerHtml?.GetTrimmedUTF8();
 
             // Marking.
             // mark can contain multiple codes. you have to split them all and check if any sub item matches the condition. 
-            var markList = dscr.SplitAndCheckMarkingCodeMatch(searchString, searchMode, CH_SEMICOLON, getThemAll);
+            var markList = markingText.SplitAndCheckMarkingCodeMatch(searchString, searchMode, CH_SEMICOLON, getThemAll);
             if (markList != null)
             {
               descriptor.MergeMarkings(markList);
@@ -237,24 +237,24 @@ namespace MyParts.MarkingCodeSearch
             if (!string.IsNullOrEmpty(man)) descriptor.MergeManufacturers(MapManufacturer(man));
 
             // Packages
-            var magNum    = packageNode?.InnerHtml?.GetTrimmedUTF8();
-            if (!string.IsNullOrEmpty(magNum))
+            var packageText = packageNode?.InnerHtml?.GetTrimmedUTF8();
+            if (!string.IsNullOrEmpty(packageText))
             {
-              var pinCount = GetNumberOfPins(magNum);
-              var packageSheet = MyParts.MarkingCodeSearch.MarkingCodeUtil.PackageInsertDash(magNum);
+              var pinCount = GetNumberOfPins(packageText);
+              var packageSheet = MyParts.MarkingCodeSearch.MarkingCodeUtil.PackageInsertDash(packageText);
               descriptor.MergePackages(new List<string> { packageSheet });
               descriptor.MergePinCounts(new List<int> { pinCount });
             }
             
             // Notes / Package
-            var notesNode2 = notesNode?.InnerHtml?.GetTrimmedUTF8();
-            if (!string.IsNullOrEmpty(notesNode2))
+            var notesText = notesNode?.InnerHtml?.GetTrimmedUTF8();
+            if (!string.IsNullOrEmpty(notesText))
             {
                     // The alternative-part text goes through BeautifyDescription and is then
                     // stored as a description.
-                    notesNode2 = MarkingCodeUtil.BeautifyDescription(notesNode2);
+                    notesText = MarkingCodeUtil.BeautifyDescription(notesText);
                     
-                    descriptor.MergeDescriptions(new List<string> {notesNode2});
+                    descriptor.MergeDescriptions(new List<string> {notesText});
             }
 
             resultList.Add(descriptor);

@@ -307,7 +307,7 @@ namespace MyParts.MarkingCodeSearch
                                 {
                                     hrefString = "https:" + hrefString;
                                 }
-                                var descriptorItem = new MarkingCodeDatasheet()
+                                var datasheet = new MarkingCodeDatasheet()
                                 {
                                     Source = SourceId,
                                     Name = descriptor.PartType,
@@ -316,7 +316,7 @@ namespace MyParts.MarkingCodeSearch
                                     Referer = referer,
                                     Cookies = null
                                 };
-                                descriptor.MergeDatasheetUrls(new List<MarkingCodeDatasheet>() { descriptorItem });
+                                descriptor.MergeDatasheetUrls(new List<MarkingCodeDatasheet>() { datasheet });
                             }
                         }
 

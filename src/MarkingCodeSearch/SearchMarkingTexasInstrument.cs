@@ -322,17 +322,17 @@ namespace MyParts.MarkingCodeSearch
 
                     // Uses the same "code|pins" form as the lookup key in ParseTableItem. For
                     // example, dgn "D" with pnC "8" gives "D|8".
-                    var currentValue = idJson?.ToString() + "|" + pincountJson?.ToString();
+                    var mappingKey = idJson?.ToString() + "|" + pincountJson?.ToString();
                     // The value is "name-pins". For example, "SOIC" and "8" give "SOIC-8".
                     var newValue = nameJson?.ToString() + "-" + pincountJson?.ToString();
                     // The same code and pin count can appear in more than one category.
-                    if (idToPackageMap.ContainsKey(currentValue))
+                    if (idToPackageMap.ContainsKey(mappingKey))
                     {
-                        Log.Warn("Already exist: New " + currentValue + " = " + newValue + "   --->   Map " + currentValue + " = " + idToPackageMap[currentValue]);
+                        Log.Warn("Already exist: New " + mappingKey + " = " + newValue + "   --->   Map " + mappingKey + " = " + idToPackageMap[mappingKey]);
                     }
                     // The last category seen wins on a duplicate key. The earlier value appears
                     // only in the warning.
-                    idToPackageMap[currentValue] = newValue;
+                    idToPackageMap[mappingKey] = newValue;
                 }
             }
 

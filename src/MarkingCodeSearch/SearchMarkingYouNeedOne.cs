@@ -263,19 +263,19 @@ namespace MyParts.MarkingCodeSearch
                                 if (!string.IsNullOrEmpty(s))
                                 {
                                     // extract image url part
-                                    var imgSrc = s.IndexOf("<img src=\"");
-                                    if (imgSrc >= 0)
+                                    var imgSrcPos = s.IndexOf("<img src=\"");
+                                    if (imgSrcPos >= 0)
                                     {
                                         // 10 is the length of <img src=". Everything after it,
                                         // minus the closing quote and bracket, is the relative
                                         // image path.
-                                        var url = s.Substring(imgSrc + 10)?.Replace("\">", string.Empty);
+                                        var url = s.Substring(imgSrcPos + 10)?.Replace("\">", string.Empty);
                                         if (url != null)
                                         {
                                             descriptor.PackageImageUrlList.Add(CONST_BASE_URL + url);
                                         }
                                         // remove from s
-                                        s = s.Substring(0, imgSrc);
+                                        s = s.Substring(0, imgSrcPos);
                                     }
                                     var pinCount = MarkingCodeUtil.GetNumberOfPins(s);
                                     var package = MarkingCodeUtil.PackageInsertDash(s);
