@@ -68,13 +68,13 @@ namespace MyParts.Model
                                            .Replace("%DatabasePort%", dbPort)
                                            .Replace("%DatabaseUser%", dbUser);
 
-            string connectionStr2 = connectionStr?.Replace("%DatabasePass%", "********");
+            string maskedConnectionStr = connectionStr?.Replace("%DatabasePass%", "********");
             connectionStr = connectionStr?.Replace("%DatabasePass%", dbPass);
 
             if (logConnection)
             {
                 Log.Info("    DB type          : " + dbType);
-                Log.Info("    Connect string   : " + connectionStr2);
+                Log.Info("    Connect string   : " + maskedConnectionStr);
             }
 
             return new DbConnectionInfoInternal

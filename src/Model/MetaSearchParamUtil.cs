@@ -44,7 +44,7 @@ namespace MyParts.Model
             // above.
             var builder = new EnumValueToDisplayParamsDictionary.Builder(MetaSearchParamDisplayParams, allowedEnums);
             // Returns a read-only view, so callers cannot add or remove labels in the shared data.
-            return ((EnumValueToDisplayParamsDictionary.Builder) builder).ToReadOnly();
+            return builder.ToReadOnly();
         }
         
         /// <summary>

@@ -76,9 +76,9 @@ namespace MyParts.Model
         {
             get
             {
-                // The category cannot be deleted while it holds the package with ID 1. A null
+                // The category cannot be deleted while it holds the default package. A null
                 // Packages collection counts as deletable.
-                Package package = Packages?.FirstOrDefault(p => p.PackageID == 1);
+                Package package = Packages?.FirstOrDefault(p => p.PackageID == Package.DEFAULT_PACKAGE_ID);
                 if(package != null)
                     return  false;
                 return true;

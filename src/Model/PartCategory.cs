@@ -140,19 +140,19 @@ namespace MyParts.Model
         /// </summary>
         protected string GetHierarchicalName(string separator)
         {
-            string none = string.Empty;
+            string parentName = string.Empty;
             if (ParentCategory != null)
             {
                 if (ParentCategory.ParentCategory != null)
                 {
-                    none = ParentCategory.GetHierarchicalName(separator);
+                    parentName = ParentCategory.GetHierarchicalName(separator);
                     // The guard skips the separator when the parent's path is empty, so no leading
                     // arrow appears.
-                    if (!string.IsNullOrEmpty(none))
-                        none += separator;
+                    if (!string.IsNullOrEmpty(parentName))
+                        parentName += separator;
                 }
             }
-            return none + Name;
+            return parentName + Name;
         }
 
         [DtoAnnotations.FormIgnore]

@@ -29,7 +29,7 @@ namespace MyParts.Model
         /// Row separators default to lines. The other enum-typed settings start at their default
         /// values.
         /// </summary>
-        private MDataGridRowSeparatorMode _tableowSeparatorMode = MDataGridRowSeparatorMode.Lines;
+        private MDataGridRowSeparatorMode _tableRowSeparatorMode = MDataGridRowSeparatorMode.Lines;
         /// <summary>
         /// The default language is "en" until a saved preference overrides it.
         /// </summary>
@@ -92,8 +92,8 @@ namespace MyParts.Model
         [LabelTextId(nameof(Localization.LabelSettingsTableRowSeparatorMode))]
         public MDataGridRowSeparatorMode TableRowSeparatorMode
         {
-            get => _tableowSeparatorMode;
-            set => SetProperty(ref _tableowSeparatorMode, value);
+            get => _tableRowSeparatorMode;
+            set => SetProperty(ref _tableRowSeparatorMode, value);
         }
 
         [Required]

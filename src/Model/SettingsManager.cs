@@ -43,7 +43,7 @@ namespace MyParts.Model
 
         #region Setting names
         public const string SETTING_GENERAL_STARTUP_PAGE = "General.StartupPage";
-        public const string SETTING_GENERAL_TAP_STRIP_LOCATION = "General.TabStripLocation";
+        public const string SETTING_GENERAL_TAB_STRIP_LOCATION = "General.TabStripLocation";
         public const string SETTING_GENERAL_ATTACHMENT_INITIAL_FIT = "General.AttachmentInitialFit";
 
         public const string SETTING_TABLE_USE_ALTERNATE_COLORS = "Table.UseAlternateColors";
@@ -110,7 +110,7 @@ namespace MyParts.Model
                 _currentSettings = DatabaseContext.Instance.Settings.ToDictionary(s => s.Name, s => s);
 
                 this.SettingsHolder.GeneralStartupPage = GetStringValue(SETTING_GENERAL_STARTUP_PAGE, TAB_ID_DASHBOARD);
-                this.SettingsHolder.GeneralTabStripLocation = GetEnumValue(SETTING_GENERAL_TAP_STRIP_LOCATION, TabStripLocation.Top);
+                this.SettingsHolder.GeneralTabStripLocation = GetEnumValue(SETTING_GENERAL_TAB_STRIP_LOCATION, TabStripLocation.Top);
                 this.SettingsHolder.GeneralAttachmentsInitialFit = GetEnumValue(SETTING_GENERAL_ATTACHMENT_INITIAL_FIT, AttachmentsFitMode.FitHeight);
 
                 this.SettingsHolder.TableUseAlternateColors = GetBoolValue(SETTING_TABLE_USE_ALTERNATE_COLORS, false);
@@ -152,7 +152,7 @@ namespace MyParts.Model
                 // Copies SettingsHolder into _currentSettings first. A name seen for the first
                 // time becomes a new Setting with SettingID 0.
                 SetStringValue(SETTING_GENERAL_STARTUP_PAGE, this.SettingsHolder.GeneralStartupPage);
-                SetEnumValue(SETTING_GENERAL_TAP_STRIP_LOCATION, this.SettingsHolder.GeneralTabStripLocation);
+                SetEnumValue(SETTING_GENERAL_TAB_STRIP_LOCATION, this.SettingsHolder.GeneralTabStripLocation);
                 SetEnumValue(SETTING_GENERAL_ATTACHMENT_INITIAL_FIT, this.SettingsHolder.GeneralAttachmentsInitialFit);
 
                 SetBoolValue(SETTING_TABLE_USE_ALTERNATE_COLORS, this.SettingsHolder.TableUseAlternateColors);
@@ -393,8 +393,7 @@ namespace MyParts.Model
             // The culture name is itself a localized resource, so each language names its own
             // culture. GetCultureInfo throws if that name is unknown.
             string cultureInfoName = StringUtil.GetResourceText("CultureInfo");
-            var cultureInfo = CultureInfo.GetCultureInfo(cultureInfoName);
-            return cultureInfo;
+            return CultureInfo.GetCultureInfo(cultureInfoName);
         }
         #endregion
     }

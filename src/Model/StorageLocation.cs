@@ -151,17 +151,17 @@ namespace MyParts.Model
 
         protected string GetHierarchicalName(string separator)
         {
-            string none = string.Empty;
+            string parentName = string.Empty;
             // Stops at the root by ID, so a location directly under root shows only its own name.
             // Example: root > Shelf A > Box 3 gives "Shelf A → Box 3".
             if ((ParentLocation != null) && (ParentLocation.StorageLocationID != ROOT_STORAGE_LOCATION_ID))
             {
-                none = ParentLocation.GetHierarchicalName(separator);
+                parentName = ParentLocation.GetHierarchicalName(separator);
                 // The empty check skips the separator so the result never starts with it.
-                if (!string.IsNullOrEmpty(none))
-                    none += separator;
+                if (!string.IsNullOrEmpty(parentName))
+                    parentName += separator;
             }
-            return none + Name;
+            return parentName + Name;
         }         
 
         [DtoAnnotations.FormIgnore]
