@@ -60,8 +60,8 @@ namespace Npgsql
                     {
                         return TypeUsage.CreateDefaultTypeUsage(store);
                     }
-                    bool fix = edmType.Facets.TryGetValue("FixedLength", false, out Facet f) && f.Value is bool b && b;
-                    return TypeUsage.CreateStringTypeUsage(StoreTypeNameToStorePrimitiveType[fix ? "bpchar" : "varchar"], true, fix, len.Value);
+                    bool fixedLength = edmType.Facets.TryGetValue("FixedLength", false, out Facet f) && f.Value is bool b && b;
+                    return TypeUsage.CreateStringTypeUsage(StoreTypeNameToStorePrimitiveType[fixedLength ? "bpchar" : "varchar"], true, fixedLength, len.Value);
                 case PrimitiveTypeKind.Decimal:
                     return TypeUsage.CreateDecimalTypeUsage(store, ByteFacet(edmType, "Precision") ?? 18, ByteFacet(edmType, "Scale") ?? 2);
                 default:

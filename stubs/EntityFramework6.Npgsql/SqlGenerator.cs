@@ -255,7 +255,7 @@ namespace Npgsql
                     return new Sel
                     {
                         From = "(" + string.Join(" UNION ALL ", parts) + ") AS " + Q(a),
-                        Row = Map(new Sel { Row = Visit(n.Arguments[0]) }.Row, _ => Q(a) + "." + Q(names[i++]))
+                        Row = Map(Visit(n.Arguments[0]), _ => Q(a) + "." + Q(names[i++]))
                     };
                 }
                 default:
