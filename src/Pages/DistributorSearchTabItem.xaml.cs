@@ -656,15 +656,7 @@ namespace MyParts.Pages
             dialog.ButtonCloseEvent += ehCancel;
 
             // Process all tasks
-            try
-            {
-                await Task.WhenAll(tasks);
-            }
-            catch (Exception ex)
-            {
-                // faulted or cancelled sources are marked individually below
-                Log.Info("Distributor search source ended without result: " + ex.Message);
-            }
+            await PageUtil.AwaitSearchTasks(tasks);
             Log.Debug("Finished with all sources");
 
             // Reset every source's label and link first, so sources not searched this time lose

@@ -340,13 +340,7 @@ namespace MyParts.Pages
       dialog.ButtonCloseEvent += buttonLeftClicked;
 
       // wait for all tasks to finish
-      try {
-        await Task.WhenAll(searchTasks);
-      }
-      catch (Exception ex) {
-        // faulted or cancelled sources are marked individually below
-        Log.Info("Marking code search source ended without result: " + ex.Message);
-      }
+      await PageUtil.AwaitSearchTasks(searchTasks);
       Log.Debug("Finished with all sources");
 
       // Every source's label and open link are reset first, so sources not selected in this search

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -1430,6 +1431,22 @@ namespace MyParts.Pages
 			}
 
 			return result;
+		}
+
+		/// <summary>
+		/// Waits until every search source's task has ended. A faulted or cancelled task does not
+		/// throw here: the caller marks it failed when it reads the results.
+		/// </summary>
+		public static async Task AwaitSearchTasks(IEnumerable<Task> tasks)
+		{
+			try
+			{
+				await Task.WhenAll(tasks);
+			}
+			catch (Exception ex)
+			{
+				Log.Info("Search source ended without result: " + ex.Message);
+			}
 		}
 
 		private static int GetCategoryDepth(PartCategory? category)

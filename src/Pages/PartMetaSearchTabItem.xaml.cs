@@ -654,15 +654,7 @@ namespace MyParts.Pages
             dialog.ButtonLeftEvent += cancelClicked;
             dialog.ButtonCloseEvent += cancelClicked;
 
-            try
-            {
-                await Task.WhenAll(tasks);
-            }
-            catch (Exception ex)
-            {
-                // faulted or cancelled sources are marked individually below
-                Log.Info("Meta search source ended without result: " + ex.Message);
-            }
+            await PageUtil.AwaitSearchTasks(tasks);
             Log.Debug("Finished with all sources");
 
             // Labels and links from the previous search are reset first, so sources not selected
