@@ -72,8 +72,8 @@ namespace MyParts.MarkingCodeSearch
             package = package?.Replace("(Tape and Reel)", "")?.Trim();
 
             // Rewrites the form "<n>-Pin <name>" to "<name>-<n>", e.g. "8-Pin SOIC" becomes
-            // "SOIC-8". Regex.Match throws if package is null.
-            Match m1 = Regex.Match(package, "([0-9]+)-Pin (.+)");
+            // "SOIC-8". A null package stays null.
+            Match m1 = Regex.Match(package ?? string.Empty, "([0-9]+)-Pin (.+)");
             int numberOfPins = 0;
             if (m1.Success && m1.Groups.Count == 3 &&
                 int.TryParse(m1.Groups[1].Value, out numberOfPins))

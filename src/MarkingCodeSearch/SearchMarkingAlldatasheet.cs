@@ -31,7 +31,7 @@ namespace MyParts.MarkingCodeSearch
         {
         }
 
-        public override MarkingCodeSource SourceId { get; }
+        public override MarkingCodeSource SourceId { get; } = MarkingCodeSource.ALLDATASHEET;
 
         public override async Task<IList<MarkingCodeDescriptor>> SearchMarkingCodeOnlineAsync(string searchString, SearchMode searchMode,
             WebProgress progress, bool getThemAll)

@@ -230,7 +230,7 @@ namespace MyParts.MarkingCodeSearch
               descriptor.PartType = typeNode?.FirstChild?.InnerHtml?.GetTrimmedUTF8();
 
               // Manufacturers
-              var man = manufacturerNode?.InnerHtml?.GetTrimmedUTF8();
+              var man = manufacturerNode?.InnerText?.GetTrimmedUTF8();
               if (!string.IsNullOrEmpty(man))
               {
                 descriptor.MergeManufacturers(MapManufacturer(man));

@@ -230,7 +230,7 @@ namespace MyParts.MarkingCodeSearch
             }
 
             // Type
-            descriptor.PartType = mainCatNode?.FirstChild?.FirstChild?.InnerHtml?.GetTrimmedUTF8();
+            descriptor.PartType = mainCatNode?.FirstChild?.InnerHtml?.GetTrimmedUTF8();
 
             // Manufacturers
             var man = manNode?.FirstChild?.InnerHtml?.GetTrimmedUTF8();

@@ -13,6 +13,7 @@ namespace MyParts.Tests
         [InlineData("16-Pin TSSOP", "TSSOP-16")]
         [InlineData(" SOT-23 (Tape and Reel) ", "SOT-23")]
         [InlineData("SOT-23-5", "SOT-23-5")]
+        [InlineData(null, null)]
         public void CleanupPackageName(string package, string expected)
         {
             Assert.Equal(expected, MarkingCodeUtil.CleanupPackageName(package));

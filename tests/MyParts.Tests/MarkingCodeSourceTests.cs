@@ -86,16 +86,19 @@ NXP</td></tr>
                     return Html(@"<table><tbody><tr><th>Marking</th></tr>
 <tr><td>1A</td><td>SOT-23</td><td>MMBT3904</td><td>Phi</td><td>NPN switching transistor</td></tr>
 <tr><td>1A_</td><td>SOT323</td><td>BC846AW</td><td>Nxp</td><td>NPN/65V</td></tr>
-<tr><td>11A</td><td>SOT-23</td><td>BSS138</td><td>ON</td><td>N-MOSFET</td></tr></tbody></table>");
+<tr><td>11A</td><td>SOT-23</td><td>BSS138</td><td>ON</td><td>N-MOSFET</td></tr></tbody></table><div class='pages'><a class='free'>next</a></div>");
                 })
                 .Answer("caxapa.ru/codebook/", "<html></html>");
 
-            var (rows, _) = await Search(new SearchMarkingCaxapa(), "1A", SearchMode.START_WITH);
+            var source = new SearchMarkingCaxapa();
+            var (rows, _) = await Search(source, "1A", SearchMode.START_WITH);
 
             Assert.Equal("search=1A%2A&start=0&package=&perpage=15&lang=en", form);
             Assert.Equal(new[] {
                 "1A;MMBT3904;Philips;SOT-23;3;NPN switching transistor",
                 "1A?;BC846AW;NXP Semiconductors;SOT-323;3;NPN / 65V" }, Text(rows));
+            // The pager text was no number; the same instance searches again.
+            Assert.Equal(Text(rows), Text((await Search(source, "1A", SearchMode.START_WITH)).Rows));
         }
 
         [Fact]
@@ -118,11 +121,12 @@ NXP</td></tr>
 <tr><th>Marking Code</th><th>Type</th><th>Manufacture</th><th>Packages</th></tr>
 <tr><td>A7</td><td><a href='bav99.html'>BAV99</a></td><td>Nexperia</td><td>SOT23, SOT-23-3</td></tr>
 <tr><td>A7W</td><td>BAV99W</td><td>Nxp</td><td>SOT323</td></tr>
+<tr><td>A7</td><td>BAV70</td><td><a href='nxp.html'>Nxp</a></td><td>SOT23</td></tr>
 </table></div></div></div></body></html>");
 
             var (rows, _) = await Search(new SearchMarkingHotenda(), "A7", SearchMode.EXACT_MATCH);
 
-            Assert.Equal(new[] { "A7;BAV99;Nexperia;SOT-23|SOT-23-3;3;--" }, Text(rows));
+            Assert.Equal(new[] { "A7;BAV99;Nexperia;SOT-23|SOT-23-3;3;--", "A7;BAV70;NXP Semiconductors;SOT-23;3;--" }, Text(rows));
         }
 
         [Fact]
@@ -203,11 +207,12 @@ NXP</td></tr>
 <tr><th>MarkingCode</th><th>MainCategory</th><th>Manufacturer</th><th>Package</th><th>AlternativePart</th></tr>
 <tr><td>1A</td><td><a>Bipolar Transistor</a><br>NPN</td><td>NXP Semiconductors / Philips</td><td>SOT23</td><td>MMBT3904</td></tr>
 <tr><td>11A</td><td><a>Diode</a></td><td>Vishay</td><td>SOD123</td><td>BAS16</td></tr>
+<tr><td>1A</td><td>Diode<br>Switching</td><td>Vishay</td><td>SOD123</td><td>BAS16</td></tr>
 </table></div></div></div></body></html>");
 
             var (rows, progress) = await Search(new SearchMarkingSMDMarkingCodes(), "1A", SearchMode.EXACT_MATCH);
 
-            Assert.Equal(new[] { "1A;Bipolar Transistor;NXP Semiconductors / Philips;SOT-23;3;MMBT3904" }, Text(rows));
+            Assert.Equal(new[] { "1A;Bipolar Transistor;NXP Semiconductors / Philips;SOT-23;3;MMBT3904", "1A;Diode;Vishay Semiconductor;SOD-123;2;BAS16" }, Text(rows));
             Assert.Equal(2, progress.TotalRecords);
         }
 
