@@ -434,10 +434,11 @@ namespace MyParts.MetaSearch {
             double value;
             double value2;
             if (matcherV.Success && matcherV.Groups.Count == 3 && DoubleUtil.TryParseInvariant(matcherV.Groups[1].Value, out value) && DoubleUtil.TryParseInvariant(matcherV.Groups[2].Value, out value2)) {
-                // For a pair such as "1.47/4.41W", the value stored is the first number divided by
-                // the second, which here is about 0.333. The matched text is left in the
-                // description on this path.
-                AddParamToList(parameters, powerParameter, DoubleUtil.ToStringInvariant(value / value2), "W", MetaPartParameter.MetaPartParameterType.MAX, null);
+                // Two whole numbers are a fraction of a watt ("1/4W" is 0.25 W); for a pair such as
+                // "1.47/4.41W" the larger, package power is stored.
+                description = description.Replace(matcherV.Groups[0].Value, " ");
+                double power = (value % 1 == 0 && value2 % 1 == 0) ? value / value2 : Math.Max(value, value2);
+                AddParamToList(parameters, powerParameter, DoubleUtil.ToStringInvariant(power), "W", MetaPartParameter.MetaPartParameterType.MAX, null);
             } else {
                 // Group 1 allows spaces inside the number (" 1 500W "); they are removed before
                 // parsing. A leading "+" or "-" is matched but is not part of the value.
@@ -623,7 +624,7 @@ namespace MyParts.MetaSearch {
         /// </summary>
         private static string ParseSlewRate(string description, IList<MetaPartParameter> parameters, MetaSearchParam slewRateParameter) {
             // The form needs a space between "V" and the time part, as in " 20 V us ". A milli
-            // prefix is multiplied by 1000; any other value is stored as V/μs unchanged.
+            // prefix is divided by 1000; any other value is stored as V/μs unchanged.
             var matcherV = Regex.Match(description, @" ([.0-9]+) ?V (u|U|µ|µ|μ|m|M|\?)(?:S|s|SEC|Sec|sec) ");
             double value;
             if (matcherV.Success && matcherV.Groups.Count == 3 && DoubleUtil.TryParseInvariant(matcherV.Groups[1].Value, out value)) {
@@ -631,7 +632,7 @@ namespace MyParts.MetaSearch {
                 var prefix = matcherV.Groups[2].Value?.Trim();
                 // Because this check ignores case, "M" is read as milli and not as mega.
                 if (StringUtil.EqualsWithIgnoreCase("m", prefix)) {
-                    AddParamToList(parameters, slewRateParameter, DoubleUtil.ToStringInvariant(value * 1000), "V/μs", MetaPartParameter.MetaPartParameterType.MAX, null);
+                    AddParamToList(parameters, slewRateParameter, DoubleUtil.ToStringInvariant(value / 1000), "V/μs", MetaPartParameter.MetaPartParameterType.MAX, null);
                 } else {
                     AddParamToList(parameters, slewRateParameter, DoubleUtil.ToStringInvariant(value), "V/μs", MetaPartParameter.MetaPartParameterType.MAX, null);
                 }

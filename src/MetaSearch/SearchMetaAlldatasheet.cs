@@ -39,6 +39,7 @@ namespace MyParts.MetaSearch {
       // A fresh container per search; GetPartDetailsAsync later sends and copies from this same
       // container, so details should be fetched after the search that found the part.
       cookies = new CookieContainer();
+      _prevDescriptor = null;
 
       var pageNumber = 0;
       var resultList = new List<MetaPartDescriptor>();
@@ -175,8 +176,10 @@ namespace MyParts.MetaSearch {
 
       var first = true;
       pageRecords = 0;
-      // SelectNodes returns null when no row exists, which makes the foreach throw.
-      var rows = table.SelectNodes("./tr");
+      // A missing table, or one without rows, gives no parts.
+      var rows = table?.SelectNodes("./tr");
+      if (rows == null)
+        return list;
       HtmlNode tdManufacturer = null;
       foreach (var row in rows) {
         // The first row is the header.
@@ -246,8 +249,8 @@ namespace MyParts.MetaSearch {
             MetaSearchUtil.GetParametersFromDescription(part.Parameters, part.Category, part.Description, part.Name);
 
             Log.Debug("Add part: " + part);
-            // _prevDescriptor survives across pages and calls, so a duplicate at a page boundary
-            // or from the old-version table is also merged.
+            // _prevDescriptor survives across the pages of one search, so a duplicate at a page
+            // boundary or from the old-version table is also merged.
             if (!MergeToPrevious(_prevDescriptor, part)) {
               list.Add(part);
               _prevDescriptor = part;

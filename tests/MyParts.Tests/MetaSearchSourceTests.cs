@@ -51,13 +51,14 @@ namespace MyParts.Tests
             FakeWeb.Install()
                 .Answer("view.jsp?Searchword=2N7000&sPage=1", "<html><body><table></table><table></table><table><tr><td>Total :  1 Page : 1/1</td></tr></table><table><tr><td>Match&Start with '2N7000'</td></tr></table>"
                     + "<div><table><tr><td><table><tr><th>Manufacturer</th></tr><tr><td>Fairchild Semiconductor</td><td>2N7000</td><td><a href='//www.alldatasheet.com/datasheet-pdf/pdf/50838/FAIRCHILD/2N7000.html'>PDF</a></td>"
-                    + "<td>N-Channel Enhancement Mode Field Effect Transistor 60V 0.2A TO-92</td></tr></table></td></tr></table></div></body></html>")
+                    + "<td>N-Channel Enhancement Mode Field Effect Transistor 60V 0.2A TO-92</td></tr></table></td></tr></table></div><table><tr><td>Old version</td></tr></table></body></html>")
                 .Answer("/pdf/50838/", "<table><tr><td>Manufacturer</td> <td>Fairchild Semiconductor [FAIRCHILD]</td></tr><tr><td id='main_img'><a href='//www.alldatasheet.com/datasheet-pdf/view/50838/FAIRCHILD/2N7000.html'><img src='//www.alldatasheet.com/2N7000.jpg'></a></td></tr></table>"
                     + "<a href='https://www.onsemi.com/pdf/2n7000.pdf'>Click here</a>")
                 .Answer("/view/50838/", "<table><tr><td><iframe src='//www.alldatasheet.com/viewer.html?file=//pdf1.alldatasheet.com/datasheet-pdf/view/50838/FAIRCHILD/2N7000/x/datasheet.pdf'></iframe></td></tr></table>");
             var source = new SearchMetaAlldatasheet();
             var progress = new WebProgress();
 
+            Assert.Single(await source.SearchPartAsync("2N7000", SearchMode.EXACT_MATCH, new WebProgress()));
             var part = Assert.Single(await source.SearchPartAsync("2N7000", SearchMode.EXACT_MATCH, progress));
             Assert.Equal(1, progress.TotalRecords);
             Assert.Equal(("2N7000", "Fairchild Semiconductor", "TO-92", MetaSearchCategory.TRANSISTOR_MOSFET, "https://www.alldatasheet.com/datasheet-pdf/pdf/50838/FAIRCHILD/2N7000.html"), (part.Name, part.Manufacturer, part.Package, part.Category, part.DetailsUrl));
