@@ -495,7 +495,7 @@ namespace MyParts.Model
             });
             AddPartCategoryParameters("@DbPartCategoryNameOptocoupler", parameters);
 
-            // analog IC
+            // LED
             parameters = new List<PartCategoryParameter>();
             parameters.Add(new PartCategoryParameter()
             {
@@ -504,9 +504,7 @@ namespace MyParts.Model
                 ParamType = ParamTypes.ENUMERATION,
                 EnumValues = "○\uFE0E 3 mm, ○\uFE0E 3.5 mm, ○\uFE0E 5 mm, ○\uFE0E 8 mm, ○\uFE0E 10 mm, ◻ 5x2 mm, ◻ 5x2.5 mm, ◻ 5x5 mm, △ 5.35x5.35 mm"
             });
-            // The single LED shape parameter is added to the category keyed
-            // "@DbPartCategoryNameAnalogIC".
-            AddPartCategoryParameters("@DbPartCategoryNameAnalogIC", parameters);
+            AddPartCategoryParameters("@DbPartCategoryNameLED", parameters);
 
             // interface
             parameters = new List<PartCategoryParameter>();

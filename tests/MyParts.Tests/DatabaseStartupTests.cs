@@ -37,6 +37,7 @@ namespace MyParts.Tests
 
                 Assert.True(db.PartCategories.Count(c => c.ParentCategory.PartCategoryID == PartCategory.ROOT_PART_CATEGORY_ID) > 5);
                 Assert.True(db.PartCategoryParameters.Count() > 100);
+                Assert.Equal(new[] { "@DbPartCategoryNameLED" }, db.PartCategoryParameters.Where(p => p.NameKey == "@DbPartCategoryParamNameLEDShape" && p.EnumValues.Contains("3.5 mm")).Select(p => p.PartCategory.NameKey).ToArray());
                 Assert.True(db.Packages.Count() > 100);
                 Assert.True(db.Manufacturers.Count() > 100);
 
