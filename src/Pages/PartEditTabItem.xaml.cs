@@ -1211,10 +1211,11 @@ namespace MyParts.Pages
                     // Generate a unique filename
                     string baseName = "Image" + (clipboardImageCounter++).ToString();
                     fileName = baseName + ".png";
-                    string sourcePath = AssetManager.GetAttachmentFullPath(AttachmentPlace.PartAttachment, _attachmentSubdir, fileName);
+                    string sourcePath = AssetManager.GetAttachmentFullPath(AttachmentPlace.PartAttachment, _attachmentSubdir,
+                                                                           Path.GetRandomFileName() + StringUtil.STR_UNDERLINE + fileName);
                     Directory.CreateDirectory(Path.GetDirectoryName(sourcePath));
-                    // The image is written straight into the attachment dir, so EditAttachment is
-                    // called with true and cancelling deletes it.
+                    // The image is written into the attachment dir under a random prefix, so
+                    // EditAttachment is called with true and cancelling deletes only this file.
                     if (await imageViewer.SaveImageAsync(sourcePath))
                     {
                         // Save successful

@@ -220,7 +220,10 @@ namespace MyParts.Pages
                 project = mi.DataContext as Project;
             }
 
-            DeleteProject(project);
+            if (project != null)
+            {
+                DeleteProject(project);
+            }
         }
 
         private void ButtonProjectDuplicate_Click(object sender, RoutedEventArgs e)
@@ -235,7 +238,10 @@ namespace MyParts.Pages
                 project = mi.DataContext as Project;
             }
 
-            DuplicateProject(project);
+            if (project != null)
+            {
+                DuplicateProject(project);
+            }
         }
 
         private void DuplicateProject(Project project, bool copyAttachments = false)
