@@ -112,15 +112,15 @@ namespace MyParts.MarkingCodeSearch
 
         if (pageNumber == 1)
         {
-          // Reset to 1 and then read from the last pager link. If TryParse fails, maxPages is 1
-          // again and the loop ends after this page.
+          // Reset to 1 and then read from the last pager link. If TryParse fails, maxPages stays 1
+          // and the loop ends after this page.
           maxPages = 1;
           var xpathPages = ".//div[contains(@class, 'pages')]//a[contains(@class, 'free')]";
           HtmlNodeCollection pageNodeList = htmlDoc.DocumentNode.SelectNodes(xpathPages);
           if (pageNodeList?.Count > 0)
           {
-            if (!int.TryParse(pageNodeList.Last()?.InnerText, out maxPages))
-            { maxPages = 1; }
+            if (int.TryParse(pageNodeList.Last()?.InnerText, out int pageCount))
+            { maxPages = pageCount; }
             if (maxPages > MAX_PAGES) // caxapa sites send max 10 pages (150 records per search)
             { maxPages = MAX_PAGES; }
           }
